@@ -1,0 +1,980 @@
+internal partial class Module1
+{
+    internal static unsafe int _st_reverse_string(sbyte* input)
+    {
+        int i;
+        var num = (int)strlen(input);
+        for ( i = 0; i < num / 2; i += 1 )
+        {
+            var num2 = *(sbyte*)((ulong)input + (ulong)((long)i));
+            *(sbyte*)((ulong)input + (ulong)((long)i)) = *(sbyte*)((ulong)input + (ulong)((long)(num - i - 1)));
+            *(sbyte*)((ulong)input + (ulong)((long)(num - i - 1))) = num2;
+        }
+
+        return 0;
+    }
+
+    internal static unsafe int _st_math_compare(sbyte* input1, sbyte* input2)
+    {
+        while ( *input1 == 48 )
+        {
+            input1 = (sbyte*)((ulong)input1 + 1uL);
+        }
+
+        while ( *input2 == 48 )
+        {
+            input2 = (sbyte*)((ulong)input2 + 1uL);
+        }
+
+        var num = (int)strlen(input1);
+        var num2 = (int)strlen(input2);
+        int result;
+        if ( num > num2 )
+        {
+            result = 1;
+        }
+        else if ( num2 > num )
+        {
+            result = -1;
+        }
+        else
+        {
+            int i;
+            for ( i = 0; i < num; i++ )
+            {
+                if ( (int)(*(sbyte*)((ulong)input1 + (ulong)((long)i))) > (int)(*(sbyte*)((ulong)input2 + (ulong)((long)i))) )
+                {
+                    return 1;
+                }
+
+                if ( (int)(*(sbyte*)((ulong)input1 + (ulong)((long)i))) < (int)(*(sbyte*)((ulong)input2 + (ulong)((long)i))) )
+                {
+                    return -1;
+                }
+            }
+
+            result = 0;
+        }
+
+        return result;
+    }
+
+    internal static unsafe int _st_math_div(sbyte* input, sbyte* output, int d)
+    {
+        *output = 0;
+        var num = 0;
+        int i;
+        for ( i = 0; i < (int)strlen(input); )
+        {
+            var num2 = 0;
+            while ( num < d )
+            {
+                num *= 10;
+                num += ((int)(*(sbyte*)((ulong)input + (ulong)((long)i))) - 48);
+                i++;
+                var num3 = num2;
+                num2++;
+                if ( num3 > 0 && strlen(output) != 0uL )
+                {
+                    _st_math_strcat(output, 0);
+                }
+
+                if ( i >= (int)strlen(input) )
+                {
+                    break;
+                }
+            }
+
+            var value = num / d;
+            num -= value * d;
+            _st_math_strcat(output, value);
+        }
+
+        return num;
+    }
+
+    internal static int _st_IsPointCloseToLine(int x1, int y1, int x2, int y2, int p, int q, double minDistance)
+    {
+        int result;
+        var num = (x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2);
+        if ( num == 0 )
+        {
+            result = 0;
+        }
+        else
+        {
+            var num2 = sqrt(num);
+            var num3 = (x1 - p) * (x1 - p) + (y1 - q) * (y1 - q);
+            var num4 = (x2 - p) * (x2 - p) + (y2 - q) * (y2 - q);
+            var num5 = (num3 - num4 + num) / (2.0 * num2);
+            var num6 = (int)((double)num3 - num5 * num5);
+            var num7 = sqrt(num6);
+            if ( num7 > minDistance )
+            {
+                result = 0;
+            }
+            else if ( (double)num3 > (double)num + (double)num6 )
+            {
+                result = 0;
+            }
+            else if ( (double)num4 > (double)num + (double)num6 )
+            {
+                result = 0;
+            }
+            else
+            {
+                result = 1;
+            }
+        }
+
+        return result;
+    }
+
+    internal static unsafe void load_row(tagBITMAP* pBitmap, int row, byte* buffer)
+    {
+        var width = pBitmap->bmWidth;
+        var bitsPerPixel = pBitmap->bmBitsPixel;
+        var num = pBitmap->bmWidthBytes;
+        var num2 = 0;
+        var ptr = (byte*)pBitmap->bmBits;
+        ptr += row * num;
+        if ( bitsPerPixel == 8 )
+        {
+            memcpy(buffer, ptr, (uint)width);
+            return;
+        }
+
+        var b = 128;
+        int i;
+        for ( i = 0; i < num; i++ )
+        {
+            while ( b != 0 )
+            {
+                int num3;
+                if ( ((int)(*(byte*)((ulong)ptr + (ulong)((long)i))) & b) != 0 )
+                {
+                    num3 = 1;
+                }
+                else
+                {
+                    num3 = 0;
+                }
+
+                *(sbyte*)((ulong)buffer + (ulong)((long)num2)) = (sbyte)num3;
+                num2++;
+                b >>= 1;
+            }
+
+            b = 128;
+        }
+    }
+
+    internal static unsafe void _st_xml_str_unget(XMLSTR* str)
+    {
+        if ( str->num != 0 )
+        {
+            str->num -= 1;
+        }
+    }
+
+    internal static unsafe void _st_trim(sbyte* val)
+    {
+        var num = (int)strlen(val);
+        int i;
+        for ( i = 0; i < num; i++ )
+        {
+            if ( isspace((int)(*(sbyte*)((ulong)val + (ulong)((long)i)))) == 0 )
+            {
+                break;
+            }
+        }
+
+        var num2 = i;
+        for ( i = num - 1; i >= 0; i-- )
+        {
+            if ( isspace((int)(*(sbyte*)((ulong)val + (ulong)((long)i)))) == 0 )
+            {
+                break;
+            }
+        }
+
+        var num3 = i;
+        for ( i = num2; i <= num3; i++ )
+        {
+            *(sbyte*)((ulong)val + (ulong)((long)(i - num2))) = *(sbyte*)((ulong)val + (ulong)((long)i));
+        }
+
+        *(sbyte*)((ulong)val + (ulong)((long)(i - num2))) = 0;
+    }
+
+    internal static unsafe int _st_push_properties(void* hBarcode)
+    {
+        var ptr = (tagST_BARCODE_STATE*)hBarcode;
+        var ptr2 = ptr->ps_head;
+        while ( ptr2->next != null )
+        {
+            ptr2 = ptr2->next;
+        }
+
+        ptr2->next = (tagST_PROPERTIES*)malloc(480u);
+        int result;
+        if ( ptr2->next == null )
+        {
+            result = -1;
+        }
+        else
+        {
+            var ptr3 = ptr2->next;
+            memcpy(ptr3, ptr2, 480u);
+            ptr3->next = null;
+            ptr3->prev = ptr2;
+            ptr->ps_head = ptr3;
+            result = 0;
+        }
+
+        return result;
+    }
+
+    internal static unsafe int _st_get_directory(sbyte* input, sbyte* output, int len)
+    {
+        var num = -1;
+        int i;
+        for ( i = 0; i < (int)strlen(input); i++ )
+        {
+            if ( *(sbyte*)((ulong)input + (ulong)((long)i)) == 47 || *(sbyte*)((ulong)input + (ulong)((long)i)) == 92 )
+            {
+                num = i;
+            }
+        }
+
+        int result;
+        if ( num < 0 )
+        {
+            if ( _getcwd(output, len) != null )
+            {
+                result = 0;
+            }
+            else
+            {
+                result = -1;
+            }
+        }
+        else if ( (long)len <= (long)num )
+        {
+            result = -1;
+        }
+        else
+        {
+            strncpy(output, input, (uint)num);
+            *(sbyte*)((ulong)output + (ulong)((long)num)) = 0;
+            result = 0;
+        }
+
+        return result;
+    }
+
+    internal static unsafe int _st_get_filename(sbyte* input, sbyte* output, int len)
+    {
+        int num;
+        for ( num = (int)strlen(input) - 1; num >= 0; num-- )
+        {
+            if ( *(sbyte*)((ulong)input + (ulong)((long)num)) == 47 || *(sbyte*)((ulong)input + (ulong)((long)num)) == 92 )
+            {
+                break;
+            }
+        }
+
+        var num2 = (int)strlen(input) - num - 1;
+        strncpy(output, (sbyte*)((ulong)input + (ulong)((long)(num + 1))), (uint)num2);
+        *(sbyte*)((ulong)output + (ulong)((long)num2)) = 0;
+        return 0;
+    }
+
+    internal static unsafe void _st_strip_quotes(sbyte* ptr)
+    {
+        var num = (int)strlen(ptr);
+        if ( *ptr == 34 )
+        {
+            int i;
+            for ( i = 0; i < num - 1; i++ )
+            {
+                *(sbyte*)((ulong)ptr + (ulong)((long)i)) = *(sbyte*)((ulong)ptr + (ulong)((long)(i + 1)));
+            }
+
+            *(sbyte*)((ulong)ptr + (ulong)((long)(num - 1))) = 0;
+            if ( num > 1 && (int)(*(sbyte*)((ulong)ptr + (ulong)((long)(num - 2)))) == 34 )
+            {
+                *(sbyte*)((ulong)ptr + (ulong)((long)(num - 2))) = 0;
+            }
+        }
+    }
+
+    internal static unsafe int _st_set_property(void* hBarcode, sbyte* tag, sbyte* val)
+    {
+        int result;
+        if ( evt(hBarcode, tag, val) != 0 && evu(hBarcode, tag, val) != 0 )
+        {
+            result = -1;
+        }
+        else
+        {
+            result = 0;
+        }
+
+        return result;
+    }
+
+    internal static unsafe int _st_runs_match_first(ushort* runs)
+    {
+        var num = 3;
+        var num2 = (int)((ushort)(*runs * 3));
+        num2 = (ushort)(num2 / 10);
+        if ( num2 < num )
+        {
+            num2 = (ushort)num;
+        }
+
+        int i;
+        for ( i = 1; i < 4; i++ )
+        {
+            if ( (int)fgr((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *runs) > num2 )
+            {
+                return 0;
+            }
+        }
+
+        return 1;
+    }
+
+    internal static unsafe int _st_runs_match_second(ushort* runs)
+    {
+        var num = 3;
+        var num2 = (int)((ushort)(*(ushort*)((ulong)runs + 2uL) * 3));
+        num2 = (ushort)(num2 / 10);
+        if ( num2 < num )
+        {
+            num2 = (ushort)num;
+        }
+
+        int i;
+        for ( i = 2; i < 6; i++ )
+        {
+            if ( (int)fgr((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *(ushort*)((ulong)runs + 2uL)) > num2 )
+            {
+                return 0;
+            }
+        }
+
+        if ( (int)(*runs) < (int)(*(ushort*)((ulong)runs + 2uL)) + (int)(*(ushort*)((ulong)runs + 4uL)) )
+        {
+            return 0;
+        }
+
+        return 1;
+    }
+
+    internal static unsafe int _st_is_utf8(sbyte* @string, int sz)
+    {
+        int result;
+        if ( @string == null )
+        {
+            result = 0;
+        }
+        else
+        {
+            var ptr = (byte*)@string;
+            if ( *ptr == 0 )
+            {
+                result = 0;
+            }
+            else
+            {
+                var end = ptr + sz;
+                result = 1;
+                while ( ptr < end )
+                {
+                    if ( *ptr == 0 || *ptr == 9 || *ptr == 10 || *ptr == 13 || (32 <= *ptr && *ptr <= 126) )
+                    {
+                        ptr += 1;
+                    }
+                    else if ( end - ptr > 1 && 194 <= *ptr && *ptr <= 223 && 128 <= *(ptr + 1) && *(ptr + 1) <= 191 )
+                    {
+                        ptr += 2;
+                    }
+                    else if ( end - ptr > 2 &&
+                              ((*ptr == 224 && 160 <= *(ptr + 1) && *(ptr + 1) <= 191 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191) ||
+                              (((225 <= *ptr && *ptr <= 236) || *ptr == 238 || *ptr == 239) && 128 <= *(ptr + 1) && *(ptr + 1) <= 191 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191) ||
+                              (*ptr == 237 && 128 <= *(ptr + 1) && *(ptr + 1) <= 159 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191)) )
+                    {
+                        ptr += 3;
+                    }
+                    else if ( end - ptr > 3 &&
+                              ((*ptr == 240 && 144 <= *(ptr + 1) && *(ptr + 1) <= 191 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191 && 128 <= *(ptr + 3) && *(ptr + 3) <= 191) ||
+                              (241 <= *ptr && *ptr <= 243 && 128 <= *(ptr + 1) && *(ptr + 1) <= 191 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191 && 128 <= *(ptr + 3) && *(ptr + 3) <= 191) ||
+                              (*ptr == 244 && 128 <= *(ptr + 1) && *(ptr + 1) <= 143 && 128 <= *(ptr + 2) && *(ptr + 2) <= 191 && 128 <= *(ptr + 3) && *(ptr + 3) <= 191)) )
+                    {
+                        ptr += 4;
+                    }
+                    else
+                    {
+                        result = 0;
+                        break;
+                    }
+                }
+            }
+        }
+
+        return result;
+    }
+
+    internal static unsafe void _st_encode_add_utf8(byte* ptr, int v)
+    {
+        var num = (int)strlen((sbyte*)ptr);
+        if ( v > 0 && v < 128 )
+        {
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)v;
+            num++;
+        }
+        else if ( v < 2048 )
+        {
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 | 192);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
+            num++;
+        }
+        else if ( v < 65536 )
+        {
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 12 | 224);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 & 63 | 128);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
+            num++;
+        }
+        else if ( v < 2097152 )
+        {
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 18 | 240);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 12 & 63 | 128);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 & 63 | 128);
+            num++;
+            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
+            num++;
+        }
+
+        *(sbyte*)((ulong)ptr + (ulong)((long)num)) = 0;
+    }
+
+    internal static unsafe void _st_encode_add_str_utf8(byte* ptr, sbyte* str)
+    {
+        uint num;
+        for ( num = 0u; num < strlen(str); num++ )
+        {
+            _st_encode_add_utf8(ptr, (int)(*(sbyte*)((ulong)str + (ulong)((long)((ulong)num)))));
+        }
+    }
+
+    internal static unsafe int _st_decode_utf8_char(byte* ptr, int* p, int sz)
+    {
+        var num = *p;
+        int result;
+        if ( num >= sz )
+        {
+            result = -1;
+        }
+        else
+        {
+            var num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+            num++;
+            int num3;
+            if ( (num2 & 240) == 240 )
+            {
+                if ( num + 2 >= sz )
+                {
+                    result = -1;
+                    return result;
+                }
+
+                num3 = (num2 & 7);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+            }
+            else if ( (num2 & 224) == 224 )
+            {
+                if ( num + 1 >= sz )
+                {
+                    result = -1;
+                    return result;
+                }
+
+                num3 = (num2 & 15);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+            }
+            else if ( (num2 & 192) == 192 )
+            {
+                if ( num >= sz )
+                {
+                    result = -1;
+                    return result;
+                }
+
+                num3 = (num2 & 31);
+                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
+                num++;
+                num3 <<= 6;
+                num3 |= (num2 & 63);
+            }
+            else
+            {
+                num3 = num2;
+            }
+
+            *p = num;
+            result = num3;
+        }
+
+        return result;
+    }
+
+    internal static unsafe void _st_encode_add_qp_str(sbyte* ptr, sbyte* str)
+    {
+        uint num;
+        for ( num = 0u; num < strlen(str); num++ )
+        {
+            _st_encode_add_qp_byte(ptr, (byte)((int)(*(sbyte*)((ulong)str + (ulong)((long)((ulong)num))))));
+        }
+    }
+
+    internal static unsafe int _st_micropdf417_cluster_lr(int* s)
+    {
+        int result;
+        if ( *s == 2 )
+        {
+            if ( s[1] == 1 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 2 && s[5] == 3 )
+                        {
+                            result = 44;
+                            return result;
+                        }
+
+                        if ( s[4] == 3 && s[5] == 2 )
+                        {
+                            result = 45;
+                            return result;
+                        }
+
+                        if ( s[4] == 4 && s[5] == 1 )
+                        {
+                            result = 46;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 )
+                    {
+                        if ( s[4] == 1 && s[5] == 3 )
+                        {
+                            result = 43;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 2 )
+                        {
+                            result = 48;
+                            return result;
+                        }
+
+                        if ( s[4] == 3 && s[5] == 1 )
+                        {
+                            result = 47;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 3 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 49;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 50;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 4 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 51;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 3 )
+                        {
+                            result = 42;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 2 )
+                        {
+                            result = 41;
+                            return result;
+                        }
+
+                        if ( s[4] == 3 && s[5] == 1 )
+                        {
+                            result = 40;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 38;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 39;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 3 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 52;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 3 )
+                {
+                    if ( s[3] == 1 && s[4] == 1 && s[5] == 2 )
+                    {
+                        result = 37;
+                        return result;
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 5;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 4 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 6;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 2 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 3 )
+                        {
+                            result = 27;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 2 )
+                        {
+                            result = 28;
+                            return result;
+                        }
+
+                        if ( s[4] == 3 && s[5] == 1 )
+                        {
+                            result = 29;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 2 && s[5] == 1 )
+                    {
+                        result = 30;
+                        return result;
+                    }
+
+                    if ( s[3] == 3 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 1;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 36;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 31;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 4;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 3 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 7;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 3 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 35;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 34;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 15;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 14;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 4 && s[2] == 1 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+            {
+                result = 13;
+                return result;
+            }
+        }
+
+        if ( *s == 3 )
+        {
+            if ( s[1] == 1 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 3 )
+                        {
+                            result = 26;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 2 )
+                        {
+                            result = 25;
+                            return result;
+                        }
+
+                        if ( s[4] == 3 && s[5] == 1 )
+                        {
+                            result = 24;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 22;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 23;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 3 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 2;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 21;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 32;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 3;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 3 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 8;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 2 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 20;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 33;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 16;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 9;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 3 && s[2] == 1 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+            {
+                result = 12;
+                return result;
+            }
+        }
+
+        if ( *s == 4 )
+        {
+            if ( s[1] == 1 )
+            {
+                if ( s[2] == 1 )
+                {
+                    if ( s[3] == 1 )
+                    {
+                        if ( s[4] == 1 && s[5] == 2 )
+                        {
+                            result = 19;
+                            return result;
+                        }
+
+                        if ( s[4] == 2 && s[5] == 1 )
+                        {
+                            result = 18;
+                            return result;
+                        }
+                    }
+
+                    if ( s[3] == 2 && s[4] == 1 && s[5] == 1 )
+                    {
+                        result = 17;
+                        return result;
+                    }
+                }
+
+                if ( s[2] == 2 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+                {
+                    result = 10;
+                    return result;
+                }
+            }
+
+            if ( s[1] == 2 && s[2] == 1 && s[3] == 1 && s[4] == 1 && s[5] == 1 )
+            {
+                result = 11;
+                return result;
+            }
+        }
+
+        result = -1;
+        return result;
+    }
+}

@@ -1,0 +1,918 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+
+namespace RalraLor
+{
+	public unsafe partial class BarcodeReader : IDisposable
+	{
+		public int LineJump;
+		public int MinOccurrence;
+		public int PrefOccurrence;
+		public int MultipleRead;
+		public int MedianFilter;
+		public int NoiseReduction;
+		public int Despeckle;
+		public int QuietZoneSize;
+		public int SkewTolerance;
+		public int PageNo;
+		public int ReadCode39;
+		public int ReadCode128;
+		public int ReadCode25;
+		public int ReadCode25ni;
+		public int AllowDuplicateValues;
+		public int ReadEAN8;
+		public int ReadEAN13;
+		public int ReadUPCA;
+		public int ReadUPCE;
+		public int ReadCodabar;
+		public int ReadQRCode;
+		public int ReadCode93;
+		public int ReadPatchCodes;
+		public int ShowCheckDigit;
+		public int Code39NeedStartStop;
+		public int UseOverSampling;
+		public int ScanDirection;
+		public int ConvertUPCEToEAN13;
+		public int PdfImageOnly;
+		public int MinLength;
+		public int MaxLength;
+		public int ColorThreshold;
+		public int MinSeparation;
+		public int Code39Checksum;
+		public int ExtendedCode39;
+		public int ErrorCorrection;
+		public int ReadNumeric;
+		public string Pattern;
+		public string TifSplitPath;
+		public int TifSplitMode;
+		public int MinSpaceBarWidth;
+		public int LicensedCopy;
+		public int ReadPDF417;
+		public int Photometric;
+		public string message;
+		public int PdfBpp;
+		public int PdfDpi;
+		public string build;
+		public int SkewLineJump;
+		public int GammaCorrection;
+		public int Encoding;
+		public int Code25Checksum;
+		public int ReadMicroPDF417;
+		public int ShortCode128MinLength;
+		public int ReadShortCode128;
+		public string LicenseKey;
+		public int ConvertPDFToTIF;
+		public int ReadDataMatrix;
+		public int ReadDatabar;
+		public short DatabarOptions;
+		public short ColorProcessingLevel;
+		public short PdfImageExtractOptions;
+		public short PdfImageRasterOptions;
+		public int UseFastScan;
+		public int BarcodesAtTopOfPage;
+		public short FastScanLineJump;
+		public short MaxBarcodesPerPage;
+		public int SkewedDatamatrix;
+		public int TimeOut;
+		public int SkewedLinear;
+		public short ReportUnreadBarcodes;
+		public short ShowCodabarStartStop;
+		public int DataMatrixAutoUTF8;
+		public int Pdf417AutoUTF8;
+		public int Pdf417Debug;
+		public int Pdf417MacroEscapeBackslash;
+		public int QRCodeAutoUTF8;
+		public int QRCodeAutoMedianFilter;
+		public int QrCodeReadInverted;
+		public int RotateBy45IfNoBarcode;
+		public int UseOldCode128Algorithm;
+		public int UseRunCache;
+		public int WeightLongerBarcodes;
+		public short Code128Lenient;
+		public short Code128SearchLevel;
+		public short MedianFilterBias;
+		public short Pdf417ChannelMode;
+		public short PdfLocking;
+		public short QuotedPrintableCharSet;
+		public short Code39MaxRatioPcnt;
+		public short DataMatrixFinderGapTolerance;
+		public short PatchCodeMinOccurrence;
+		public short Code128DebugMode;
+		public short DeskewMode;
+		public string PdfPassword;
+		public short DataMatrixSearchLevel;
+		public short DataMatrixRectangleSupport;
+		public int ReadEAN13Supplemental;
+
+		private void* m_hBarcode;
+		private short m_nBarCount;
+		private sbyte** m_pBarCodes;
+		private sbyte** m_pBarCodesType;
+		private BitmapData m_bmData;
+		private BARCODE_RESULTS* m_Results;
+		private BARCODE_RESULTS* m_ReserveResult;
+		private int m_ResultIndex;
+		private _iobuf* dfp;
+		private IntPtr pdfBitmap;
+		private string filePath;
+		private bool initState;
+		private bool endOfDocument;
+		private bool serverKeyWarning;
+		private Bitmap bmp;
+		private string tempSinglePageTif;
+		private bool bPhotometricUnknown;
+
+		public BarcodeReader()
+		{
+			// The PDF library is loaded before the session is created so that calls into it can
+			// resolve during initialisation.
+			Module1.LoadLibraryW(Module1.getPDFDllName());
+			initBarcodeReader();
+		}
+
+		private void ReleaseManagedResources()
+		{
+			ReleaseResources();
+		}
+
+		public string GetBarStringType(int nBarcode)
+		{
+			string pStr = null;
+			InitResources();
+			// Barcode numbers are 1-based. Out-of-range numbers give an empty string rather than
+			// an error.
+			if (nBarcode < 1 || nBarcode > m_ResultIndex)
+			{
+				pStr = "";
+			}
+			else
+			{
+				// Each result record is 40 bytes: left, top, right and bottom at 0 to 12, page at
+				// 16, direction at 20, text pointer at 24, type pointer at 28 and quality score at
+				// 36. Barcode 3 starts at byte 80.
+				pStr = new String(*(sbyte**)((byte*)m_Results + ((nBarcode - 1) * 40) + 28));
+			}
+			return pStr;
+		}
+
+		public Rectangle GetBarStringRect(int nBarcode)
+		{
+			InitResources();
+			uint left, top, right, bottom;
+			// An out-of-range index yields an empty rectangle at the origin.
+			if (nBarcode < 1 || nBarcode > m_ResultIndex)
+			{
+				right = 0;
+				bottom = right;
+				top = bottom;
+				left = top;
+			}
+			else
+			{
+				left = (uint)*(int*)((byte*)m_Results + ((nBarcode - 1) * 40));
+				top = (uint)*(int*)((byte*)m_Results + ((nBarcode - 1) * 40) + 4);
+				right = (uint)*(int*)((byte*)m_Results + ((nBarcode - 1) * 40) + 8);
+				bottom = (uint)*(int*)((byte*)m_Results + ((nBarcode - 1) * 40) + 12);
+			}
+			// Width and height use absolute differences, so corners stored in either order still
+			// give a positive size. For example, left 50 and right 20 give width 30.
+			return new Rectangle((int)left, (int)top, Module1.abs((int)(right - left)), Module1.abs((int)(bottom - top)));
+		}
+
+		public int SetScanRect(Rectangle rect)
+		{
+			InitResources();
+			return SetScanRect(rect, 0);
+		}
+
+		public int GetBarStringDirection(int nBarCode)
+		{
+			InitResources();
+			int nDirection;
+			if (nBarCode < 1 || nBarCode > m_ResultIndex)
+			{
+				return -1;
+			}
+			else
+			{
+				nDirection = *(int*)((byte*)m_Results + ((nBarCode - 1) * 40) + 20);
+				return nDirection;
+			}
+		}
+
+		public int GetBarStringPage(int n)
+		{
+			InitResources();
+			int nPage;
+			if (n < 1 || n > m_ResultIndex)
+			{
+				return -1;
+			}
+			else
+			{
+				// A non-zero PageNo overrides the page stored with each result.
+				if (0 != PageNo)
+					return PageNo;
+				nPage = *(int*)((byte*)m_Results + ((n - 1) * 40) + 16);
+				return nPage;
+			}
+		}
+
+		public int GetBarStringQualityScore(int n)
+		{
+			int score;
+			if (n < 1 || n > m_ResultIndex)
+			{
+				return -1;
+			}
+			else
+			{
+				score = *(int*)((byte*)m_Results + ((n - 1) * 40) + 36);
+				return score;
+			}
+		}
+
+		public int ProcessXML(string strInputFilePath, string strOutputFilePath)
+		{
+			InitResources();
+			int result;
+			sbyte* sFilePath1 = (sbyte*)Marshal.StringToHGlobalAnsi(strInputFilePath).ToPointer();
+			sbyte* sFilePath2 = (sbyte*)Marshal.StringToHGlobalAnsi(strOutputFilePath).ToPointer();
+			// Public fields are pushed into the native session before the call. They are read back
+			// afterwards because the XML may have changed them.
+			SetProperties();
+			result = Module1.STProcessXML(m_hBarcode, sFilePath1, sFilePath2, 1);
+			GetProperties();
+			Marshal.FreeHGlobal((IntPtr)sFilePath1);
+			Marshal.FreeHGlobal((IntPtr)sFilePath2);
+			return result;
+		}
+
+		public int ExportXMLSettings(string strFilePath)
+		{
+			InitResources();
+			int result;
+			sbyte* sFilePath = (sbyte*)Marshal.StringToHGlobalAnsi(strFilePath).ToPointer();
+			SetProperties();
+			result = Module1.STExportXMLSettings(m_hBarcode, sFilePath);
+			Marshal.FreeHGlobal((IntPtr)sFilePath);
+			return result;
+		}
+
+		public int LoadXMLSettings(string strFilePath)
+		{
+			InitResources();
+			int result;
+			sbyte* sFilePath = (sbyte*)Marshal.StringToHGlobalAnsi(strFilePath).ToPointer();
+			// Settings are pushed first so that values the file does not mention keep their
+			// current field values once GetProperties reads them back.
+			SetProperties();
+			result = Module1.STLoadXMLSettings(m_hBarcode, sFilePath, 1);
+			GetProperties();
+			Marshal.FreeHGlobal((IntPtr)sFilePath);
+			return result;
+		}
+
+		public void ReleaseResources()
+		{
+			// This guard makes a second release a no-op. InitResources can then allocate
+			// everything again.
+			if (!initState) return;
+			Module1.STFreeBarCodeSession(m_hBarcode);
+			int i;
+			// There are 2048 result slots, matching the 81920-byte block allocated in
+			// InitResources (2048 × 40). Each slot owns its text and type strings, so they are
+			// freed before the block.
+			for (i = 0; i < 2048; i++)
+			{
+				Module1.delete(*(void**)((byte*)m_Results + i * 40 + 28));
+				Module1.delete(*(void**)((byte*)m_Results + i * 40 + 24));
+			}
+
+			Module1.delete(*(void**)((byte*)m_ReserveResult + 28));
+			Module1.delete(*(void**)((byte*)m_ReserveResult + 24));
+			Module1.delete(m_Results);
+			Module1.delete(m_ReserveResult);
+			initState = false;
+		}
+
+		private void initBarcodeReader()
+		{
+			initState = false;
+			InitResources();
+
+			// Fields start from the native session's defaults and then selected ones are
+			// overridden.
+			GetProperties();
+			PageNo = 0;
+			LicensedCopy = 1;
+			TifSplitPath = "";
+			TifSplitMode = 0;
+			Photometric = 1;
+			LicenseKey = "";
+			requireLicenseKey = false;
+			pdflicense = 1432;
+			serverKeyWarning = false;
+			ConvertPDFToTIF = 0; // False
+
+			filePath = "";
+
+			build = "090722 01";
+		}
+
+		private bool requireLicenseKey;
+		private bool splittingToPDF;
+		private int pdflicense; // license
+
+		private bool PDFSplit(string strInputFilePath, string strOutputFilePath, int start, int end, string strKeywords)
+		{
+			sbyte* sFilePath1 = (sbyte*)Marshal.StringToHGlobalAnsi(strInputFilePath).ToPointer();
+			sbyte* sFilePath2 = (sbyte*)Marshal.StringToHGlobalAnsi(strOutputFilePath).ToPointer();
+			if (0 != Module1.debenuSplitPDFEx(sFilePath1, sFilePath2, start, end))
+				return true;
+			return false;
+		}
+
+		private int CheckDemoExpiry()
+		{
+			requireLicenseKey = false;
+
+			// This value of LicensedCopy skips key validation entirely.
+			if (LicensedCopy == 12111964)
+			{
+				pdflicense = 673945273;
+				return 0;
+			}
+			else
+			{
+				pdflicense = 0;
+				// Only a 32-character key goes through the key checks. Any other length marks the
+				// copy as unlicensed but still returns 0.
+				if (LicenseKey.Length != 32)
+				{
+					pdflicense = 673945273;
+					message = "Please contact sales@vendor.example for a trial license key";
+					requireLicenseKey = true;
+					return 0;
+				}
+				sbyte* enc = (sbyte*)Marshal.StringToHGlobalAnsi(LicenseKey).ToPointer();
+				// Each key class is tried in order, and the first match decides the result. The
+				// ANSI copy of the key must be freed on every branch.
+				if (Module1.CheckKeyA(enc) != 0)
+				{
+					Marshal.FreeHGlobal((IntPtr)enc);
+
+					pdflicense = 0;
+					return 0;
+				}
+				else
+				if (Module1.CheckKeyB(enc) != 0)
+				{
+					Marshal.FreeHGlobal((IntPtr)enc);
+
+					pdflicense = 673945273;
+					return 0;
+				}
+				else
+				if (Module1.CheckKeyD(enc) != 0)
+				{
+					Marshal.FreeHGlobal((IntPtr)enc);
+					// Keys of classes D and E are refused on a server OS, and this is the only
+					// path that returns -1.
+					if (isWindowsServer())
+					{
+						requireLicenseKey = true;
+						message = "Not registered for use on a Server system - please contact sales@vendor.example for assistance";
+						serverKeyWarning = true;
+						return -1;
+					}
+					else
+					{
+						pdflicense = 0;
+						return 0;
+					}
+				}
+				else
+				if (Module1.CheckKeyE(enc) != 0)
+				{
+					Marshal.FreeHGlobal((IntPtr)enc);
+
+					if (isWindowsServer())
+					{
+						requireLicenseKey = true;
+						message = "Not registered for use on a Server system - please contact sales@vendor.example for assistance";
+						serverKeyWarning = true;
+						return -1;
+					}
+					else
+					{
+						pdflicense = 673945273;
+						return 0;
+					}
+				}
+				pdflicense = 673945273;
+				int i = Module1.atol((sbyte*)Module1.my_decrypt(enc));
+
+				Marshal.FreeHGlobal((IntPtr)enc);
+				// The decrypted value is an expiry time. It is accepted only if it lies in the
+				// future but less than 6048000 seconds ahead.
+				if ((Module1.GetTime64(null) < i) && ((Module1.GetTime64(null) + 6048000L) > i)) // License period is 10 weeks
+				{
+					return 0;
+				}
+				message = "Unregistered copy - please contact sales@vendor.example if you require an evaluation license key";
+				requireLicenseKey = true;
+				return 0;
+			}
+		}
+
+		private long GetRegValue(string name)
+		{
+			return -1;
+		}
+
+		private int GetBitmapBits(Bitmap bmp, tagBITMAP* pBitmap)
+		{
+			return GetBitmapBits(bmp, pBitmap, 0);
+		}
+
+		private sbyte* stFindDIBBits(sbyte* lpbi)
+		{
+			// The pixel bits follow the header (whose size is stored in its first int) and then
+			// the palette. For example, an 8-bpp info header gives 40 + 256 × 4 = 1064 bytes.
+			return (sbyte*)((byte*)lpbi + *(int*)lpbi + stPaletteSize(lpbi));
+		}
+
+		private ushort stDIBNumColors(sbyte* lpbi)
+		{
+			ushort retval;
+			ushort wBitCount;
+
+			// A header size of 40 means the info-header layout. Any other size is read as the
+			// older core layout, which has the bit count at offset 10.
+			if (*(int*)(lpbi) == 40)
+			{
+				uint dwClrUsed;
+
+				dwClrUsed = *(uint*)((byte*)lpbi + 32);
+
+				// A non-zero colours-used count overrides the count derived from the bit depth.
+				if (dwClrUsed != 0)
+					return (ushort)dwClrUsed;
+			}
+
+			if (*(int*)(lpbi) == 40)
+				wBitCount = *(ushort*)((byte*)lpbi + 14);
+			else
+				wBitCount = *(ushort*)((byte*)lpbi + 10);
+
+			switch (wBitCount)
+			{
+				case 1:
+					retval = 2;
+					break;
+
+				case 4:
+					retval = 16;
+					break;
+
+				case 8:
+					retval = 256;
+					break;
+
+				// Depths above 8 bits have no palette, so the palette size is 0.
+				default:
+					retval = 0;
+					break;
+			}
+			return retval;
+		}
+
+		private ushort stPaletteSize(sbyte* lpbi)
+		{
+			if (*(int*)(lpbi) == 40)
+				return (ushort)(stDIBNumColors(lpbi) * 4);
+			else
+				return (ushort)(stDIBNumColors(lpbi) * 3);
+		}
+
+		private int tifSplitIndex;
+
+		private int m_prevResultIndex;
+
+		private bool TifSplit(string strInputFilePath, int start, int end)
+		{
+			string strOutputFilePath;
+			bool k;
+			int fg;
+			string pStrFilePath;
+			string strKeywords;
+			string extension;
+			int m, h;
+			string barcode;
+			barcode = null;
+			strKeywords = null;
+			pStrFilePath = null;
+			extension = null;
+
+			// m selects the result whose text names the output file. -1 means no name.
+			m = -1;
+			// Each mode shifts start and end to include or exclude the separator pages. If end
+			// ends up below start, nothing is written.
+			if (TifSplitMode == 1)
+			{
+				if (m_nBarCount != 0)
+					m = m_ResultIndex - 1;
+				if (tifSplitIndex > 1)
+					start++;
+			}
+			else
+			if (TifSplitMode == 2)
+			{
+				if (m_prevResultIndex != 0)
+					start++;
+				if (m_nBarCount != 0)
+					end--;
+				m = m_prevResultIndex - 1;
+			}
+			else
+			if (TifSplitMode == 3)
+			{
+				start = end;
+				m = m_prevResultIndex - 1;
+			}
+			else
+			if (TifSplitMode == 99)
+			{
+				if (m_nBarCount != 0)
+					m = 0;
+				else
+					m = -1;
+			}
+			else
+			if (TifSplitMode == 4)
+			{
+				fg = 0;
+				if (m_nBarCount > 0)
+					end--;
+				m = m_prevResultIndex - 1;
+				if (m_nBarCount != 0)
+					h = m;
+				else
+					h = m_ResultIndex - 1;
+				// Mode 4 splits only when the barcode text changes from h to h + 1, or at the last
+				// result. The range then starts at the first page of the run of equal texts.
+				if (h >= 0 && h + 1 < m_ResultIndex)
+				{
+					if (0 != Module1.strcmp(*(sbyte**)((byte*)m_Results + ((h + 1) * 40) + 24), *(sbyte**)((byte*)m_Results + ((h) * 40) + 24)))
+						fg = 1;
+				}
+				if (h >= m_ResultIndex - 1)
+					fg = 1;
+				if (fg != 0)
+				{
+					int i;
+					for (i = h - 1; i >= 0; i--)
+					{
+						if (0 != Module1.strcmp(*(sbyte**)((byte*)m_Results + ((h) * 40) + 24), *(sbyte**)((byte*)m_Results + ((i) * 40) + 24)))
+						{
+							break;
+						}
+					}
+					// Stored pages are 1-based and frame indexes are 0-based, hence the - 1.
+					start = *(int*)((byte*)m_Results + ((i + 1) * 40) + 16) - 1;
+				}
+				else
+					end = -1;
+			}
+			else
+			{
+				if (m_nBarCount != 0)
+					end--;
+				m = m_prevResultIndex - 1;
+			}
+
+			// An empty range counts as success, so the caller continues splitting.
+			if (end < start)
+				return true;
+			strOutputFilePath = TifSplitPath;
+
+			// "%d" becomes the split counter. The "####" format prints no leading zeros, and
+			// prints nothing for 0.
+			strOutputFilePath = strOutputFilePath.Replace("%d", "{0:####}");
+
+			if (m >= 0)
+			{
+				strKeywords = new String(*(sbyte**)((byte*)m_Results + ((m) * 40) + 24));
+				strOutputFilePath = strOutputFilePath.Replace("%s", ToFileNamePart(strKeywords));
+			}
+			else
+			{
+				strKeywords = "";
+				strOutputFilePath = strOutputFilePath.Replace("%s", "");
+			}
+			// If the template has neither "%d" nor "%s", the counter is inserted before the
+			// extension. For example, "out.tif" with index 3 gives "out3.tif".
+			if (0 == String.Compare(strOutputFilePath, TifSplitPath))
+			{
+				extension = Path.GetExtension(strOutputFilePath);
+				barcode = String.Concat("{0:####}", extension);
+				strOutputFilePath = strOutputFilePath.Replace(extension, barcode);
+			}
+
+			pStrFilePath = String.Format(strOutputFilePath, tifSplitIndex);
+			// The counter advances on every written file, including failed ones.
+			tifSplitIndex++;
+			if (splittingToPDF)
+				k = PDFSplit(strInputFilePath, pStrFilePath, start, end, strKeywords);
+			else
+				k = CreateSubFile(strInputFilePath, pStrFilePath, start, end);
+			return k;
+		}
+
+		private static string ToFileNamePart(string text)
+		{
+			char[] invalid = Path.GetInvalidFileNameChars();
+			char[] chars = text.ToCharArray();
+			for (int i = 0; i < chars.Length; i++)
+			{
+				if (Array.IndexOf(invalid, chars[i]) >= 0)
+					chars[i] = '_';
+			}
+			string part = new String(chars);
+			// A name made only of dots would mean the current or parent directory, so the dots
+			// become underscores. For example, ".." gives "__".
+			if (part.Length > 0 && part.Trim('.').Length == 0)
+				part = part.Replace('.', '_');
+			return part;
+		}
+
+		private bool CreateSubFile(string strInputFilePath, string strOutputFilePath, int start, int end)
+		{
+			Bitmap pDrawingBitmap = null;
+			EncoderParameters encoderExisting;
+			int i;
+			EncoderParameters encoderNew;
+			EncoderParameters encoderNewMultiple;
+			encoderNew = null;
+			encoderExisting = null;
+			encoderNewMultiple = null;
+			EncoderParameters encoderNewMultipleBW = null;
+
+			ImageCodecInfo[] encoders = null;
+			ImageCodecInfo pCodecInfo;
+			pCodecInfo = null;
+
+			try
+			{
+				pDrawingBitmap = new Bitmap(strInputFilePath);
+
+				encoderNew = new EncoderParameters();
+				// SaveFlag 18 is MultiFrame and 23 is FrameDimensionPage. Compression 4 is CCITT4,
+				// used only for 1-bpp frames.
+				encoderNew.Param[0] = new EncoderParameter(Encoder.SaveFlag, 18L);
+
+				encoderExisting = new EncoderParameters(2);
+				encoderExisting.Param[0] = new EncoderParameter(Encoder.SaveFlag, 18L);
+
+				encoderExisting.Param[1] = new EncoderParameter(Encoder.Compression, 4L);
+
+				encoderNewMultiple = new EncoderParameters();
+				encoderNewMultiple.Param[0] = new EncoderParameter(Encoder.SaveFlag, 23L);
+
+				encoderNewMultipleBW = new EncoderParameters(2);
+				encoderNewMultipleBW.Param[0] = new EncoderParameter(Encoder.SaveFlag, 23L);
+
+				encoderNewMultipleBW.Param[1] = new EncoderParameter(Encoder.Compression, 4L);
+
+				encoders = ImageCodecInfo.GetImageEncoders();
+				for (i = 0; i < encoders.Length; i++)
+				{
+					if (encoders[i].MimeType == "image/tiff")
+						pCodecInfo = encoders[i];
+				}
+
+				// end is clamped to the last frame, so a range running past the file still
+				// succeeds.
+				if (end >= pDrawingBitmap.GetFrameCount(FrameDimension.Page))
+					end = pDrawingBitmap.GetFrameCount(FrameDimension.Page) - 1;
+
+				for (i = start; i <= end; i++)
+				{
+					pDrawingBitmap.SelectActiveFrame(FrameDimension.Page, i);
+
+					// The first frame creates the output file. Later frames are appended to it
+					// with SaveAdd.
+					if (i == start)
+					{
+						if (pDrawingBitmap.PixelFormat == PixelFormat.Format1bppIndexed)
+						{
+							pDrawingBitmap.Save(strOutputFilePath, pCodecInfo, encoderExisting);
+						}
+						else
+						{
+							pDrawingBitmap.Save(strOutputFilePath, pCodecInfo, encoderNew);
+						}
+					}
+					else
+					{
+						if (pDrawingBitmap.PixelFormat == PixelFormat.Format1bppIndexed)
+						{
+							pDrawingBitmap.SaveAdd(encoderNewMultipleBW);
+						}
+						else
+						{
+							pDrawingBitmap.SaveAdd(encoderNewMultiple);
+						}
+					}
+				}
+
+				pDrawingBitmap.Dispose();
+				encoderNew.Param[0].Dispose();
+				encoderNewMultiple.Param[0].Dispose();
+				encoderNew.Dispose();
+				encoderNewMultiple.Dispose();
+				encoderExisting.Param[0].Dispose();
+				encoderExisting.Param[1].Dispose();
+				encoderExisting.Dispose();
+				encoderNewMultipleBW.Param[0].Dispose();
+				encoderNewMultipleBW.Param[1].Dispose();
+				encoderNewMultipleBW.Dispose();
+			}
+			catch (ArgumentException e)
+			{
+				message = e.Message;
+				return false;
+			}
+			catch (ExternalException e)
+			{
+				message = e.Message;
+				return false;
+			}
+
+			return true;
+		}
+
+		private string DecodeQuotedPrint(sbyte* barcode)
+		{
+			int i;
+			int j;
+
+			j = 0;
+			// The decode happens in place. j never passes i, so writes never overtake unread
+			// input.
+			for (i = 0; i < Module1.strlen(barcode); i++)
+			{
+				// Output is capped at 507 characters.
+				if (j >= 507) break;
+				if (barcode[i] == '=')
+				{
+					// "=" is followed by two hex digits. For example, "=41" becomes 65.
+					barcode[j] = (sbyte)(hextodec(barcode[i + 1]) * 16 + hextodec(barcode[i + 2]));
+					j++;
+					i += 2;
+				}
+				else
+				{
+					barcode[j] = barcode[i];
+					j++;
+				}
+			}
+			string decoded = new String(barcode, 0, j);
+			return decoded;
+		}
+
+		private int hextodec(sbyte h)
+		{
+			if (h >= '0' && h <= '9')
+				return h - '0';
+			else if (h >= 'A' && h <= 'F')
+				return h - 'A' + 10;
+			else
+				return 0;
+		}
+
+		private int CheckDemoExpiryKey()
+		{
+			// An empty key sets message and requireLicenseKey but returns 0. Only an expired or
+			// invalid key returns -6.
+			if (LicenseKey.Length == 0)
+			{
+				message = "Please contact sales@vendor.example for a trial license key";
+				requireLicenseKey = true;
+				return 0;
+			}
+			int i;
+			requireLicenseKey = false;
+			sbyte* enc = (sbyte*)Marshal.StringToHGlobalAnsi(LicenseKey).ToPointer();
+			i = Module1.atol((sbyte*)Module1.my_decrypt(enc));
+			Marshal.FreeHGlobal((IntPtr)enc);
+			if ((Module1.GetTime64(null) < i) && ((Module1.GetTime64(null) + 6048000L) > i))
+			{
+				return 0;
+			}
+			message = "LicenseKey is not valid";
+			return -6;
+		}
+
+		private void InitResources()
+		{
+			if (initState) return;
+			int i;
+			m_hBarcode = Module1.STCreateBarCodeSession();
+			BARCODE_RESULTS* pLocalRes;
+			// One block of 81920 bytes holds 2048 records of 40 bytes. Each string pointer gets a
+			// 1-byte allocation so that ReleaseResources can always free it.
+			pLocalRes = (BARCODE_RESULTS*)Module1.fgi(81920);
+
+			m_Results = pLocalRes;
+			m_ReserveResult = (BARCODE_RESULTS*)Module1.fgi(40);
+
+			for (i = 0; i < 2048; i++)
+			{
+				*(sbyte**)((byte*)m_Results + i * 40 + 28) = (sbyte*)Module1.fgi(1);
+				*(sbyte**)((byte*)m_Results + i * 40 + 24) = (sbyte*)Module1.fgi(1);
+			}
+
+			*(sbyte**)((byte*)m_ReserveResult + 28) = (sbyte*)Module1.fgi(1);
+			*(sbyte**)((byte*)m_ReserveResult + 24) = (sbyte*)Module1.fgi(1);
+
+			m_ResultIndex = 0;
+			initState = true;
+		}
+
+		private int GetTIFPageCount(string strFilePath)
+		{
+			Bitmap pDrawingBitmap;
+			pDrawingBitmap = null;
+			int iFrameCount;
+			iFrameCount = 0;
+			bool bFree = false;
+			try
+			{
+				pDrawingBitmap = new Bitmap(strFilePath);
+				bFree = true;
+				iFrameCount = pDrawingBitmap.GetFrameCount(FrameDimension.Page);
+			}
+			catch (ArgumentException e)
+			{
+				message = e.Message;
+			}
+			catch (ExternalException e)
+			{
+				message = e.Message;
+			}
+
+			// The bitmap is disposed only if construction succeeded. The frame count stays 0 on
+			// failure.
+			if (bFree)
+				pDrawingBitmap.Dispose();
+
+			return iFrameCount;
+		}
+
+		private int PDFBitmapTest()
+		{
+			// The return values are 1 and 0, chosen from the image-only, extract-option and
+			// raster-option flags. With raster flag 2 and neither 16 nor 32 set, MultipleRead
+			// decides.
+			if (PdfImageOnly != 0)
+			{
+				if ((PdfImageExtractOptions & 16) != 0)
+					return 0;
+				return 1;
+			}
+			if ((PdfImageRasterOptions & 2) != 0)
+			{
+				if ((PdfImageRasterOptions & 16) != 0)
+					return 0;
+				if ((PdfImageRasterOptions & 32) != 0)
+					return 1;
+
+				if (MultipleRead != 0)
+					return 0;
+				return 1;
+			}
+			return 1;
+		}
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				// Native resources are released only on explicit Dispose. No finalizer is defined
+				// here.
+				ReleaseManagedResources();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

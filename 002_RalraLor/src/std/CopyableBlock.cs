@@ -1,0 +1,20 @@
+using Microsoft.VisualC;
+using System.Runtime.CompilerServices;
+
+namespace std
+{
+	[NativeCppClass]
+	[DebugInfoInPDB]
+	[MiscellaneousBits(64)]
+	internal struct CopyableBlock
+	{
+		/// <summary>
+		/// Both arguments pass unchanged, in order, to Module1.ddc.
+		/// </summary>
+		[SpecialName]
+		public static unsafe void CopyFrom(CopyableBlock* a, CopyableBlock* b)
+		{
+			Module1.ddc(a, b);
+		}
+	}
+}
