@@ -67,18 +67,18 @@ partial class Module1
         int num;
         if (iRow % 2 != 0)
         {
-            num = Module1.hck(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            num = Module1.eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             if (num < 0)
             {
-                num = Module1.hcl(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                num = Module1.epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         else
         {
-            num = Module1.hcl(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            num = Module1.epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             if (num < 0)
             {
-                num = Module1.hck(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                num = Module1.eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         int result;
@@ -127,59 +127,16 @@ partial class Module1
         return result_it;
     }
 
-    internal static unsafe int _code25_check_for_barcode(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
-    {
-        int result;
-        if (Module1.hde(hBarcode, iRow, iPos, runs, index, length, quiet_size, interleaved, bar_count) == 0)
-        {
-            result = 0;
-        }
-        else
-        {
-            result = 1;
-        }
-        return result;
-    }
 
-    internal static unsafe int STReadBarCodeFromTiff(void* hBarcode, sbyte* file, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int num = -1;
-        return num;
-    }
 
-    internal static unsafe int STReadBarCodeFromFdTiff(void* hBarcode, int fd, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int num = -1;
-        return num;
-    }
 
-    internal static unsafe int _tif_export_pagesx(void* hBarcode, sbyte* path_in, sbyte* path_out, int start, int end, int bar_index, sbyte* mode, int pageCount)
-    {
-        int num = -1;
-        return num;
-    }
 
     internal static unsafe void _STCreateSplitFiles(void* hBarcode)
     {
     }
 
-    internal static unsafe int STReadBarCodeFromJPEG(void* hBarcode, sbyte* file, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int num = -1;
-        return num;
-    }
 
-    internal static unsafe int STReadBarCodeFromPNG(void* hBarcode, sbyte* file, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int num = -1;
-        return num;
-    }
 
-    internal static unsafe int STReadBarCodeFromGIF(void* hBarcode, sbyte* file, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int num = -1;
-        return num;
-    }
 
     /// <summary>
     /// Maps a 0–100 percentage onto a 1–5 score: (pct + 20) / 20 with integer division, then
@@ -202,16 +159,6 @@ partial class Module1
         return num;
     }
 
-    /// <summary>
-    /// Tries hfj with 1 first and only falls back to 0 when that returns 0.
-    /// </summary>
-    internal static unsafe void _st_best_bet(void* hBarcode)
-    {
-        if (Module1.hfj(hBarcode, 1) == 0)
-        {
-            Module1.hfj(hBarcode, 0);
-        }
-    }
 
     /// <summary>
     /// Returns 0 when the barcode matches the pattern and 1 when it does not; see regex_check.
@@ -277,13 +224,13 @@ partial class Module1
     internal static unsafe int DecodePdf417Row(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p)
     {
         int result;
-        if (Module1.hhb(hBarcode, runs, length, pdf, p) != 0)
+        if (Module1.etq(hBarcode, runs, length, pdf, p) != 0)
         {
             result = 1;
         }
         else
         {
-            result = Module1.hhb(hBarcode, runs, length, pdf, p + 2);
+            result = Module1.etq(hBarcode, runs, length, pdf, p + 2);
         }
         return result;
     }
@@ -333,32 +280,6 @@ partial class Module1
         return result;
     }
 
-    /// <summary>
-    /// Only clusters 0, 3 and 6 exist; any other K returns -1.
-    /// </summary>
-    internal static unsafe int _st_pdf417_cluster(int K, int* s)
-    {
-        int result;
-        if (K != 0)
-        {
-            if (K != 3)
-            {
-                if (K != 6)
-                {
-                    result = -1;
-                    return result;
-                }
-                result = Module1.hhy(s);
-                return result;
-            }
-            result = Module1.hhx(s);
-        }
-        else
-        {
-            result = Module1.hhw(s);
-        }
-        return result;
-    }
 
     /// <summary>
     /// Tests whether (p, q) lies within minDistance of the segment between (x1, y1) and (x2, y2),
@@ -410,7 +331,7 @@ partial class Module1
     internal static unsafe int ValidateTagPair(void* hBarcode, sbyte* tag, sbyte* val)
     {
         int result;
-        if (Module1.hje(hBarcode, tag, val) != 0 && Module1.hjf(hBarcode, tag, val) != 0)
+        if (Module1.evt(hBarcode, tag, val) != 0 && Module1.evu(hBarcode, tag, val) != 0)
         {
             result = -1;
         }
@@ -427,8 +348,8 @@ partial class Module1
     /// </summary>
     internal static unsafe void ScanBarWidths(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int nModules, int* width, int* count, int max_run, int* topLine, int* bottomLine)
     {
-        Module1.hjv(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
-        Module1.hjv(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
+        Module1.ewk(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
+        Module1.ewk(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
     }
 
     /// <summary>
@@ -471,11 +392,11 @@ partial class Module1
         int num3 = 0;
         for (int i = num - 4; i < num; i++)
         {
-            if (num2 == 0 && Module1.hkj(hBarcode, dmbar, iPos, iRow - i) != 0)
+            if (num2 == 0 && Module1.ewy(hBarcode, dmbar, iPos, iRow - i) != 0)
             {
                 num2 = 1;
             }
-            if (num3 == 0 && Module1.hkj(hBarcode, dmbar, iPos, iRow + i) != 0)
+            if (num3 == 0 && Module1.ewy(hBarcode, dmbar, iPos, iRow + i) != 0)
             {
                 num3 = 1;
             }
@@ -521,62 +442,62 @@ partial class Module1
 
     internal static unsafe void FillCornerBlockA(int* array, int nrow, int ncol, int row, int col, int chr)
     {
-        Module1.hlp(array, nrow, ncol, row - 2, col - 2, chr, 1);
-        Module1.hlp(array, nrow, ncol, row - 2, col - 1, chr, 2);
-        Module1.hlp(array, nrow, ncol, row - 1, col - 2, chr, 3);
-        Module1.hlp(array, nrow, ncol, row - 1, col - 1, chr, 4);
-        Module1.hlp(array, nrow, ncol, row - 1, col, chr, 5);
-        Module1.hlp(array, nrow, ncol, row, col - 2, chr, 6);
-        Module1.hlp(array, nrow, ncol, row, col - 1, chr, 7);
-        Module1.hlp(array, nrow, ncol, row, col, chr, 8);
+        Module1.SetModuleBit(array, nrow, ncol, row - 2, col - 2, chr, 1);
+        Module1.SetModuleBit(array, nrow, ncol, row - 2, col - 1, chr, 2);
+        Module1.SetModuleBit(array, nrow, ncol, row - 1, col - 2, chr, 3);
+        Module1.SetModuleBit(array, nrow, ncol, row - 1, col - 1, chr, 4);
+        Module1.SetModuleBit(array, nrow, ncol, row - 1, col, chr, 5);
+        Module1.SetModuleBit(array, nrow, ncol, row, col - 2, chr, 6);
+        Module1.SetModuleBit(array, nrow, ncol, row, col - 1, chr, 7);
+        Module1.SetModuleBit(array, nrow, ncol, row, col, chr, 8);
     }
 
     internal static unsafe void FillCornerBlockB(int* array, int nrow, int ncol, int chr)
     {
-        Module1.hlp(array, nrow, ncol, nrow - 1, 0, chr, 1);
-        Module1.hlp(array, nrow, ncol, nrow - 1, 1, chr, 2);
-        Module1.hlp(array, nrow, ncol, nrow - 1, 2, chr, 3);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 2, chr, 4);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 1, chr, 5);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 1, chr, 6);
-        Module1.hlp(array, nrow, ncol, 2, ncol - 1, chr, 7);
-        Module1.hlp(array, nrow, ncol, 3, ncol - 1, chr, 8);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 0, chr, 1);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 1, chr, 2);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 2, chr, 3);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 2, chr, 4);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 1, chr, 5);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 1, chr, 6);
+        Module1.SetModuleBit(array, nrow, ncol, 2, ncol - 1, chr, 7);
+        Module1.SetModuleBit(array, nrow, ncol, 3, ncol - 1, chr, 8);
     }
 
     internal static unsafe void FillCornerBlockC(int* array, int nrow, int ncol, int chr)
     {
-        Module1.hlp(array, nrow, ncol, nrow - 3, 0, chr, 1);
-        Module1.hlp(array, nrow, ncol, nrow - 2, 0, chr, 2);
-        Module1.hlp(array, nrow, ncol, nrow - 1, 0, chr, 3);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 4, chr, 4);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 3, chr, 5);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 2, chr, 6);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 1, chr, 7);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 1, chr, 8);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 3, 0, chr, 1);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 2, 0, chr, 2);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 0, chr, 3);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 4, chr, 4);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 3, chr, 5);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 2, chr, 6);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 1, chr, 7);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 1, chr, 8);
     }
 
     internal static unsafe void FillCornerBlockD(int* array, int nrow, int ncol, int chr)
     {
-        Module1.hlp(array, nrow, ncol, nrow - 3, 0, chr, 1);
-        Module1.hlp(array, nrow, ncol, nrow - 2, 0, chr, 2);
-        Module1.hlp(array, nrow, ncol, nrow - 1, 0, chr, 3);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 2, chr, 4);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 1, chr, 5);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 1, chr, 6);
-        Module1.hlp(array, nrow, ncol, 2, ncol - 1, chr, 7);
-        Module1.hlp(array, nrow, ncol, 3, ncol - 1, chr, 8);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 3, 0, chr, 1);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 2, 0, chr, 2);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 0, chr, 3);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 2, chr, 4);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 1, chr, 5);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 1, chr, 6);
+        Module1.SetModuleBit(array, nrow, ncol, 2, ncol - 1, chr, 7);
+        Module1.SetModuleBit(array, nrow, ncol, 3, ncol - 1, chr, 8);
     }
 
     internal static unsafe void FillCornerBlockE(int* array, int nrow, int ncol, int chr)
     {
-        Module1.hlp(array, nrow, ncol, nrow - 1, 0, chr, 1);
-        Module1.hlp(array, nrow, ncol, nrow - 1, ncol - 1, chr, 2);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 3, chr, 3);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 2, chr, 4);
-        Module1.hlp(array, nrow, ncol, 0, ncol - 1, chr, 5);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 3, chr, 6);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 2, chr, 7);
-        Module1.hlp(array, nrow, ncol, 1, ncol - 1, chr, 8);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, 0, chr, 1);
+        Module1.SetModuleBit(array, nrow, ncol, nrow - 1, ncol - 1, chr, 2);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 3, chr, 3);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 2, chr, 4);
+        Module1.SetModuleBit(array, nrow, ncol, 0, ncol - 1, chr, 5);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 3, chr, 6);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 2, chr, 7);
+        Module1.SetModuleBit(array, nrow, ncol, 1, ncol - 1, chr, 8);
     }
 
     /// <summary>
@@ -629,7 +550,7 @@ partial class Module1
         for (int i = offset; i < offset + length; i++)
         {
             num <<= 1;
-            num += Module1.hmv(hBarcode, pBarcode, i);
+            num += Module1.TestExpandedBit(hBarcode, pBarcode, i);
         }
         int result = num;
         return result;
@@ -886,7 +807,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void* ReleaseDocument(DebenuPDFLibraryDLL1613* a, uint f)
     {
-        Module1.frl(a);
+        Module1.ddx(a);
         if ((f & 1u) != 0u)
         {
             Module1.delete((void*)a);

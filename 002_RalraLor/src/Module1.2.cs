@@ -260,9 +260,6 @@ internal partial class Module1
         return ret;
     }
 
-    internal static unsafe void _STCreateSplitFiles(void* hBarcode)
-    {
-    }
 
     internal static unsafe int STReadBarCodeFromJPEG(void* hBarcode, sbyte* file, sbyte*** bar_codes,
                 sbyte*** bar_codes_type)
@@ -490,7 +487,7 @@ internal partial class Module1
             return 0;
 
         byte* area = (byte*)t;
-        return fgr(*(int*)(area + AreaY1) - *(int*)(area + AreaY2)) * fgr(*(int*)(area + AreaX1) - *(int*)(area + AreaX2));
+        return abs(*(int*)(area + AreaY1) - *(int*)(area + AreaY2)) * abs(*(int*)(area + AreaX1) - *(int*)(area + AreaX2));
     }
 
     /// <summary>
@@ -565,23 +562,6 @@ internal partial class Module1
         }
     }
 
-    /// <summary>
-    /// Maps a 0 to 100 percent quality to a 1 to 5 score as (pcnt + 20) / 20, clamped to that
-    /// range: 0 gives 1, 50 gives 3, 79 gives 4, and 80 or more gives 5.
-    /// </summary>
-    internal static unsafe int STGetBarCodeQualityScore(void* hBarcode, int nBarCode)
-    {
-        int score = STGetBarCodeQualityPcnt(hBarcode, nBarCode);
-        score = score + 20;
-        score = score / 20;
-
-        if (score < 1)
-            score = 1;
-        if (score > 5)
-            score = 5;
-
-        return score;
-    }
 
     /// <summary>
     /// After the buffers are freed, _st_results_null clears the pointers and the size, so a second
@@ -787,17 +767,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int _st_add_bar_code(void* hBarcode, sbyte* barcode, sbyte* type, int nRow, uint nStart, uint nEnd)
-    {
-        int ret = _st_add_bar_codex(hBarcode, barcode, type, nRow, nRow, nStart, nEnd, 0); // n_Relative is zero
-        return ret;
-    }
 
-    internal static unsafe int _st_add_2d_bar_code(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow)
-    {
-        int ret = _st_add_2d_bar_codex(hBarcode, barcode, type, rect, nRow, 0, 100);
-        return ret;
-    }
 
     internal static int MinOf(int a, int b)
     {
@@ -859,7 +829,7 @@ internal partial class Module1
             }
             else
             {
-                i = fgr(bottom * right);
+                i = abs(bottom * right);
                 s1 = (*(int*)(rect1 + RectBottom) - *(int*)(rect1 + RectTop)) * (*(int*)(rect1 + RectRight) - *(int*)(rect1 + RectLeft));
                 s2 = (*(int*)(rect2 + RectBottom) - *(int*)(rect2 + RectTop)) * (*(int*)(rect2 + RectRight) - *(int*)(rect2 + RectLeft));
 
@@ -920,12 +890,6 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe int _st_check_trial_license(void* hBarcode)
-    {
-        int ret = 0;
-
-        return ret;
-    }
 
     /// <summary>
     /// Only 1-bit images are assessed, and any other depth keeps bOneIsBlack. Whole 0x00 and 0xFF

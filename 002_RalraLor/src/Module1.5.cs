@@ -93,42 +93,6 @@ internal partial class Module1
         return num;
     }
 
-    internal static int _st_IsPointCloseToLine(int x1, int y1, int x2, int y2, int p, int q, double minDistance)
-    {
-        int result;
-        var num = (x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2);
-        if ( num == 0 )
-        {
-            result = 0;
-        }
-        else
-        {
-            var num2 = sqrt(num);
-            var num3 = (x1 - p) * (x1 - p) + (y1 - q) * (y1 - q);
-            var num4 = (x2 - p) * (x2 - p) + (y2 - q) * (y2 - q);
-            var num5 = (num3 - num4 + num) / (2.0 * num2);
-            var num6 = (int)((double)num3 - num5 * num5);
-            var num7 = sqrt(num6);
-            if ( num7 > minDistance )
-            {
-                result = 0;
-            }
-            else if ( (double)num3 > (double)num + (double)num6 )
-            {
-                result = 0;
-            }
-            else if ( (double)num4 > (double)num + (double)num6 )
-            {
-                result = 0;
-            }
-            else
-            {
-                result = 1;
-            }
-        }
-
-        return result;
-    }
 
     internal static unsafe void load_row(tagBITMAP* pBitmap, int row, byte* buffer)
     {
@@ -337,7 +301,7 @@ internal partial class Module1
         int i;
         for ( i = 1; i < 4; i++ )
         {
-            if ( (int)fgr((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *runs) > num2 )
+            if ( (int)abs((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *runs) > num2 )
             {
                 return 0;
             }
@@ -359,7 +323,7 @@ internal partial class Module1
         int i;
         for ( i = 2; i < 6; i++ )
         {
-            if ( (int)fgr((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *(ushort*)((ulong)runs + 2uL)) > num2 )
+            if ( (int)abs((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *(ushort*)((ulong)runs + 2uL)) > num2 )
             {
                 return 0;
             }

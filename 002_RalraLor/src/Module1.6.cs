@@ -534,7 +534,7 @@ internal partial class Module1
         // is accepted on coordinates alone.
         for (int i = 0; i < 6; i++)
         {
-            if (fgr(cornerCoords[i] - barCoords[i]) > num2)
+            if (abs(cornerCoords[i] - barCoords[i]) > num2)
             {
                 return 0;
             }
@@ -652,24 +652,6 @@ internal partial class Module1
         c[1] = ((data[0] & 3) << 4) | (data[1] >> 4);
         c[2] = ((data[1] & 15) << 2) | (data[2] >> 6);
         c[3] = data[2] & 0x3f;
-    }
-    internal static int UnscrambleCodeword(int val, int pos)
-    {
-        int num;
-        int num2;
-        // The key is ((149·pos) mod 255) + 1, in 1..255, and is removed modulo 256. Example: pos 1
-        // gives 150, so val 100 becomes 100 - 150 + 256 = 206.
-        int num3 = ((pos * 149) % 0xff) + 1;
-        num = val - num3;
-        if (num >= 0)
-        {
-            num2 = num;
-        }
-        else
-        {
-            num2 = num + 0x100;
-        }
-        return num2;
     }
     internal static unsafe int IsNearbyEdgeMatch(void* hBarcode, tagDataMatrixBarcode* dmbar, int iRow, int iPos, int len)
     {

@@ -48,12 +48,12 @@ internal partial class Module1
                     // The factor is entry/pivot, so subtracting factor times the pivot row zeroes
                     // this entry. The entry is set to 0 directly rather than computed, and the row
                     // update starts at xTmp + 1.
-                    xMrk = exx(dmec, dmec->g_Alpha[xTmp + (r1) * 37],
+                    xMrk = GaloisDivide(dmec, dmec->g_Alpha[xTmp + (r1) * 37],
                         dmec->g_Alpha[xTmp + (xClm) * 37]);
                     dmec->g_Alpha[xTmp + (r1) * 37] = 0;
                     for (r2 = xTmp + 1; r2 <= size; r2++)
                     {
-                        dmec->g_Alpha[r2 + (r1) * 37] = (dmec->g_Alpha[r2 + (r1) * 37] ^ exw(dmec, xMrk, dmec->g_Alpha[r2 + (xClm) * 37]));
+                        dmec->g_Alpha[r2 + (r1) * 37] = (dmec->g_Alpha[r2 + (r1) * 37] ^ GaloisMultiply(dmec, xMrk, dmec->g_Alpha[r2 + (xClm) * 37]));
                     }
                 }
                 r1 = r1 + 1;
@@ -80,11 +80,11 @@ internal partial class Module1
             r1 = size - 1;
             while (r1 > x)
             {
-                y = y ^ exw(dmec, dmec->g_beta[r1], dmec->g_Alpha[r1 + (x) * 37]);
+                y = y ^ GaloisMultiply(dmec, dmec->g_beta[r1], dmec->g_Alpha[r1 + (x) * 37]);
                 r1 = r1 - 1;
             }
 
-            dmec->g_beta[x] = exx(dmec, y, dmec->g_Alpha[x + (x) * 37]);
+            dmec->g_beta[x] = GaloisDivide(dmec, y, dmec->g_Alpha[x + (x) * 37]);
             x = x - 1;
         }
     }
@@ -311,47 +311,6 @@ internal partial class Module1
         return 1;
     }
 
-    /// <summary>
-    /// C(n, r) computed by interleaving the multiplies and divides so that the intermediate values
-    /// stay small. The numerator runs only from n down to max(r, n-r)+1. For example, Binomial(5,2)
-    /// multiplies 5 and 4 and divides by 1 and 2, giving 10.
-    /// </summary>
-    internal static int Binomial(int n, int r)
-    {
-        int i, d, dI1, dI2;
-
-        if (n - r > r)
-        {
-            dI1 = r;
-            dI2 = n - r;
-        }
-        else
-        {
-            dI1 = n - r;
-            dI2 = r;
-        }
-
-        d = 1;
-        i = 1;
-
-        while (n > dI2)
-        {
-            d = d * n;
-            if (i <= dI1)
-            {
-                d = d / i;
-                i = i + 1;
-            }
-            n = n - 1;
-        }
-        while (i <= dI1)
-        {
-            d = d / i;
-            i = i + 1;
-        }
-
-        return d;
-    }
 
     /// <summary>
     /// Ranks a width pattern by counting the combinations that come before it: element i takes each
@@ -1016,11 +975,6 @@ internal partial class Module1
         return ret;
     }
 
-    internal static unsafe void **_st_TIFFOpen(void* hBarcode, sbyte* filePath, sbyte* mode)
-    {
-        void **ret = null;
-        return ret;
-    }
 
     /// <summary>
     /// When iUTF8 is set, the path is converted to UTF-16 and opened with _wopen; otherwise it goes

@@ -7,11 +7,11 @@ partial class Module1
         double num = 0.0;
         int result = default(int);
         double a, num2, num3, num5;
-        num = fgr(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80));
-        num2 = fgr(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84));
+        num = abs(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80));
+        num2 = abs(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84));
         num3 = num * num + num2 * num2;
         num3 = sqrt(num3);
-        if (fgr(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80)) > fgr(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84)))
+        if (abs(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80)) > abs(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84)))
         {
             *(float*)((byte*)qr + 260) = (float)((*(int*)((byte*)qr + 36) + *(int*)((byte*)qr + 88)) / 14.0);
             *(float*)((byte*)qr + 268) = *(float*)((byte*)qr + 260);
@@ -661,12 +661,12 @@ partial class Module1
             for (int j = -2; j < 3; j++)
             {
                 int num = faj(hBarcode, qr, (int)((float)x + (double)(float)i * (double)*(float*)((byte*)qr + 268)), (int)((float)y + (double)(float)j * (double)*(float*)((byte*)qr + 272)));
-                if (fgr(i) == 2 || fgr(j) == 2)
+                if (abs(i) == 2 || abs(j) == 2)
                 {
                     if (num == 0)
                         return 0;
                 }
-                else if (fgr(i) == 1 || fgr(j) == 1)
+                else if (abs(i) == 1 || abs(j) == 1)
                 {
                     if (num != 0)
                         return 0;
@@ -863,33 +863,10 @@ partial class Module1
         *(sbyte*)((byte*)barInfo + 2236) = 0;
     }
 
-    internal static unsafe void _STTerminateThreads(void* hBarcode)
-    {
-    }
 
-    internal static unsafe short STScanMultipleThreads(void* hBarcode)
-    {
-        short result = (short)(-1);
-        return result;
-    }
 
-    internal static unsafe int _STCanUseMultiThreadDocLevel(void* hBarcode)
-    {
-        int result = 0;
-        return result;
-    }
 
-    internal static unsafe int _STCanUseMultiThreadPageLevel(void* hBarcode)
-    {
-        int result = 0;
-        return result;
-    }
 
-    internal static unsafe int readPortraitAndLandscapeThreads(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type)
-    {
-        int result = -1;
-        return result;
-    }
 
     internal static unsafe int STGetProgress(void* hBarcode)
     {

@@ -105,11 +105,6 @@ internal partial class Module1
 		num++;
 	}
 
-	internal static int Square(int x)
-	{
-		int num = x * x;
-		return num;
-	}
 
 	/// <summary>
 	/// The count is the first int of barInfo. The widths are a ushort array at offset 10668, the
@@ -147,7 +142,7 @@ internal partial class Module1
 					}
 					else
 					{
-						float num2 = (float)fgr(*(ushort*)((byte*)barInfo + 10668 + i * 2) - *(ushort*)((byte*)barInfo + 10668 + j * 2));
+						float num2 = (float)abs(*(ushort*)((byte*)barInfo + 10668 + i * 2) - *(ushort*)((byte*)barInfo + 10668 + j * 2));
 						if ((double)num2 > (double)(*(float*)((byte*)barInfo + 10664)) * 2.0)
 						{
 							num = 1;
@@ -254,9 +249,6 @@ internal partial class Module1
 		num++;
 	}
 
-	internal static unsafe void ResetBarcodeLevel(void* hBarcode, int level)
-	{
-	}
 
 	internal static unsafe void FinishBarcodeLevel(void* hBarcode, int level)
 	{
@@ -1021,29 +1013,6 @@ internal partial class Module1
 		return result;
 	}
 
-	/// <summary>
-	/// Returns 0 on a match and 1 on no match. Singleline lets '.' match newlines. An unanchored
-	/// pattern matches anywhere in the value. An invalid pattern throws ArgumentException.
-	/// </summary>
-	internal static unsafe int regex_check(sbyte* pPattern, sbyte* pBarcode)
-	{
-		string str = null;
-		Regex regex = null;
-		string s = null;
-		str = new string(pPattern);
-		regex = new Regex(str, RegexOptions.Singleline);
-		s = new string(pBarcode);
-		int result;
-		if (!regex.IsMatch(s))
-		{
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return result;
-	}
 
 	/// <summary>
 	/// Overwrites the stored pointer without freeing the one it held.

@@ -20,7 +20,7 @@ internal unsafe partial class Module1
 		bool hold;
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
 		hold = false;
-		Lval = *((byte*)pState + 1911 + fgr(*(int*)((byte*)pState + 1888)));
+		Lval = *((byte*)pState + 1911 + abs(*(int*)((byte*)pState + 1888)));
 		savedLval = Lval;
 		final_dir = *(int*)((byte*)pState + 1888) >= 0 ? 1 : -1;
 		run = (ushort)(0x80 >> (line % 8));
@@ -29,7 +29,7 @@ internal unsafe partial class Module1
 		i = 0;
 		final_len = 0;
 		a0 = 0x80;
-		b0 = *(byte**)((byte*)pBitmap + (18 + 2));
+		b0 = ((byte*)*(int*)((byte*)pBitmap + (18 + 2)));
 		b_stop = b0 + *(int*)((byte*)pBitmap + 8) * *(int*)((byte*)pBitmap + 12);
 		p = b_stop + *(int*)((byte*)pBitmap + 12);
 
@@ -125,7 +125,7 @@ internal unsafe partial class Module1
 		int run_length;
 		uint nbytes;
 		uint x;
-		b0 = *(byte**)((byte*)pBitmap + (18 + 2));
+		b0 = ((byte*)*(int*)((byte*)pBitmap + (18 + 2)));
 		pU = b0 + *(int*)((byte*)pBitmap + 8) * *(int*)((byte*)pBitmap + 12);
 		width = (uint)(*(int*)((byte*)pBitmap + 4));
 		nbytes = (uint)(*(int*)((byte*)pBitmap + 12));
@@ -226,7 +226,7 @@ internal unsafe partial class Module1
 		for (run = iRow; run > 0; run--)
 		{
 			sp1 = 0;
-			n_runs = _st_make_runs_ex(hBarcode, *(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
+			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
 			for (bit = 0; bit < n_runs; bit++)
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
@@ -240,7 +240,7 @@ internal unsafe partial class Module1
 				}
 				sp1 += runs[bit];
 				distf = sp1 - col;
-				distf = fgr(distf);
+				distf = abs(distf);
 				if (distf <= 2)
 					break;
 			}
@@ -249,7 +249,7 @@ internal unsafe partial class Module1
 			if (dist >= 0)
 			{
 				distf = dist - runs[bit + 1];
-				distf = fgr(distf);
+				distf = abs(distf);
 				if (distf > 2)
 					break;
 			}
@@ -268,7 +268,7 @@ internal unsafe partial class Module1
 		for (run = iRow; run < *(int*)((byte*)pState + 1900); run++)
 		{
 			sp1 = 0;
-			n_runs = _st_make_runs_ex(hBarcode, *(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
+			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
 			for (bit = 0; bit < n_runs; bit++)
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
@@ -282,14 +282,14 @@ internal unsafe partial class Module1
 				}
 				sp1 += runs[bit];
 				distf = sp1 - col;
-				distf = fgr(distf);
+				distf = abs(distf);
 				if (distf <= 2)
 					break;
 			}
 			if (bit >= n_runs - 1)
 				break;
 			distf = dist - runs[bit + 1];
-			distf = fgr(distf);
+			distf = abs(distf);
 			if (distf > 2)
 				break;
 			col = sp1;
@@ -322,15 +322,15 @@ internal unsafe partial class Module1
 	internal static void _st_runCacheClear(void* hBarcode)
 	{
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		rundata* cr = *(rundata**)((byte*)pState + 1936);
+		rundata* cr = ((rundata*)*(int*)((byte*)pState + 1936));
 		while (cr != null)
 		{
-			rundata* nxt = *(rundata**)((byte*)cr + 12);
-			free(*(void**)cr);
+			rundata* nxt = ((rundata*)*(int*)((byte*)cr + 12));
+			free(((void*)*(int*)cr));
 			free(cr);
 			cr = nxt;
 		}
-		*(rundata**)((byte*)pState + 1936) = null;
+		*(int*)((byte*)pState + 1936) = 0;
 	}
 
 	internal static int AddRunCacheEntry(void* hBarcode, ushort* runs, int length, int row)
@@ -344,29 +344,29 @@ internal unsafe partial class Module1
 			rc = -1;
 		else
 		{
-			*(void**)hold = malloc((uint)(sizeof(ushort) * length));
-			memcpy(*(void**)hold, runs, (uint)(sizeof(ushort) * length));
+			*(int*)hold = (int)(malloc((uint)(sizeof(ushort) * length)));
+			memcpy(((void*)*(int*)hold), runs, (uint)(sizeof(ushort) * length));
 			*(int*)((byte*)hold + 4) = length;
 			*(int*)((byte*)hold + 8) = row;
-			*(rundata**)((byte*)hold + 12) = null;
-			nhold = *(rundata**)((byte*)pState + 1936);
+			*(int*)((byte*)hold + 12) = 0;
+			nhold = ((rundata*)*(int*)((byte*)pState + 1936));
 			if (nhold != null)
 			{
-				while (*(rundata**)((byte*)nhold + 12) != null)
+				while (((rundata*)*(int*)((byte*)nhold + 12)) != null)
 				{
-					nhold = *(rundata**)((byte*)nhold + 12);
+					nhold = ((rundata*)*(int*)((byte*)nhold + 12));
 					mdist++;
 				}
 				if (mdist > 1000)
 				{
 					_st_runCacheClear(hBarcode);
-					*(rundata**)((byte*)pState + 1936) = hold;
+					*(int*)((byte*)pState + 1936) = (int)hold;
 				}
 				else
-					*(rundata**)((byte*)nhold + 12) = hold;
+					*(int*)((byte*)nhold + 12) = (int)hold;
 			}
 			else
-				*(rundata**)((byte*)pState + 1936) = hold;
+				*(int*)((byte*)pState + 1936) = (int)hold;
 			rc = 0;
 		}
 		return rc;
@@ -375,17 +375,17 @@ internal unsafe partial class Module1
 	internal static ushort* FindCachedRuns(void* hBarcode, int row, int* pLength)
 	{
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		rundata* pRun = *(rundata**)((byte*)pState + 1936);
+		rundata* pRun = ((rundata*)*(int*)((byte*)pState + 1936));
 		if (pRun != null)
 		{
-			while (*(rundata**)((byte*)pRun + 12) != null)
+			while (((rundata*)*(int*)((byte*)pRun + 12)) != null)
 			{
 				if (*(int*)((byte*)pRun + 8) == row)
 				{
 					*pLength = *(int*)((byte*)pRun + 4);
-					return *(ushort**)pRun;
+					return ((ushort*)*(int*)pRun);
 				}
-				pRun = *(rundata**)((byte*)pRun + 12);
+				pRun = ((rundata*)*(int*)((byte*)pRun + 12));
 			}
 		}
 		return null;
@@ -414,7 +414,7 @@ internal unsafe partial class Module1
 				dx = r1[k] - r0[j];
 				if (dx > maxDiff)
 					continue;
-				l = fgr(dx);
+				l = abs(dx);
 				if (l > maxDiff)
 					break;
 				for (i = start; i < l2; i += 2)
@@ -422,15 +422,15 @@ internal unsafe partial class Module1
 					ndx = r2[i] - r1[k];
 					if (ndx > maxDiff)
 						break;
-					l = fgr(ndx);
+					l = abs(ndx);
 					if (l > maxDiff)
 						continue;
-					l = fgr(dx - ndx);
+					l = abs(dx - ndx);
 					if (l < tolerance)
 					{
 						if (dx < 0)
 						{
-							dxNegative[fgr(dx)]++;
+							dxNegative[abs(dx)]++;
 						}
 						else
 						{
@@ -496,15 +496,6 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static int _st_getDeskewMinSlope(void* hBarcode)
-	{
-		int slope;
-		if (_st_is2DRecognitionEnabled(hBarcode) != 0)
-			slope = 10;
-		else
-			slope = 10;
-		return slope;
-	}
 
 	internal static int ValidateEan8Checksum(void* hBarcode, sbyte* barcode, sbyte* parity)
 	{
@@ -604,18 +595,6 @@ internal unsafe partial class Module1
 		return 1;
 	}
 
-	internal static int CompareIntegers(void* elem1, void* elem2)
-	{
-		int rc;
-		int N = *(int*)elem2;
-		if (*(int*)elem1 > N)
-			rc = 1;
-		else if (*(int*)elem1 < N)
-			rc = -1;
-		else
-			rc = 0;
-		return rc;
-	}
 
 	internal static int _code25_check_for_barcode(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
 	{
@@ -807,16 +786,16 @@ internal unsafe partial class Module1
 	{
 		tagST_PROPERTIES* p;
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		if (*(void**)((byte*)pState + 1076) != null)
+		if (((void*)*(int*)((byte*)pState + 1076)) != null)
 		{
-			free(*(void**)((byte*)pState + 1076));
-			*(void**)((byte*)pState + 1076) = null;
+			free(((void*)*(int*)((byte*)pState + 1076)));
+			*(int*)((byte*)pState + 1076) = 0;
 		}
-		p = *(tagST_PROPERTIES**)((byte*)pState + 4);
-		while (*(tagST_PROPERTIES**)((byte*)p + 472) != null)
+		p = ((tagST_PROPERTIES*)*(int*)((byte*)pState + 4));
+		while (((tagST_PROPERTIES*)*(int*)((byte*)p + 472)) != null)
 		{
 			tagST_PROPERTIES* p_tmp;
-			p_tmp = *(tagST_PROPERTIES**)((byte*)p + 472);
+			p_tmp = ((tagST_PROPERTIES*)*(int*)((byte*)p + 472));
 			free(p);
 			p = p_tmp;
 		}
@@ -828,15 +807,15 @@ internal unsafe partial class Module1
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
 		if (*((byte*)pState + 1928) != 0)
 		{
-			_STFreeBitmap(hBarcode, *(tagBITMAP**)((byte*)pState + 1924));
-			free(*(void**)((byte*)pState + 1924));
+			_STFreeBitmap(hBarcode, ((tagBITMAP*)*(int*)((byte*)pState + 1924)));
+			free(((void*)*(int*)((byte*)pState + 1924)));
 		}
-		if (*(void**)((byte*)pState + 1932) != null)
+		if (((void*)*(int*)((byte*)pState + 1932)) != null)
 		{
-			free(*(void**)((byte*)pState + 1932));
+			free(((void*)*(int*)((byte*)pState + 1932)));
 		}
-		*(void**)((byte*)pState + 1924) = null;
-		*(void**)((byte*)pState + 1932) = null;
+		*(int*)((byte*)pState + 1924) = 0;
+		*(int*)((byte*)pState + 1932) = 0;
 		*(sbyte*)((byte*)pState + 1928) = 0;
 	}
 

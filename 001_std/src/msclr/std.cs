@@ -190,47 +190,6 @@ namespace msclr
 {
 	namespace interop
 	{
-		/// <summary>
-		/// Shared flag for the marshalling helpers below; it is true for all of them.
-		/// </summary>
-		internal class context_node_base
-		{
-			public static bool _Needs_Context = true;
-		}
-		internal class marshal_context : IDisposable
-		{
-			/// <summary>
-			/// Disposal runs in insertion order; items that are not IDisposable are skipped.
-			/// </summary>
-			internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
-
-			private void CleanUp()
-			{
-				// The list is not cleared, so a second Dispose disposes each item again.
-				foreach (object item in _clean_up_list)
-				{
-					IDisposable disposable = item as IDisposable;
-					if (disposable != null)
-					{
-						disposable.Dispose();
-					}
-				}
-			}
-
-			protected virtual void Dispose(bool disposing)
-			{
-				if (disposing)
-				{
-					CleanUp();
-				}
-			}
-
-			public void Dispose()
-			{
-				Dispose(true);
-				GC.SuppressFinalize(this);
-			}
-		}
 		internal unsafe class UnmanagedBuffer : context_node_base, IDisposable
 		{
 			private sbyte* _ptr;

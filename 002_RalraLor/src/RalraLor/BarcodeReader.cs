@@ -8,130 +8,8 @@ namespace RalraLor
 {
 	public unsafe partial class BarcodeReader : IDisposable
 	{
-		public int LineJump;
-		public int MinOccurrence;
-		public int PrefOccurrence;
-		public int MultipleRead;
-		public int MedianFilter;
-		public int NoiseReduction;
-		public int Despeckle;
-		public int QuietZoneSize;
-		public int SkewTolerance;
-		public int PageNo;
-		public int ReadCode39;
-		public int ReadCode128;
-		public int ReadCode25;
-		public int ReadCode25ni;
-		public int AllowDuplicateValues;
-		public int ReadEAN8;
-		public int ReadEAN13;
-		public int ReadUPCA;
-		public int ReadUPCE;
-		public int ReadCodabar;
-		public int ReadQRCode;
-		public int ReadCode93;
-		public int ReadPatchCodes;
-		public int ShowCheckDigit;
-		public int Code39NeedStartStop;
-		public int UseOverSampling;
-		public int ScanDirection;
-		public int ConvertUPCEToEAN13;
-		public int PdfImageOnly;
-		public int MinLength;
-		public int MaxLength;
-		public int ColorThreshold;
-		public int MinSeparation;
-		public int Code39Checksum;
-		public int ExtendedCode39;
-		public int ErrorCorrection;
-		public int ReadNumeric;
-		public string Pattern;
-		public string TifSplitPath;
-		public int TifSplitMode;
-		public int MinSpaceBarWidth;
-		public int LicensedCopy;
-		public int ReadPDF417;
-		public int Photometric;
-		public string message;
-		public int PdfBpp;
-		public int PdfDpi;
-		public string build;
-		public int SkewLineJump;
-		public int GammaCorrection;
-		public int Encoding;
-		public int Code25Checksum;
-		public int ReadMicroPDF417;
-		public int ShortCode128MinLength;
-		public int ReadShortCode128;
-		public string LicenseKey;
-		public int ConvertPDFToTIF;
-		public int ReadDataMatrix;
-		public int ReadDatabar;
-		public short DatabarOptions;
-		public short ColorProcessingLevel;
-		public short PdfImageExtractOptions;
-		public short PdfImageRasterOptions;
-		public int UseFastScan;
-		public int BarcodesAtTopOfPage;
-		public short FastScanLineJump;
-		public short MaxBarcodesPerPage;
-		public int SkewedDatamatrix;
-		public int TimeOut;
-		public int SkewedLinear;
-		public short ReportUnreadBarcodes;
-		public short ShowCodabarStartStop;
-		public int DataMatrixAutoUTF8;
-		public int Pdf417AutoUTF8;
-		public int Pdf417Debug;
-		public int Pdf417MacroEscapeBackslash;
-		public int QRCodeAutoUTF8;
-		public int QRCodeAutoMedianFilter;
-		public int QrCodeReadInverted;
-		public int RotateBy45IfNoBarcode;
-		public int UseOldCode128Algorithm;
-		public int UseRunCache;
-		public int WeightLongerBarcodes;
-		public short Code128Lenient;
-		public short Code128SearchLevel;
-		public short MedianFilterBias;
-		public short Pdf417ChannelMode;
-		public short PdfLocking;
-		public short QuotedPrintableCharSet;
-		public short Code39MaxRatioPcnt;
-		public short DataMatrixFinderGapTolerance;
-		public short PatchCodeMinOccurrence;
-		public short Code128DebugMode;
-		public short DeskewMode;
-		public string PdfPassword;
-		public short DataMatrixSearchLevel;
-		public short DataMatrixRectangleSupport;
-		public int ReadEAN13Supplemental;
 
-		private void* m_hBarcode;
-		private short m_nBarCount;
-		private sbyte** m_pBarCodes;
-		private sbyte** m_pBarCodesType;
-		private BitmapData m_bmData;
-		private BARCODE_RESULTS* m_Results;
-		private BARCODE_RESULTS* m_ReserveResult;
-		private int m_ResultIndex;
-		private _iobuf* dfp;
-		private IntPtr pdfBitmap;
-		private string filePath;
-		private bool initState;
-		private bool endOfDocument;
-		private bool serverKeyWarning;
-		private Bitmap bmp;
-		private string tempSinglePageTif;
-		private bool bPhotometricUnknown;
 
-		public BarcodeReader()
-		{
-			// The PDF library is loaded before the session is created so that calls into it can
-			// resolve during initialisation.
-			Module1.LoadLibraryW(Module1.getPDFDllName());
-			initBarcodeReader();
-		}
 
 		private void ReleaseManagedResources()
 		{
@@ -153,7 +31,7 @@ namespace RalraLor
 				// Each result record is 40 bytes: left, top, right and bottom at 0 to 12, page at
 				// 16, direction at 20, text pointer at 24, type pointer at 28 and quality score at
 				// 36. Barcode 3 starts at byte 80.
-				pStr = new String(*(sbyte**)((byte*)m_Results + ((nBarcode - 1) * 40) + 28));
+				pStr = new String(((sbyte*)*(int*)((byte*)m_Results + ((nBarcode - 1) * 40) + 28)));
 			}
 			return pStr;
 		}
@@ -182,11 +60,6 @@ namespace RalraLor
 			return new Rectangle((int)left, (int)top, Module1.abs((int)(right - left)), Module1.abs((int)(bottom - top)));
 		}
 
-		public int SetScanRect(Rectangle rect)
-		{
-			InitResources();
-			return SetScanRect(rect, 0);
-		}
 
 		public int GetBarStringDirection(int nBarCode)
 		{
@@ -235,46 +108,8 @@ namespace RalraLor
 			}
 		}
 
-		public int ProcessXML(string strInputFilePath, string strOutputFilePath)
-		{
-			InitResources();
-			int result;
-			sbyte* sFilePath1 = (sbyte*)Marshal.StringToHGlobalAnsi(strInputFilePath).ToPointer();
-			sbyte* sFilePath2 = (sbyte*)Marshal.StringToHGlobalAnsi(strOutputFilePath).ToPointer();
-			// Public fields are pushed into the native session before the call. They are read back
-			// afterwards because the XML may have changed them.
-			SetProperties();
-			result = Module1.STProcessXML(m_hBarcode, sFilePath1, sFilePath2, 1);
-			GetProperties();
-			Marshal.FreeHGlobal((IntPtr)sFilePath1);
-			Marshal.FreeHGlobal((IntPtr)sFilePath2);
-			return result;
-		}
 
-		public int ExportXMLSettings(string strFilePath)
-		{
-			InitResources();
-			int result;
-			sbyte* sFilePath = (sbyte*)Marshal.StringToHGlobalAnsi(strFilePath).ToPointer();
-			SetProperties();
-			result = Module1.STExportXMLSettings(m_hBarcode, sFilePath);
-			Marshal.FreeHGlobal((IntPtr)sFilePath);
-			return result;
-		}
 
-		public int LoadXMLSettings(string strFilePath)
-		{
-			InitResources();
-			int result;
-			sbyte* sFilePath = (sbyte*)Marshal.StringToHGlobalAnsi(strFilePath).ToPointer();
-			// Settings are pushed first so that values the file does not mention keep their
-			// current field values once GetProperties reads them back.
-			SetProperties();
-			result = Module1.STLoadXMLSettings(m_hBarcode, sFilePath, 1);
-			GetProperties();
-			Marshal.FreeHGlobal((IntPtr)sFilePath);
-			return result;
-		}
 
 		public void ReleaseResources()
 		{
@@ -288,53 +123,19 @@ namespace RalraLor
 			// freed before the block.
 			for (i = 0; i < 2048; i++)
 			{
-				Module1.delete(*(void**)((byte*)m_Results + i * 40 + 28));
-				Module1.delete(*(void**)((byte*)m_Results + i * 40 + 24));
+				Module1.delete(((void*)*(int*)((byte*)m_Results + i * 40 + 28)));
+				Module1.delete(((void*)*(int*)((byte*)m_Results + i * 40 + 24)));
 			}
 
-			Module1.delete(*(void**)((byte*)m_ReserveResult + 28));
-			Module1.delete(*(void**)((byte*)m_ReserveResult + 24));
+			Module1.delete(((void*)*(int*)((byte*)m_ReserveResult + 28)));
+			Module1.delete(((void*)*(int*)((byte*)m_ReserveResult + 24)));
 			Module1.delete(m_Results);
 			Module1.delete(m_ReserveResult);
 			initState = false;
 		}
 
-		private void initBarcodeReader()
-		{
-			initState = false;
-			InitResources();
 
-			// Fields start from the native session's defaults and then selected ones are
-			// overridden.
-			GetProperties();
-			PageNo = 0;
-			LicensedCopy = 1;
-			TifSplitPath = "";
-			TifSplitMode = 0;
-			Photometric = 1;
-			LicenseKey = "";
-			requireLicenseKey = false;
-			pdflicense = 1432;
-			serverKeyWarning = false;
-			ConvertPDFToTIF = 0; // False
 
-			filePath = "";
-
-			build = "090722 01";
-		}
-
-		private bool requireLicenseKey;
-		private bool splittingToPDF;
-		private int pdflicense; // license
-
-		private bool PDFSplit(string strInputFilePath, string strOutputFilePath, int start, int end, string strKeywords)
-		{
-			sbyte* sFilePath1 = (sbyte*)Marshal.StringToHGlobalAnsi(strInputFilePath).ToPointer();
-			sbyte* sFilePath2 = (sbyte*)Marshal.StringToHGlobalAnsi(strOutputFilePath).ToPointer();
-			if (0 != Module1.debenuSplitPDFEx(sFilePath1, sFilePath2, start, end))
-				return true;
-			return false;
-		}
 
 		private int CheckDemoExpiry()
 		{
@@ -429,15 +230,7 @@ namespace RalraLor
 			}
 		}
 
-		private long GetRegValue(string name)
-		{
-			return -1;
-		}
 
-		private int GetBitmapBits(Bitmap bmp, tagBITMAP* pBitmap)
-		{
-			return GetBitmapBits(bmp, pBitmap, 0);
-		}
 
 		private sbyte* stFindDIBBits(sbyte* lpbi)
 		{
@@ -491,17 +284,8 @@ namespace RalraLor
 			return retval;
 		}
 
-		private ushort stPaletteSize(sbyte* lpbi)
-		{
-			if (*(int*)(lpbi) == 40)
-				return (ushort)(stDIBNumColors(lpbi) * 4);
-			else
-				return (ushort)(stDIBNumColors(lpbi) * 3);
-		}
 
-		private int tifSplitIndex;
 
-		private int m_prevResultIndex;
 
 		private bool TifSplit(string strInputFilePath, int start, int end)
 		{
@@ -567,7 +351,7 @@ namespace RalraLor
 				// result. The range then starts at the first page of the run of equal texts.
 				if (h >= 0 && h + 1 < m_ResultIndex)
 				{
-					if (0 != Module1.strcmp(*(sbyte**)((byte*)m_Results + ((h + 1) * 40) + 24), *(sbyte**)((byte*)m_Results + ((h) * 40) + 24)))
+					if (0 != Module1.strcmp(((sbyte*)*(int*)((byte*)m_Results + ((h + 1) * 40) + 24)), ((sbyte*)*(int*)((byte*)m_Results + ((h) * 40) + 24))))
 						fg = 1;
 				}
 				if (h >= m_ResultIndex - 1)
@@ -577,7 +361,7 @@ namespace RalraLor
 					int i;
 					for (i = h - 1; i >= 0; i--)
 					{
-						if (0 != Module1.strcmp(*(sbyte**)((byte*)m_Results + ((h) * 40) + 24), *(sbyte**)((byte*)m_Results + ((i) * 40) + 24)))
+						if (0 != Module1.strcmp(((sbyte*)*(int*)((byte*)m_Results + ((h) * 40) + 24)), ((sbyte*)*(int*)((byte*)m_Results + ((i) * 40) + 24))))
 						{
 							break;
 						}
@@ -606,7 +390,7 @@ namespace RalraLor
 
 			if (m >= 0)
 			{
-				strKeywords = new String(*(sbyte**)((byte*)m_Results + ((m) * 40) + 24));
+				strKeywords = new String(((sbyte*)*(int*)((byte*)m_Results + ((m) * 40) + 24)));
 				strOutputFilePath = strOutputFilePath.Replace("%s", ToFileNamePart(strKeywords));
 			}
 			else
@@ -764,7 +548,7 @@ namespace RalraLor
 			j = 0;
 			// The decode happens in place. j never passes i, so writes never overtake unread
 			// input.
-			for (i = 0; i < Module1.strlen(barcode); i++)
+			for (i = 0; i < (int)Module1.strlen(barcode); i++)
 			{
 				// Output is capped at 507 characters.
 				if (j >= 507) break;
@@ -785,38 +569,7 @@ namespace RalraLor
 			return decoded;
 		}
 
-		private int hextodec(sbyte h)
-		{
-			if (h >= '0' && h <= '9')
-				return h - '0';
-			else if (h >= 'A' && h <= 'F')
-				return h - 'A' + 10;
-			else
-				return 0;
-		}
 
-		private int CheckDemoExpiryKey()
-		{
-			// An empty key sets message and requireLicenseKey but returns 0. Only an expired or
-			// invalid key returns -6.
-			if (LicenseKey.Length == 0)
-			{
-				message = "Please contact sales@vendor.example for a trial license key";
-				requireLicenseKey = true;
-				return 0;
-			}
-			int i;
-			requireLicenseKey = false;
-			sbyte* enc = (sbyte*)Marshal.StringToHGlobalAnsi(LicenseKey).ToPointer();
-			i = Module1.atol((sbyte*)Module1.my_decrypt(enc));
-			Marshal.FreeHGlobal((IntPtr)enc);
-			if ((Module1.GetTime64(null) < i) && ((Module1.GetTime64(null) + 6048000L) > i))
-			{
-				return 0;
-			}
-			message = "LicenseKey is not valid";
-			return -6;
-		}
 
 		private void InitResources()
 		{
@@ -826,93 +579,26 @@ namespace RalraLor
 			BARCODE_RESULTS* pLocalRes;
 			// One block of 81920 bytes holds 2048 records of 40 bytes. Each string pointer gets a
 			// 1-byte allocation so that ReleaseResources can always free it.
-			pLocalRes = (BARCODE_RESULTS*)Module1.fgi(81920);
+			pLocalRes = (BARCODE_RESULTS*)Module1.@new(81920);
 
 			m_Results = pLocalRes;
-			m_ReserveResult = (BARCODE_RESULTS*)Module1.fgi(40);
+			m_ReserveResult = (BARCODE_RESULTS*)Module1.@new(40);
 
 			for (i = 0; i < 2048; i++)
 			{
-				*(sbyte**)((byte*)m_Results + i * 40 + 28) = (sbyte*)Module1.fgi(1);
-				*(sbyte**)((byte*)m_Results + i * 40 + 24) = (sbyte*)Module1.fgi(1);
+				*(int*)((byte*)m_Results + i * 40 + 28) = (int)((sbyte*)Module1.@new(1));
+				*(int*)((byte*)m_Results + i * 40 + 24) = (int)((sbyte*)Module1.@new(1));
 			}
 
-			*(sbyte**)((byte*)m_ReserveResult + 28) = (sbyte*)Module1.fgi(1);
-			*(sbyte**)((byte*)m_ReserveResult + 24) = (sbyte*)Module1.fgi(1);
+			*(int*)((byte*)m_ReserveResult + 28) = (int)((sbyte*)Module1.@new(1));
+			*(int*)((byte*)m_ReserveResult + 24) = (int)((sbyte*)Module1.@new(1));
 
 			m_ResultIndex = 0;
 			initState = true;
 		}
 
-		private int GetTIFPageCount(string strFilePath)
-		{
-			Bitmap pDrawingBitmap;
-			pDrawingBitmap = null;
-			int iFrameCount;
-			iFrameCount = 0;
-			bool bFree = false;
-			try
-			{
-				pDrawingBitmap = new Bitmap(strFilePath);
-				bFree = true;
-				iFrameCount = pDrawingBitmap.GetFrameCount(FrameDimension.Page);
-			}
-			catch (ArgumentException e)
-			{
-				message = e.Message;
-			}
-			catch (ExternalException e)
-			{
-				message = e.Message;
-			}
 
-			// The bitmap is disposed only if construction succeeded. The frame count stays 0 on
-			// failure.
-			if (bFree)
-				pDrawingBitmap.Dispose();
 
-			return iFrameCount;
-		}
 
-		private int PDFBitmapTest()
-		{
-			// The return values are 1 and 0, chosen from the image-only, extract-option and
-			// raster-option flags. With raster flag 2 and neither 16 nor 32 set, MultipleRead
-			// decides.
-			if (PdfImageOnly != 0)
-			{
-				if ((PdfImageExtractOptions & 16) != 0)
-					return 0;
-				return 1;
-			}
-			if ((PdfImageRasterOptions & 2) != 0)
-			{
-				if ((PdfImageRasterOptions & 16) != 0)
-					return 0;
-				if ((PdfImageRasterOptions & 32) != 0)
-					return 1;
-
-				if (MultipleRead != 0)
-					return 0;
-				return 1;
-			}
-			return 1;
-		}
-
-		protected virtual void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				// Native resources are released only on explicit Dispose. No finalizer is defined
-				// here.
-				ReleaseManagedResources();
-			}
-		}
-
-		public void Dispose()
-		{
-			Dispose(true);
-			GC.SuppressFinalize(this);
-		}
 	}
 }

@@ -1,6 +1,4 @@
-namespace RalraLor
-{
-    using System.Runtime.CompilerServices;
+using System.Runtime.CompilerServices;
 
     internal partial class Module1
     {
@@ -260,4 +258,3 @@ namespace RalraLor
             return result;
         }
     }
-}

@@ -73,7 +73,7 @@ namespace msclr.interop
 		{
 			// The pointer is not cleared after freeing, so this must run at most once per handle.
 			if (_ptr != null)
-				Module1.ffs((void*)_ptr);
+				Module1.ReleaseMemory((void*)_ptr);
 		}
 
 		protected virtual void Dispose(bool disposing)
