@@ -36,8 +36,6 @@ partial class Module1
     internal static unsafe int _st_add_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, int nRowTop, int nRowBottom, uint nStart, uint nEnd, int n_Relative) { throw new NotImplementedException(); }
     internal static unsafe int _st_add_2d_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow, int n_Relative, int quality) { throw new NotImplementedException(); }
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode) { throw new NotImplementedException(); }
-    internal static unsafe int STLoadXMLSettings(void* hBarcode, sbyte* path, int mode) { throw new NotImplementedException(); }
-    internal static unsafe int STExportXMLSettings(void* hBarcode, sbyte* path) { throw new NotImplementedException(); }
     internal static unsafe int STGetBarCodeQualityPcnt(void* hBarcode, int nBarCode) { throw new NotImplementedException(); }
     internal static unsafe void mapResultRectangles(void* hBarcode, int prev, tagBITMAP* pBitmap) { throw new NotImplementedException(); }
     internal static unsafe int generic1d_char_check(void* hBarcode, int runs, taglinearSearch* barInfo) { throw new NotImplementedException(); }
