@@ -41,6 +41,7 @@ partial class Module1
 
 	internal static unsafe void* malloc(ulong size)
 	{
+		if (size > RegionSize) return null;
 		int k = 4;
 		while ((1UL << k) < size + 8) k++;
 		lock (heapLock)
