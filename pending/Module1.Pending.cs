@@ -33,16 +33,13 @@ partial class Module1
     internal static unsafe int _st_make_runs_ex(void* hBarcode, tagBITMAP* pBitmap, int line, ushort* out_ptr, int bUseCache, int start, int end) { throw new NotImplementedException(); }
     internal static unsafe ushort* _st_allocRuns(void* hBarcode) { throw new NotImplementedException(); }
     internal static unsafe int _st_is2DRecognitionEnabled(void* hBarcode) { throw new NotImplementedException(); }
-    internal static unsafe int _st_add_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, int nRowTop, int nRowBottom, uint nStart, uint nEnd, int n_Relative) { throw new NotImplementedException(); }
     internal static unsafe int _st_add_2d_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow, int n_Relative, int quality) { throw new NotImplementedException(); }
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode) { throw new NotImplementedException(); }
-    internal static unsafe int STGetBarCodeQualityPcnt(void* hBarcode, int nBarCode) { throw new NotImplementedException(); }
     internal static unsafe void mapResultRectangles(void* hBarcode, int prev, tagBITMAP* pBitmap) { throw new NotImplementedException(); }
     internal static unsafe int generic1d_char_check(void* hBarcode, int runs, taglinearSearch* barInfo) { throw new NotImplementedException(); }
     internal static unsafe void datamatrixFromCorners(void* hBarcode, tagSTPOINT* corners) { throw new NotImplementedException(); }
     internal static unsafe void _st_skewCheck(void* hBarcode, tagBITMAP* pBitmap, ushort bOneIsBlack) { throw new NotImplementedException(); }
     internal static unsafe void _st_select_scan_rect(void* hBarcode, byte* bits, int width, int widthBytes, ushort bitsPixel, int height, int left, int top, int right, int bottom, int mode) { throw new NotImplementedException(); }
-    internal static unsafe void _st_results_grow(void* hBarcode, int size) { throw new NotImplementedException(); }
     internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value) { throw new NotImplementedException(); }
     internal static unsafe tagBITMAP* _st_FineImageRotate(void* hBarcode, tagBITMAP* pBitmap, int angle, ushort bOneIsBlack) { throw new NotImplementedException(); }
     internal static unsafe int _STTimeout(void* hBarcode) { throw new NotImplementedException(); }

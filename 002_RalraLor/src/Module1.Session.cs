@@ -61,7 +61,7 @@ internal partial class Module1
         new SettingSlot("MinLength", 34, 0, 4),
         new SettingSlot("MaxLength", 36, 0, 999),
         new SettingSlot("ColorThreshold", 38, 0, 128),
-        new SettingSlot("MinSeparation", 40, 0, 0),
+        new SettingSlot("MinSeparation", 40, 0, 50),
         new SettingSlot("Code39Checksum", 42, 0, 0),
         new SettingSlot("ExtendedCode39", 44, 0, 0),
         new SettingSlot("ErrorCorrection", 46, 0, 1),

@@ -1,0 +1,142 @@
+internal partial class Module1
+{
+    // Per-result arrays of the session, beside the texts (1400) and types (1404): the
+    // rectangle of each result (1868, BARCODE_RECT), its page and direction (2060, two ints) and
+    // the number of rows that read it (2068, int).
+    private const int ResultRectSize = 148;
+
+    // A short setting of the current property set, by its tag.
+    internal static unsafe int _st_setting(void* hBarcode, string tag)
+    {
+        byte* props = (byte*)((tagST_BARCODE_STATE*)hBarcode)->ps_head;
+        for (int i = 0; i < stSettings.Length; i++)
+        {
+            if (stSettings[i].Tag == tag)
+                return stSettings[i].Size == 0 ? *(short*)(props + stSettings[i].Offset) : (int)(props + stSettings[i].Offset);
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// Makes room for at least size results (16 at the least), keeping those stored. Returns 0,
+    /// or -1 when memory runs out.
+    /// </summary>
+    internal static unsafe int _st_results_grow(void* hBarcode, int size)
+    {
+        byte* pState = (byte*)hBarcode;
+        int old = *(int*)(pState + StateResultsSize);
+        if (size < old && *(int*)(pState + StateResultsText) != 0)
+            return 0;
+        int cap = old < 16 ? 16 : old;
+        while (cap <= size) cap *= 2;
+
+        int[] offsets = { StateResultsText, StateResultsType, StateResultsExtraA, StateResultsExtraB, StateResultsExtraC };
+        int[] sizes = { 4, 4, ResultRectSize, 8, 4 };
+        for (int k = 0; k < offsets.Length; k++)
+        {
+            byte* grown = (byte*)calloc((ulong)cap, (ulong)sizes[k]);
+            if (grown == null)
+                return -1;
+            if (*(int*)(pState + offsets[k]) != 0)
+            {
+                memcpy(grown, (void*)*(int*)(pState + offsets[k]), (ulong)(old * sizes[k]));
+                free((void*)*(int*)(pState + offsets[k]));
+            }
+            *(int*)(pState + offsets[k]) = (int)grown;
+        }
+        *(int*)(pState + StateResultsSize) = cap;
+        return 0;
+    }
+
+    /// <summary>
+    /// Adds a result read between rows nRowTop..nRowBottom and columns nStart..nEnd, after the
+    /// MinLength, MaxLength, ReadNumeric and Pattern filters. A value read again on the same page
+    /// (of the same type, and where AllowDuplicateValues is set, less than MinSeparation pixels
+    /// from it) counts as another reading of the stored result and widens its rectangle.
+    /// n_Relative is not used.
+    /// Returns the result's index, or -1 when a filter refuses it or memory runs out.
+    /// </summary>
+    internal static unsafe int _st_add_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, int nRowTop, int nRowBottom, uint nStart, uint nEnd, int n_Relative)
+    {
+        byte* pState = (byte*)hBarcode;
+        int len = (int)strlen(barcode);
+        if (len < _st_setting(hBarcode, "MinLength") || len > _st_setting(hBarcode, "MaxLength"))
+            return -1;
+        if (_st_setting(hBarcode, "ReadNumeric") != 0)
+        {
+            for (int k = 0; k < len; k++)
+                if (barcode[k] < '0' || barcode[k] > '9')
+                    return -1;
+        }
+        sbyte* pattern = (sbyte*)_st_setting(hBarcode, "Pattern");
+        if (*pattern != 0 && MatchPattern(hBarcode, barcode, pattern) != 0)
+            return -1;
+
+        int gap = _st_setting(hBarcode, "MinSeparation");
+        byte* near = stackalloc byte[ResultRectSize];
+        byte* rect = stackalloc byte[ResultRectSize];
+        *(int*)(rect + RectTop) = MinOf(nRowTop, nRowBottom);
+        *(int*)(rect + RectBottom) = MaxOf(nRowTop, nRowBottom);
+        *(int*)(rect + RectLeft) = (int)MinOf((int)nStart, (int)nEnd);
+        *(int*)(rect + RectRight) = (int)MaxOf((int)nStart, (int)nEnd);
+        *(int*)(near + RectTop) = *(int*)(rect + RectTop) - gap;
+        *(int*)(near + RectLeft) = *(int*)(rect + RectLeft) - gap;
+        *(int*)(near + RectBottom) = *(int*)(rect + RectBottom) + gap;
+        *(int*)(near + RectRight) = *(int*)(rect + RectRight) + gap;
+        int page = *(int*)(pState + StateCurrentPage);
+        int count = *(int*)(pState + StateNumBarcodesFound);
+        int p1, p2;
+        for (int i = 0; i < count; i++)
+        {
+            byte* r = (byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize;
+            int* where = (int*)*(int*)(pState + StateResultsExtraB) + i * 2;
+            if (where[0] != page || strcmp((sbyte*)((int*)*(int*)(pState + StateResultsText))[i], barcode) != 0
+                || strcmp((sbyte*)((int*)*(int*)(pState + StateResultsType))[i], type) != 0)
+                continue;
+            if (_st_setting(hBarcode, "AllowDuplicateValues") != 0 && _st_rectcmp_overlap((BARCODE_RECT*)r, (BARCODE_RECT*)near, &p1, &p2) == 0)
+                continue;
+            ((int*)*(int*)(pState + StateResultsExtraC))[i]++;
+            *(int*)(r + RectTop) = MinOf(*(int*)(r + RectTop), *(int*)(rect + RectTop));
+            *(int*)(r + RectLeft) = MinOf(*(int*)(r + RectLeft), *(int*)(rect + RectLeft));
+            *(int*)(r + RectBottom) = MaxOf(*(int*)(r + RectBottom), *(int*)(rect + RectBottom));
+            *(int*)(r + RectRight) = MaxOf(*(int*)(r + RectRight), *(int*)(rect + RectRight));
+            return i;
+        }
+
+        if (_st_results_grow(hBarcode, count + 1) != 0)
+            return -1;
+        sbyte* text = (sbyte*)malloc((ulong)len + 1);
+        sbyte* name = (sbyte*)malloc(strlen(type) + 1);
+        if (text == null || name == null)
+        {
+            free(text);
+            free(name);
+            return -1;
+        }
+        strcpy(text, barcode);
+        strcpy(name, type);
+        ((int*)*(int*)(pState + StateResultsText))[count] = (int)text;
+        ((int*)*(int*)(pState + StateResultsType))[count] = (int)name;
+        memcpy((byte*)*(int*)(pState + StateResultsExtraA) + count * ResultRectSize, rect, ResultRectSize);
+        int* place = (int*)*(int*)(pState + StateResultsExtraB) + count * 2;
+        place[0] = page;
+        place[1] = *(ushort*)(pState + 280);
+        ((int*)*(int*)(pState + StateResultsExtraC))[count] = 1;
+        *(int*)(pState + StateNumBarcodesFound) = count + 1;
+        return count;
+    }
+
+    /// <summary>
+    /// The quality of result nBarCode (0-based) in percent: its readings against
+    /// PrefOccurrence, 100 at or above it. -1 for a result that does not exist.
+    /// </summary>
+    internal static unsafe int STGetBarCodeQualityPcnt(void* hBarcode, int nBarCode)
+    {
+        byte* pState = (byte*)hBarcode;
+        if (nBarCode < 0 || nBarCode >= *(int*)(pState + StateNumBarcodesFound))
+            return -1;
+        int reads = ((int*)*(int*)(pState + StateResultsExtraC))[nBarCode];
+        int pref = _st_setting(hBarcode, "PrefOccurrence");
+        return pref <= 0 || reads >= pref ? 100 : reads * 100 / pref;
+    }
+}
