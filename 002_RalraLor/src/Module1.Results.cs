@@ -8,13 +8,11 @@ internal partial class Module1
     // A short setting of the current property set, by its tag.
     internal static unsafe int _st_setting(void* hBarcode, string tag)
     {
-        byte* props = (byte*)((tagST_BARCODE_STATE*)hBarcode)->ps_head;
-        for (int i = 0; i < stSettings.Length; i++)
-        {
-            if (stSettings[i].Tag == tag)
-                return stSettings[i].Size == 0 ? *(short*)(props + stSettings[i].Offset) : (int)(props + stSettings[i].Offset);
-        }
-        return 0;
+        int i = _st_find_setting(tag);
+        if (i < 0)
+            return 0;
+        byte* props = (byte*)((tagST_BARCODE_STATE*)hBarcode)->ps_head + stSettings[i].Offset;
+        return stSettings[i].Size == 0 ? *(short*)props : (int)props;
     }
 
     /// <summary>

@@ -127,7 +127,11 @@ internal partial class Module1
 
     private static unsafe int _st_find_setting(sbyte* tag)
     {
-        string name = new string(tag);
+        return _st_find_setting(new string(tag));
+    }
+
+    private static int _st_find_setting(string name)
+    {
         for (int i = 0; i < stSettings.Length; i++)
         {
             if (stSettings[i].Tag == name)
