@@ -17,11 +17,6 @@ partial class Module1
     internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
     internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine) { throw new NotImplementedException(); }
     internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow) { throw new NotImplementedException(); }
-    internal static unsafe int ery(void* hBarcode, int strict) { throw new NotImplementedException(); }
-    internal static unsafe int era(void* hBarcode, int nRow, ushort* scan_direction) { throw new NotImplementedException(); }
-    internal static unsafe int equ(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type) { throw new NotImplementedException(); }
-    internal static unsafe int eqq(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type, int value) { throw new NotImplementedException(); }
-    internal static unsafe tagBITMAP* eqn(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack) { throw new NotImplementedException(); }
     internal static unsafe int fab(void* hBarcode, sbyte* barS, int barCLen, int newCodeLen) { throw new NotImplementedException(); }
     internal static unsafe void faa(void* hBarcode, sbyte* symbols, int length) { throw new NotImplementedException(); }
     internal static uint convertShiftJISUnicode(int code) { throw new NotImplementedException(); }
@@ -30,18 +25,10 @@ partial class Module1
     internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction) { throw new NotImplementedException(); }
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
     internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }
-    internal static unsafe int _st_make_runs_ex(void* hBarcode, tagBITMAP* pBitmap, int line, ushort* out_ptr, int bUseCache, int start, int end) { throw new NotImplementedException(); }
-    internal static unsafe ushort* _st_allocRuns(void* hBarcode) { throw new NotImplementedException(); }
-    internal static unsafe int _st_is2DRecognitionEnabled(void* hBarcode) { throw new NotImplementedException(); }
     internal static unsafe int _st_add_2d_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow, int n_Relative, int quality) { throw new NotImplementedException(); }
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode) { throw new NotImplementedException(); }
-    internal static unsafe void mapResultRectangles(void* hBarcode, int prev, tagBITMAP* pBitmap) { throw new NotImplementedException(); }
     internal static unsafe int generic1d_char_check(void* hBarcode, int runs, taglinearSearch* barInfo) { throw new NotImplementedException(); }
     internal static unsafe void datamatrixFromCorners(void* hBarcode, tagSTPOINT* corners) { throw new NotImplementedException(); }
-    internal static unsafe void _st_skewCheck(void* hBarcode, tagBITMAP* pBitmap, ushort bOneIsBlack) { throw new NotImplementedException(); }
-    internal static unsafe void _st_select_scan_rect(void* hBarcode, byte* bits, int width, int widthBytes, ushort bitsPixel, int height, int left, int top, int right, int bottom, int mode) { throw new NotImplementedException(); }
     internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value) { throw new NotImplementedException(); }
-    internal static unsafe tagBITMAP* _st_FineImageRotate(void* hBarcode, tagBITMAP* pBitmap, int angle, ushort bOneIsBlack) { throw new NotImplementedException(); }
-    internal static unsafe int _STTimeout(void* hBarcode) { throw new NotImplementedException(); }
     internal static unsafe int FindDieOrientationIndex(int* s) { throw new NotImplementedException(); }
 }

@@ -28,7 +28,7 @@ internal partial class Module1
     private const int StateSessionLinkA = 1936;
     private const int StateLastIndexA = 2040;
     private const int StateLastIndexB = 2044;
-    private const int StateCurrentPage = 2052;
+    internal const int StateCurrentPage = 2052;
     private const int StateResultsExtraB = 2060;
     private const int StateResultsExtraCountA = 2064;
     private const int StateResultsExtraC = 2068;

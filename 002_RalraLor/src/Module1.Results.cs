@@ -137,4 +137,21 @@ internal partial class Module1
         int pref = _st_setting(hBarcode, "PrefOccurrence");
         return pref <= 0 || reads >= pref ? 100 : reads * 100 / pref;
     }
+
+    /// <summary>
+    /// Writes the rectangle (left, top, right, bottom), page and direction of result nBarCode
+    /// (0-based) into record, in the order of the wrapper's result records.
+    /// </summary>
+    internal static unsafe void STGetBarCodeRecord(void* hBarcode, int nBarCode, int* record)
+    {
+        byte* pState = (byte*)hBarcode;
+        byte* rect = (byte*)*(int*)(pState + StateResultsExtraA) + nBarCode * ResultRectSize;
+        int* where = (int*)*(int*)(pState + StateResultsExtraB) + nBarCode * 2;
+        record[0] = *(int*)(rect + RectLeft);
+        record[1] = *(int*)(rect + RectTop);
+        record[2] = *(int*)(rect + RectRight);
+        record[3] = *(int*)(rect + RectBottom);
+        record[4] = where[0];
+        record[5] = where[1];
+    }
 }

@@ -378,7 +378,7 @@ internal unsafe partial class Module1
 		rundata* pRun = ((rundata*)*(int*)((byte*)pState + 1936));
 		if (pRun != null)
 		{
-			while (((rundata*)*(int*)((byte*)pRun + 12)) != null)
+			while (pRun != null)
 			{
 				if (*(int*)((byte*)pRun + 8) == row)
 				{

@@ -1,0 +1,120 @@
+internal partial class Module1
+{
+    // The direction of the line being read (1 left to right, 2 top to bottom, 4 right to left,
+    // 8 bottom to top; 10 both vertical), the number of lines and the working 1-bpp bitmap.
+    private const int StateScanDirection = 280;
+    private const int StateLineCount = 1900;
+    private const int StateWorkBitmap = 1920;
+
+    /// <summary>
+    /// The runs of one line of the 1-bpp bitmap (bit 1 is black), a white run first: row line
+    /// from the left, or with a vertical direction column line from the bottom. start and end
+    /// are not needed, the whole line is measured. With bUseCache the runs of a line measured
+    /// before are taken from the run cache. Returns the number of runs.
+    /// </summary>
+    internal static unsafe int _st_make_runs_ex(void* hBarcode, tagBITMAP* pBitmap, int line, ushort* out_ptr, int bUseCache, int start, int end)
+    {
+        byte* pState = (byte*)hBarcode;
+        int n = 0;
+        ushort* cached;
+        if (bUseCache != 0 && (cached = FindCachedRuns(hBarcode, line, &n)) != null)
+        {
+            memcpy(out_ptr, cached, (ulong)(n * 2));
+            return n;
+        }
+
+        if ((*(ushort*)(pState + StateScanDirection) & 10) != 0)
+            n = ComputeLineRuns(hBarcode, pBitmap, line, out_ptr, start, end);
+        else
+        {
+            byte* row = (byte*)pBitmap->bmBits + line * pBitmap->bmWidthBytes;
+            if (_st_setting(hBarcode, "UseOverSampling") != 0)
+                n = ComputeRunsFromThreeRows(hBarcode, pBitmap, row, out_ptr, start, end);
+            if (n == 0)
+            {
+                int black = 0, length = 0;
+                for (int x = 0; x < pBitmap->bmWidth; x++, length++)
+                {
+                    if (((row[x >> 3] >> (7 - (x & 7))) & 1) != black)
+                    {
+                        out_ptr[n++] = (ushort)length;
+                        length = 0;
+                        black ^= 1;
+                    }
+                }
+                out_ptr[n++] = (ushort)length;
+            }
+        }
+
+        if (bUseCache != 0)
+            AddRunCacheEntry(hBarcode, out_ptr, n, line);
+        return n;
+    }
+
+    /// <summary>
+    /// A run buffer long enough for any line of the working bitmap, with room for one more run.
+    /// </summary>
+    internal static unsafe ushort* _st_allocRuns(void* hBarcode)
+    {
+        byte* pState = (byte*)hBarcode;
+        tagBITMAP* pBitmap = (tagBITMAP*)*(int*)(pState + StateWorkBitmap);
+        int length = MaxOf(*(int*)(pState + StateBitmapWidth), *(int*)(pState + StateBitmapHeight));
+        if (pBitmap != null)
+            length = MaxOf(length, MaxOf(pBitmap->bmWidthBytes * 8, pBitmap->bmHeight));
+        return (ushort*)malloc((ulong)(length + 2) * 2);
+    }
+
+    /// <summary>
+    /// Reads line nRow of the working bitmap in each direction of scan_direction and hands the
+    /// runs to every enabled linear decoder. Sets the row-hit flag when a barcode is read.
+    /// Returns the number of barcodes read, or -4 when memory runs out.
+    /// </summary>
+    internal static unsafe int era(void* hBarcode, int nRow, ushort* scan_direction)
+    {
+        byte* pState = (byte*)hBarcode;
+        tagBITMAP* pBitmap = (tagBITMAP*)*(int*)(pState + StateWorkBitmap);
+        ushort* runs = _st_allocRuns(hBarcode);
+        if (runs == null)
+            return -4;
+
+        int found = 0;
+        for (int d = 1; d <= 8; d <<= 1)
+        {
+            if ((*scan_direction & d) == 0)
+                continue;
+            *(ushort*)(pState + StateScanDirection) = (ushort)d;
+            int n = _st_make_runs_ex(hBarcode, pBitmap, nRow, runs, _st_setting(hBarcode, "UseRunCache"), -1, -1);
+            // Runs are measured left to right and bottom to top; the other two directions read
+            // them backwards.
+            if (d == 2 || d == 4)
+            {
+                _st_reverse_runs(runs, n);
+                n |= 1;
+            }
+            if (_st_setting(hBarcode, "ReadCode39") != 0)
+                found += _st_code39_row(hBarcode, nRow, runs, n);
+        }
+
+        if (found > 0)
+            *(pState + StateRowHit) = 1;
+        free(runs);
+        return found;
+    }
+
+    /// <summary>
+    /// Adds a barcode read on line nRow between positions p0 and p1 of its runs, which cover
+    /// length pixels, in the direction being read.
+    /// </summary>
+    internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, sbyte* type, int nRow, int p0, int p1, int length)
+    {
+        int d = *(ushort*)((byte*)hBarcode + StateScanDirection);
+        if (d == 4 || d == 8)
+        {
+            p0 = length - p0;
+            p1 = length - p1;
+        }
+        if ((d & 10) != 0)
+            return _st_add_bar_codex(hBarcode, barcode, type, p0, p1, (uint)nRow, (uint)nRow, 0);
+        return _st_add_bar_code(hBarcode, barcode, type, nRow, (uint)p0, (uint)p1);
+    }
+}
