@@ -33,8 +33,8 @@ internal partial class Module1
         }
         for (i = 0; i < 8; i++)
             CompareSwapAt(sorted, i);
-        // The narrowest wide element is at least half as wide again as the widest narrow one.
-        if (sorted[2] * 2 < sorted[3] * 3)
+        // The narrowest wide element is wider than the widest narrow one.
+        if (sorted[2] <= sorted[3])
             return -1;
 
         int mask = ComputeTopWidthPattern(width, 0);
@@ -63,10 +63,10 @@ internal partial class Module1
 
     /// <summary>
     /// Reads the Code 39 symbols in the runs of line nRow, each between two quiet zones
-    /// (QuietZoneSize, or half a character), with the start/stop characters when
-    /// Code39NeedStartStop asks for them, and a mod-43 check character when Code39Checksum does
-    /// (kept with ShowCheckDigit). ExtendedCode39 reads the full ASCII pairs. Returns the number
-    /// of symbols added.
+    /// (QuietZoneSize, or half a character) or the ends of the line, with the start/stop
+    /// characters when Code39NeedStartStop asks for them, and a mod-43 check character when
+    /// Code39Checksum does (kept with ShowCheckDigit). ExtendedCode39 reads the full ASCII pairs.
+    /// Returns the number of symbols added.
     /// </summary>
     internal static unsafe int _st_code39_row(void* hBarcode, int nRow, ushort* runs, int n)
     {
@@ -94,7 +94,7 @@ internal partial class Module1
             int quiet = _st_setting(hBarcode, "QuietZoneSize");
             if (quiet <= 0)
                 quiet = charWidth / 2;
-            if (runs[i - 1] < quiet)
+            if (i > 1 && runs[i - 1] < quiet)
                 continue;
 
             // Characters up to the next quiet zone or the end of the line

@@ -88,7 +88,7 @@ internal partial class Module1
                 CountEdgeOffsets(hBarcode, pBitmap, step, 1, 2, r[0], r[1], r[2], l[0], l[1], l[2], dxNegative, dxPositive);
             }
             int d = FindPeakOffset(hBarcode, step, dxPositive, dxNegative);
-            RecordDeskewAngle(hBarcode, (pass == 0 ? 1 : -1) * atan((double)d / step) * 180 / 3.14159265358979);
+            RecordDeskewAngle(hBarcode, -atan((double)d / step) * 180 / 3.14159265358979);
         }
         for (int k = 0; k < 3; k++)
             free(r[k]);

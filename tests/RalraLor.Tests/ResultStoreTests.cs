@@ -52,4 +52,26 @@ public unsafe class ResultStoreTests
 		Assert.Equal(2, Module1.STGetBarCodeCount(h));
 		Module1.STFreeBarCodeSession(h);
 	}
+
+	[Fact]
+	public void TheBestBetKeepsWhatWasReadOftenEnoughOrElseTheMostRead()
+	{
+		void* h = Module1.STCreateBarCodeSession();
+		Add(h, "RARE", 10, 0, 50);
+		Add(h, "OFTEN", 300, 0, 50);
+		Add(h, "OFTEN", 301, 0, 50);
+		Module1._st_best_bet(h);                 // MinOccurrence 2
+		Assert.Equal(1, Module1.STGetBarCodeCount(h));
+		Assert.Equal("OFTEN", new string((sbyte*)*(int*)*(int*)((byte*)h + 1400)));
+
+		Module1._st_init_results(h);
+		Add(h, "ONCE", 10, 0, 50);
+		Add(h, "TWICE", 300, 0, 50);
+		Set(h, "MinOccurrence", "3");
+		Add(h, "TWICE", 301, 0, 50);
+		Module1._st_best_bet(h);
+		Assert.Equal(1, Module1.STGetBarCodeCount(h));
+		Assert.Equal("TWICE", new string((sbyte*)*(int*)*(int*)((byte*)h + 1400)));
+		Module1.STFreeBarCodeSession(h);
+	}
 }

@@ -48,12 +48,36 @@ public class ScanTests
 	}
 
 	[Fact]
+	public void EveryPageOfATiffIsReadWithItsPageNumber()
+	{
+		var reader = new BarcodeReader();
+		Assert.Equal(2, reader.ScanBarCode(Data("pages.tif")));
+		Assert.Equal("CODE39", reader.GetBarString(1));
+		Assert.Equal(1, reader.GetBarStringPage(1));
+		Assert.Equal("VERT39", reader.GetBarString(2));
+		Assert.Equal(2, reader.GetBarStringPage(2));
+		reader.Dispose();
+	}
+
+	[Fact]
 	public void AVerticalSymbolIsReadByTheColumns()
 	{
 		var reader = new BarcodeReader();
 		Assert.Equal(1, reader.ScanBarCode(Data("vertical.png")));
 		Assert.Equal("VERT39", reader.GetBarString(1));
 		Assert.Contains(reader.GetBarStringDirection(1), new[] { 2, 8 });
+		reader.Dispose();
+	}
+
+	[Fact]
+	public void ASkewedSymbolIsReadOnceSkewToleranceAsksForIt()
+	{
+		var reader = new BarcodeReader();
+		reader.RotateBy45IfNoBarcode = 0;
+		Assert.Equal(0, reader.ScanBarCode(Data("skewed.png")));
+		reader.SkewTolerance = 1;
+		Assert.Equal(1, reader.ScanBarCode(Data("skewed.png")));
+		Assert.Equal("CODE39", reader.GetBarString(1));
 		reader.Dispose();
 	}
 
