@@ -25,7 +25,6 @@ partial class Module1
     internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction) { throw new NotImplementedException(); }
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
     internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }
-    internal static unsafe int _st_add_2d_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow, int n_Relative, int quality) { throw new NotImplementedException(); }
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode) { throw new NotImplementedException(); }
     internal static unsafe int generic1d_char_check(void* hBarcode, int runs, taglinearSearch* barInfo) { throw new NotImplementedException(); }
     internal static unsafe void datamatrixFromCorners(void* hBarcode, tagSTPOINT* corners) { throw new NotImplementedException(); }

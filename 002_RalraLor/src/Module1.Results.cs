@@ -56,6 +56,26 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int _st_add_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, int nRowTop, int nRowBottom, uint nStart, uint nEnd, int n_Relative)
     {
+        byte* rect = stackalloc byte[ResultRectSize];
+        *(int*)(rect + RectTop) = MinOf(nRowTop, nRowBottom);
+        *(int*)(rect + RectBottom) = MaxOf(nRowTop, nRowBottom);
+        *(int*)(rect + RectLeft) = (int)MinOf((int)nStart, (int)nEnd);
+        *(int*)(rect + RectRight) = (int)MaxOf((int)nStart, (int)nEnd);
+        return _st_add_result(hBarcode, barcode, type, rect, 1);
+    }
+
+    /// <summary>
+    /// Adds a 2-D result found within rect, as _st_add_bar_codex does; its quality (percent)
+    /// stands for that share of PrefOccurrence readings. nRow and n_Relative are not used.
+    /// </summary>
+    internal static unsafe int _st_add_2d_bar_codex(void* hBarcode, sbyte* barcode, sbyte* type, BARCODE_RECT rect, int nRow, int n_Relative, int quality)
+    {
+        return _st_add_result(hBarcode, barcode, type, (byte*)&rect, MaxOf(1, quality * _st_setting(hBarcode, "PrefOccurrence") / 100));
+    }
+
+    // Adds a result found within rect, which counts as reads readings.
+    private static unsafe int _st_add_result(void* hBarcode, sbyte* barcode, sbyte* type, byte* rect, int reads)
+    {
         byte* pState = (byte*)hBarcode;
         int len = (int)strlen(barcode);
         if (len < _st_setting(hBarcode, "MinLength") || len > _st_setting(hBarcode, "MaxLength"))
@@ -72,11 +92,6 @@ internal partial class Module1
 
         int gap = _st_setting(hBarcode, "MinSeparation");
         byte* near = stackalloc byte[ResultRectSize];
-        byte* rect = stackalloc byte[ResultRectSize];
-        *(int*)(rect + RectTop) = MinOf(nRowTop, nRowBottom);
-        *(int*)(rect + RectBottom) = MaxOf(nRowTop, nRowBottom);
-        *(int*)(rect + RectLeft) = (int)MinOf((int)nStart, (int)nEnd);
-        *(int*)(rect + RectRight) = (int)MaxOf((int)nStart, (int)nEnd);
         *(int*)(near + RectTop) = *(int*)(rect + RectTop) - gap;
         *(int*)(near + RectLeft) = *(int*)(rect + RectLeft) - gap;
         *(int*)(near + RectBottom) = *(int*)(rect + RectBottom) + gap;
@@ -93,7 +108,7 @@ internal partial class Module1
                 continue;
             if (_st_setting(hBarcode, "AllowDuplicateValues") != 0 && _st_rectcmp_overlap((BARCODE_RECT*)r, (BARCODE_RECT*)near, &p1, &p2) == 0)
                 continue;
-            ((int*)*(int*)(pState + StateResultsExtraC))[i]++;
+            ((int*)*(int*)(pState + StateResultsExtraC))[i] += reads;
             *(int*)(r + RectTop) = MinOf(*(int*)(r + RectTop), *(int*)(rect + RectTop));
             *(int*)(r + RectLeft) = MinOf(*(int*)(r + RectLeft), *(int*)(rect + RectLeft));
             *(int*)(r + RectBottom) = MaxOf(*(int*)(r + RectBottom), *(int*)(rect + RectBottom));
@@ -119,7 +134,7 @@ internal partial class Module1
         int* place = (int*)*(int*)(pState + StateResultsExtraB) + count * 2;
         place[0] = page;
         place[1] = *(ushort*)(pState + 280);
-        ((int*)*(int*)(pState + StateResultsExtraC))[count] = 1;
+        ((int*)*(int*)(pState + StateResultsExtraC))[count] = reads;
         *(int*)(pState + StateNumBarcodesFound) = count + 1;
         return count;
     }

@@ -74,4 +74,21 @@ public unsafe class ResultStoreTests
 		Assert.Equal("TWICE", new string((sbyte*)*(int*)*(int*)((byte*)h + 1400)));
 		Module1.STFreeBarCodeSession(h);
 	}
+
+	[Fact]
+	public void A2DResultKeepsItsRectangleAndFullQuality()
+	{
+		void* h = Module1.STCreateBarCodeSession();
+		BARCODE_RECT rect;
+		int* r = (int*)&rect;
+		r[0] = 10; r[1] = 20; r[2] = 110; r[3] = 220;   // top, left, bottom, right
+		sbyte* t = (sbyte*)Marshal.StringToHGlobalAnsi("HELLO QR");
+		Assert.Equal(0, Module1._st_add_2d_bar_code(h, t, t, rect, 10));
+		Marshal.FreeHGlobal((System.IntPtr)t);
+		Assert.Equal(100, Module1.STGetBarCodeQualityPcnt(h, 0));
+		int* record = stackalloc int[6];
+		Module1.STGetBarCodeRecord(h, 0, record);
+		Assert.Equal(new[] { 20, 10, 220, 110 }, new[] { record[0], record[1], record[2], record[3] });
+		Module1.STFreeBarCodeSession(h);
+	}
 }

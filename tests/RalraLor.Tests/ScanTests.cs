@@ -78,6 +78,9 @@ public class ScanTests
 		reader.SkewTolerance = 1;
 		Assert.Equal(1, reader.ScanBarCode(Data("skewed.png")));
 		Assert.Equal("CODE39", reader.GetBarString(1));
+		// The rectangle is brought back onto the 274 x 212 page and holds its centre.
+		Rectangle rect = reader.GetBarStringRect(1);
+		Assert.True(new Rectangle(0, 0, 274, 212).Contains(rect) && rect.Contains(137, 106), rect.ToString());
 		reader.Dispose();
 	}
 
