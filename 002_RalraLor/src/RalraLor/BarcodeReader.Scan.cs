@@ -27,7 +27,6 @@ namespace RalraLor
 				return -2;
 			// The engine keeps the bitmap's address, so it lives in engine memory.
 			tagBITMAP* pBitmap = (tagBITMAP*)Module1.malloc((ulong)sizeof(tagBITMAP));
-			int* record = stackalloc int[6];
 			using (bmp = new Bitmap(fileName))
 			{
 				for (int page = 0; page < pages && pBitmap != null; page++)
@@ -55,9 +54,7 @@ namespace RalraLor
 					{
 						byte* rec = (byte*)m_Results + m_ResultIndex * 40;
 						sbyte* text = (sbyte*)*(int*)((byte*)m_pBarCodes + i * 4);
-						Module1.STGetBarCodeRecord(m_hBarcode, i, record);
-						for (int k = 0; k < 6; k++)
-							*(int*)(rec + k * 4) = record[k];
+						Module1.STGetBarCodeRecord(m_hBarcode, i, (int*)rec);
 						SetRecordString(rec + 24, QuotedPrintableCharSet != 0 ? DecodeQuotedPrint(text) : new String(text));
 						SetRecordString(rec + 28, new String((sbyte*)*(int*)((byte*)m_pBarCodesType + i * 4)));
 						*(int*)(rec + 36) = Module1.STGetBarCodeQualityScore(m_hBarcode, i);
