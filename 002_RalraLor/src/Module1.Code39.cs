@@ -72,15 +72,8 @@ internal partial class Module1
     {
         int found = 0;
         int needStartStop = _st_setting(hBarcode, "Code39NeedStartStop");
-        int length = 0;
-        for (int i = 0; i < n; i++)
-            length += runs[i];
         int* values = stackalloc int[n / 10 + 2];
         sbyte* text = stackalloc sbyte[n / 10 + 2];
-        sbyte* type = stackalloc sbyte[7];
-        for (int i = 0; i < 6; i++)
-            type[i] = (sbyte)"CODE39"[i];
-        type[6] = 0;
 
         int pos = runs[0];
         for (int i = 1; i + 9 < n; pos += runs[i] + runs[i + 1], i += 2)
@@ -91,9 +84,7 @@ internal partial class Module1
             int charWidth = 0;
             for (int k = 0; k < 9; k++)
                 charWidth += runs[i + k];
-            int quiet = _st_setting(hBarcode, "QuietZoneSize");
-            if (quiet <= 0)
-                quiet = charWidth / 2;
+            int quiet = _st_quiet_size(hBarcode, charWidth);
             if (i > 1 && runs[i - 1] < quiet)
                 continue;
 
@@ -159,7 +150,7 @@ internal partial class Module1
             }
             text[len] = 0;
 
-            if (_st_add_line_bar_code(hBarcode, text, type, nRow, pos, end, length) >= 0)
+            if (_st_add_line_bar_code(hBarcode, text, "CODE39", nRow, pos, end, runs, n) >= 0)
                 found++;
             // Go on after the symbol.
             for (; i < j + 8; i += 2)

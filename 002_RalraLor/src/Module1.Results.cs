@@ -78,7 +78,11 @@ internal partial class Module1
     {
         byte* pState = (byte*)hBarcode;
         int len = (int)strlen(barcode);
-        if (len < _st_setting(hBarcode, "MinLength") || len > _st_setting(hBarcode, "MaxLength"))
+        int min = _st_setting(hBarcode, "MinLength");
+        // ReadShortCode128: a Code 128 value needs only ShortCode128MinLength characters.
+        if (_st_setting(hBarcode, "ReadShortCode128") != 0 && new string(type) == "CODE128")
+            min = MinOf(min, _st_setting(hBarcode, "ShortCode128MinLength"));
+        if (len < min || len > _st_setting(hBarcode, "MaxLength"))
             return -1;
         if (_st_setting(hBarcode, "ReadNumeric") != 0)
         {

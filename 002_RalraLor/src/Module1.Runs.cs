@@ -93,6 +93,8 @@ internal partial class Module1
             }
             if (_st_setting(hBarcode, "ReadCode39") != 0)
                 found += _st_code39_row(hBarcode, nRow, runs, n);
+            if (_st_setting(hBarcode, "ReadCode128") != 0)
+                found += _st_code128_row(hBarcode, nRow, runs, n);
         }
 
         if (found > 0)
@@ -102,19 +104,44 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Adds a barcode read on line nRow between positions p0 and p1 of its runs, which cover
-    /// length pixels, in the direction being read.
+    /// The rectangle (top, left, bottom, right) of positions p0..p1 of the n runs of line nRow,
+    /// in the direction being read.
     /// </summary>
-    internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, sbyte* type, int nRow, int p0, int p1, int length)
+    internal static unsafe void _st_line_rect(void* hBarcode, int nRow, int p0, int p1, ushort* runs, int n, int* rect)
     {
         int d = *(ushort*)((byte*)hBarcode + StateScanDirection);
+        int length = 0;
+        for (int i = 0; i < n; i++)
+            length += runs[i];
         if (d == 4 || d == 8)
         {
             p0 = length - p0;
             p1 = length - p1;
         }
-        if ((d & 10) != 0)
-            return _st_add_bar_codex(hBarcode, barcode, type, p0, p1, (uint)nRow, (uint)nRow, 0);
-        return _st_add_bar_code(hBarcode, barcode, type, nRow, (uint)p0, (uint)p1);
+        int* line = stackalloc int[4] { nRow, MinOf(p0, p1), nRow, MaxOf(p0, p1) };
+        for (int k = 0; k < 4; k++)
+            rect[k] = line[(d & 10) != 0 ? k ^ 1 : k];
+    }
+
+    /// <summary>
+    /// Adds a barcode of the given type read on line nRow between positions p0 and p1 of its
+    /// n runs, in the direction being read.
+    /// </summary>
+    internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, string type, int nRow, int p0, int p1, ushort* runs, int n)
+    {
+        int* rect = stackalloc int[4];
+        sbyte* name = stackalloc sbyte[type.Length + 1];
+        for (int i = 0; i < type.Length; i++)
+            name[i] = (sbyte)type[i];
+        name[type.Length] = 0;
+        _st_line_rect(hBarcode, nRow, p0, p1, runs, n, rect);
+        return _st_add_bar_codex(hBarcode, barcode, name, rect[0], rect[2], (uint)rect[1], (uint)rect[3], 0);
+    }
+
+    // The quiet zone before and after a symbol: QuietZoneSize, or half a character.
+    internal static unsafe int _st_quiet_size(void* hBarcode, int charWidth)
+    {
+        int quiet = _st_setting(hBarcode, "QuietZoneSize");
+        return quiet > 0 ? quiet : charWidth / 2;
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 public class ScanTests
 {
-	static string Data(string name)
+	internal static string Data(string name)
 	{
 		return Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", name);
 	}
