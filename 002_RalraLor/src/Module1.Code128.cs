@@ -57,7 +57,8 @@ internal partial class Module1
     /// (QuietZoneSize, or half a character) or the end of the line, characters of its width up to
     /// the stop pattern and a quiet zone behind it, and the mod-103 check character, which is not
     /// shown. Code sets A, B and C with their latches and shifts; FNC4 adds 128 to the character
-    /// that follows; a leading FNC1 (GS1-128) is dropped and a later one gives 0x1D.
+    /// that follows; a leading FNC1 (GS1-128) is dropped and a later one gives 0x1D. With
+    /// WeightLongerBarcodes the longer of two values read across the same place stays.
     /// Returns the number of symbols added.
     /// </summary>
     internal static unsafe int _st_code128_row(void* hBarcode, int nRow, ushort* runs, int n)
@@ -144,49 +145,12 @@ internal partial class Module1
             }
             text[len] = 0;
 
-            if (_st_code128_weigh(hBarcode, text, nRow, pos, end, runs, n) == 0
-                && _st_add_line_bar_code(hBarcode, text, "CODE128", nRow, pos, end, runs, n) >= 0)
+            if (_st_add_line_bar_code(hBarcode, text, "CODE128", nRow, pos, end, runs, n, _st_setting(hBarcode, "WeightLongerBarcodes")) >= 0)
                 found++;
             // Go on after the symbol.
             for (; i < j + 6; i += 2)
                 pos += runs[i] + runs[i + 1];
         }
         return found;
-    }
-
-    /// <summary>
-    /// WeightLongerBarcodes: where another Code 128 value was read on this page across the same
-    /// place (line nRow between positions p0 and p1 of its n runs) in the direction being read,
-    /// the longer of the two stays. Returns -1 when text gives way, else 0 (a shorter stored
-    /// value has then taken text's place).
-    /// </summary>
-    private static unsafe int _st_code128_weigh(void* hBarcode, sbyte* text, int nRow, int p0, int p1, ushort* runs, int n)
-    {
-        byte* pState = (byte*)hBarcode;
-        if (_st_setting(hBarcode, "WeightLongerBarcodes") == 0)
-            return 0;
-        byte* rect = stackalloc byte[ResultRectSize];
-        _st_line_rect(hBarcode, nRow, p0, p1, runs, n, (int*)rect);
-        int p1pc, p2pc;
-        int* texts = (int*)*(int*)(pState + StateResultsText);
-        for (int i = 0; i < *(int*)(pState + StateNumBarcodesFound); i++)
-        {
-            int* where = (int*)*(int*)(pState + StateResultsExtraB) + i * 2;
-            sbyte* stored = (sbyte*)texts[i];
-            if (where[0] != *(int*)(pState + StateCurrentPage) || where[1] != *(ushort*)(pState + StateScanDirection)
-                || new string((sbyte*)((int*)*(int*)(pState + StateResultsType))[i]) != "CODE128"
-                || strcmp(stored, text) == 0
-                || _st_rectcmp_overlap((BARCODE_RECT*)((byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize), (BARCODE_RECT*)rect, &p1pc, &p2pc) == 0)
-                continue;
-            if (strlen(stored) >= strlen(text))
-                return -1;
-            sbyte* longer = (sbyte*)malloc(strlen(text) + 1);
-            if (longer == null)
-                return -1;
-            strcpy(longer, text);
-            free(stored);
-            texts[i] = (int)longer;
-        }
-        return 0;
     }
 }

@@ -150,7 +150,7 @@ internal partial class Module1
             }
             text[len] = 0;
 
-            if (_st_add_line_bar_code(hBarcode, text, "CODE39", nRow, pos, end, runs, n) >= 0)
+            if (_st_add_line_bar_code(hBarcode, text, "CODE39", nRow, pos, end, runs, n, 0) >= 0)
                 found++;
             // Go on after the symbol.
             for (; i < j + 8; i += 2)

@@ -95,6 +95,7 @@ internal partial class Module1
                 found += _st_code39_row(hBarcode, nRow, runs, n);
             if (_st_setting(hBarcode, "ReadCode128") != 0)
                 found += _st_code128_row(hBarcode, nRow, runs, n);
+            found += _st_ean_row(hBarcode, nRow, runs, n);
         }
 
         if (found > 0)
@@ -125,17 +126,46 @@ internal partial class Module1
 
     /// <summary>
     /// Adds a barcode of the given type read on line nRow between positions p0 and p1 of its
-    /// n runs, in the direction being read.
+    /// n runs, in the direction being read. With longer, where another value of the type was
+    /// read on this page across the same place (or the line LineJump before) in this direction,
+    /// the longer of the two stays:
+    /// a shorter stored value takes barcode's place, a longer one makes it give way (-1).
     /// </summary>
-    internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, string type, int nRow, int p0, int p1, ushort* runs, int n)
+    internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, string type, int nRow, int p0, int p1, ushort* runs, int n, int longer)
     {
-        int* rect = stackalloc int[4];
+        byte* pState = (byte*)hBarcode;
+        byte* rect = stackalloc byte[ResultRectSize];
+        int* near = stackalloc int[ResultRectSize / 4];
         sbyte* name = stackalloc sbyte[type.Length + 1];
         for (int i = 0; i < type.Length; i++)
             name[i] = (sbyte)type[i];
         name[type.Length] = 0;
-        _st_line_rect(hBarcode, nRow, p0, p1, runs, n, rect);
-        return _st_add_bar_codex(hBarcode, barcode, name, rect[0], rect[2], (uint)rect[1], (uint)rect[3], 0);
+        _st_line_rect(hBarcode, nRow, p0, p1, runs, n, (int*)rect);
+        int jump = MaxOf(_st_setting(hBarcode, "LineJump"), 1);
+        for (int k = 0; k < 4; k++)
+            near[k] = ((int*)rect)[k] + (k < 2 ? -jump : jump);
+        int p1pc, p2pc;
+        int* texts = (int*)*(int*)(pState + StateResultsText);
+        for (int i = 0; longer != 0 && i < *(int*)(pState + StateNumBarcodesFound); i++)
+        {
+            int* where = (int*)*(int*)(pState + StateResultsExtraB) + i * 2;
+            sbyte* stored = (sbyte*)texts[i];
+            if (where[0] != *(int*)(pState + StateCurrentPage) || where[1] != *(ushort*)(pState + StateScanDirection)
+                || strcmp((sbyte*)((int*)*(int*)(pState + StateResultsType))[i], name) != 0
+                || strcmp(stored, barcode) == 0
+                || _st_rectcmp_overlap((BARCODE_RECT*)((byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize), (BARCODE_RECT*)near, &p1pc, &p2pc) == 0)
+                continue;
+            if (strlen(stored) >= strlen(barcode))
+                return -1;
+            sbyte* text = (sbyte*)malloc(strlen(barcode) + 1);
+            if (text == null)
+                return -1;
+            strcpy(text, barcode);
+            free(stored);
+            texts[i] = (int)text;
+        }
+        int* r = (int*)rect;
+        return _st_add_bar_codex(hBarcode, barcode, name, r[0], r[2], (uint)r[1], (uint)r[3], 0);
     }
 
     // The quiet zone before and after a symbol: QuietZoneSize, or half a character.
