@@ -11,7 +11,6 @@ partial class Module1
     internal static unsafe int fbx(void* hBarcode, tabqrCode* qr) { throw new NotImplementedException(); }
     internal static unsafe int fby(void* hBarcode, tabqrCode* qr) { throw new NotImplementedException(); }
     internal static unsafe int fcs(void* hBarcode) { throw new NotImplementedException(); }
-    internal static unsafe int ept(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count) { throw new NotImplementedException(); }
     internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
     internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine) { throw new NotImplementedException(); }
     internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow) { throw new NotImplementedException(); }

@@ -96,6 +96,12 @@ internal partial class Module1
             if (_st_setting(hBarcode, "ReadCode128") != 0)
                 found += _st_code128_row(hBarcode, nRow, runs, n);
             found += _st_ean_row(hBarcode, nRow, runs, n);
+            if (_st_setting(hBarcode, "ReadCode25") != 0)
+                found += _st_code25_row(hBarcode, nRow, runs, n, 1);
+            if (_st_setting(hBarcode, "ReadCode25ni") != 0)
+                found += _st_code25_row(hBarcode, nRow, runs, n, 0);
+            if (_st_setting(hBarcode, "ReadCodabar") != 0)
+                found += _st_codabar_row(hBarcode, nRow, runs, n);
         }
 
         if (found > 0)
