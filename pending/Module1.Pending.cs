@@ -14,8 +14,6 @@ partial class Module1
     internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
     internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine) { throw new NotImplementedException(); }
     internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow) { throw new NotImplementedException(); }
-    internal static unsafe int fab(void* hBarcode, sbyte* barS, int barCLen, int newCodeLen) { throw new NotImplementedException(); }
-    internal static unsafe void faa(void* hBarcode, sbyte* symbols, int length) { throw new NotImplementedException(); }
     internal static uint convertShiftJISUnicode(int code) { throw new NotImplementedException(); }
     internal static int gbk_to_utf8(int code) { throw new NotImplementedException(); }
     internal static int big5_to_utf8(int code) { throw new NotImplementedException(); }
@@ -23,7 +21,6 @@ partial class Module1
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
     internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode) { throw new NotImplementedException(); }
-    internal static unsafe int generic1d_char_check(void* hBarcode, int runs, taglinearSearch* barInfo) { throw new NotImplementedException(); }
     internal static unsafe void datamatrixFromCorners(void* hBarcode, tagSTPOINT* corners) { throw new NotImplementedException(); }
     internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value) { throw new NotImplementedException(); }
     internal static unsafe int FindDieOrientationIndex(int* s) { throw new NotImplementedException(); }

@@ -1,10 +1,5 @@
 internal partial class Module1
 {
-    // Codabar element classes: tolerance as a fraction of the module size, and the wide to
-    // narrow ratio.
-    private static double cty = 0.4;
-    private static double ctz = 2.5;
-
     // Codabar characters and their wide elements (ComputeParityMasks' mask >> 2, first element
     // 0x40), EN 798
     private const string CodabarChars = "0123456789-$:/.+ABCD";

@@ -268,6 +268,17 @@ internal partial class Module1
     }
 
     /// <summary>
+    /// The readings result i needs to stay: PatchCodeMinOccurrence for a patch code when it is
+    /// set, otherwise MinOccurrence.
+    /// </summary>
+    private static unsafe int _st_min_occurrence(void* hBarcode, int i)
+    {
+        int patch = _st_setting(hBarcode, "PatchCodeMinOccurrence");
+        sbyte* type = (sbyte*)((int*)*(int*)((byte*)hBarcode + StateResultsType))[i];
+        return patch > 0 && new string(type) == "PATCH" ? patch : _st_setting(hBarcode, "MinOccurrence");
+    }
+
+    /// <summary>
     /// The best bet. strict: the results read at least MinOccurrence times stay and the others
     /// go, but when none was read that often all stay and 0 is returned. Otherwise only the
     /// result read most often stays. Returns the number of results left.
@@ -284,7 +295,7 @@ internal partial class Module1
             if (reads[i] > reads[best])
                 best = i;
         for (i = 0; i < count; i++)
-            if (strict != 0 ? reads[i] >= _st_setting(hBarcode, "MinOccurrence") : i == best)
+            if (strict != 0 ? reads[i] >= _st_min_occurrence(hBarcode, i) : i == best)
                 kept++;
         if (kept == 0)
             return 0;
@@ -296,7 +307,7 @@ internal partial class Module1
         int j = 0;
         for (i = 0; i < count; i++)
         {
-            if (strict != 0 ? reads[i] < _st_setting(hBarcode, "MinOccurrence") : i != best)
+            if (strict != 0 ? reads[i] < _st_min_occurrence(hBarcode, i) : i != best)
             {
                 _st_freeTmpResults(hBarcode, i, i);
                 continue;

@@ -82,6 +82,9 @@ internal partial class Module1
         // ReadShortCode128: a Code 128 value needs only ShortCode128MinLength characters.
         if (_st_setting(hBarcode, "ReadShortCode128") != 0 && new string(type) == "CODE128")
             min = MinOf(min, _st_setting(hBarcode, "ShortCode128MinLength"));
+        // A patch code's name is its value, whatever MinLength says.
+        if (new string(type) == "PATCH")
+            min = 1;
         if (len < min || len > _st_setting(hBarcode, "MaxLength"))
             return -1;
         if (_st_setting(hBarcode, "ReadNumeric") != 0)

@@ -102,6 +102,10 @@ internal partial class Module1
                 found += _st_code25_row(hBarcode, nRow, runs, n, 0);
             if (_st_setting(hBarcode, "ReadCodabar") != 0)
                 found += _st_codabar_row(hBarcode, nRow, runs, n);
+            if (_st_setting(hBarcode, "ReadCode93") != 0)
+                found += _st_code93_row(hBarcode, nRow, runs, n);
+            if (_st_setting(hBarcode, "ReadPatchCodes") != 0)
+                found += _st_patch_row(hBarcode, nRow, runs, n);
         }
 
         if (found > 0)
