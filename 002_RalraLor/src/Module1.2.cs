@@ -235,7 +235,7 @@ internal partial class Module1
     {
         int ret;
 
-        ret = -1;
+        ret = _st_scan_file(hBarcode, file, bar_codes, bar_codes_type);
 
         return ret;
     }
@@ -266,7 +266,7 @@ internal partial class Module1
     {
         int ret;
 
-        ret = -1;
+        ret = _st_scan_file(hBarcode, file, bar_codes, bar_codes_type);
 
         return ret;
     }
@@ -276,7 +276,7 @@ internal partial class Module1
     {
         int ret;
 
-        ret = -1;
+        ret = _st_scan_file(hBarcode, file, bar_codes, bar_codes_type);
 
         return ret;
     }
@@ -286,7 +286,7 @@ internal partial class Module1
     {
         int ret;
 
-        ret = -1;
+        ret = _st_scan_file(hBarcode, file, bar_codes, bar_codes_type);
 
         return ret;
     }

@@ -279,35 +279,35 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The best bet. strict: the results read at least MinOccurrence times stay and the others
-    /// go, but when none was read that often all stay and 0 is returned. Otherwise only the
-    /// result read most often stays. Returns the number of results left.
+    /// The best bet among the results of the current page (those of earlier pages stay). strict:
+    /// the results read at least MinOccurrence times stay and the others go, but when none was
+    /// read that often all stay and 0 is returned. Otherwise only the result read most often
+    /// stays. Returns the number of results left.
     /// </summary>
     internal static unsafe int ery(void* hBarcode, int strict)
     {
         byte* pState = (byte*)hBarcode;
         int count = *(int*)(pState + StateNumBarcodesFound);
-        if (count == 0)
-            return 0;
+        int page = *(int*)(pState + StateCurrentPage);
         int* reads = (int*)*(int*)(pState + StateResultsExtraC);
-        int best = 0, kept = 0, i;
-        for (i = 1; i < count; i++)
-            if (reads[i] > reads[best])
+        int* where = (int*)*(int*)(pState + StateResultsExtraB);
+        int best = -1, kept = 0, i;
+        for (i = 0; i < count; i++)
+            if (where[2 * i] == page && (best < 0 || reads[i] > reads[best]))
                 best = i;
         for (i = 0; i < count; i++)
-            if (strict != 0 ? reads[i] >= _st_min_occurrence(hBarcode, i) : i == best)
+            if (where[2 * i] == page && (strict != 0 ? reads[i] >= _st_min_occurrence(hBarcode, i) : i == best))
                 kept++;
         if (kept == 0)
             return 0;
 
         int* texts = (int*)*(int*)(pState + StateResultsText);
         int* types = (int*)*(int*)(pState + StateResultsType);
-        int* where = (int*)*(int*)(pState + StateResultsExtraB);
         byte* rects = (byte*)*(int*)(pState + StateResultsExtraA);
         int j = 0;
         for (i = 0; i < count; i++)
         {
-            if (strict != 0 ? reads[i] < _st_min_occurrence(hBarcode, i) : i != best)
+            if (where[2 * i] == page && (strict != 0 ? reads[i] < _st_min_occurrence(hBarcode, i) : i != best))
             {
                 _st_freeTmpResults(hBarcode, i, i);
                 continue;

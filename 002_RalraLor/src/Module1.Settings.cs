@@ -32,8 +32,9 @@ internal partial class Module1
     /// 0 first pushes a copy of it (_st_push_properties), so that the loaded values stand above
     /// the earlier ones. Returns 0; -1 when the file cannot be opened or read (nothing changes);
     /// -2 when a tag is unknown or a value does not parse (the other settings are still loaded).
+    /// With inputFiles, the values of InputFile elements go there (an XML job's image files).
     /// </summary>
-    internal static unsafe int STLoadXMLSettings(void* hBarcode, sbyte* path, int bCurrent)
+    internal static unsafe int STLoadXMLSettings(void* hBarcode, sbyte* path, int bCurrent, System.Collections.Generic.List<string> inputFiles = null)
     {
         sbyte* mode = stackalloc sbyte[3];
         mode[0] = (sbyte)'r';
@@ -87,7 +88,9 @@ internal partial class Module1
             }
             _st_trim(val);
             _st_strip_quotes(val);
-            if (_st_set_property(hBarcode, tag, val) != 0)
+            if (inputFiles != null && new string(tag) == "InputFile")
+                inputFiles.Add(new string(val));
+            else if (_st_set_property(hBarcode, tag, val) != 0)
                 ret = -2;
         }
         free(str.text);

@@ -466,6 +466,9 @@ namespace RalraLor
     public int ProcessXML(string strInputFilePath, string strOutputFilePath)
     {
       InitResources();
+      // The job scans images, so it starts behind the same licence check as ScanBarCode.
+      if (CheckDemoExpiry() == -1)
+        return -1;
       IntPtr wpInputPath;
       IntPtr wpOutputPath;
       int status;
