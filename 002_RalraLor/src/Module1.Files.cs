@@ -47,17 +47,17 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Reads frame page (0-based) of bmp, within TimeOut of its own, and adds its results, as
-    /// page page + 1, to those of the session. A 1-bpp palette shows which bit is black; where it
-    /// cannot, Photometric does (0: zero is white). Returns the number of results of the session,
-    /// or a negative error.
+    /// Reads frame frame (0-based) of bmp, within TimeOut of its own, and adds its results, as
+    /// page page (1-based), to those of the session. A 1-bpp palette shows which bit is black;
+    /// where it cannot, Photometric does (0: zero is white). Returns the number of results of the
+    /// session, or a negative error.
     /// </summary>
-    internal static unsafe int _st_scan_page(void* hBarcode, Bitmap bmp, int page, sbyte*** bar_codes, sbyte*** bar_codes_type)
+    internal static unsafe int _st_scan_page(void* hBarcode, Bitmap bmp, int frame, int page, sbyte*** bar_codes, sbyte*** bar_codes_type)
     {
         byte* pState = (byte*)hBarcode;
         // The engine keeps the bitmap's address, so it lives in engine memory.
         tagBITMAP* pBitmap = (tagBITMAP*)malloc((ulong)sizeof(tagBITMAP));
-        if (pBitmap == null || _st_bitmap_bits(bmp, pBitmap, page) != 0)
+        if (pBitmap == null || _st_bitmap_bits(bmp, pBitmap, frame) != 0)
         {
             free(pBitmap);
             return -4;
@@ -69,7 +69,7 @@ internal partial class Module1
             bool unknown = palette.Length < 2 || palette[0].GetBrightness() == palette[1].GetBrightness();
             bOneIsBlack = (ushort)((unknown ? _st_setting(hBarcode, "Photometric") == 0 : palette[1].GetBrightness() < palette[0].GetBrightness()) ? 1 : 0);
         }
-        *(int*)(pState + StateCurrentPage) = page + 1;
+        *(int*)(pState + StateCurrentPage) = page;
         *(int*)(pState + StateStartTime) = clock();
         *(short*)(pState + StateTimeoutFlagA) = 0;
         *(short*)(pState + StateTimeoutFlagB) = 0;
@@ -107,7 +107,7 @@ internal partial class Module1
         {
             int pages = bmp.GetFrameCount(FrameDimension.Page);
             for (int page = 0; page < pages && ret >= 0; page++)
-                ret = _st_scan_page(hBarcode, bmp, page, bar_codes, bar_codes_type);
+                ret = _st_scan_page(hBarcode, bmp, page, page + 1, bar_codes, bar_codes_type);
         }
         return ret;
     }

@@ -10,7 +10,7 @@ public class Code93PatchTests
 	// (wide 2.5 narrow, narrow spaces): narrow 10 pixels, between white margins.
 	static string DrawPatch(string bars)
 	{
-		string path = Path.GetTempFileName() + ".png";
+		string path = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".png");
 		using (var bitmap = new Bitmap(300, 150))
 		using (var g = Graphics.FromImage(bitmap))
 		{

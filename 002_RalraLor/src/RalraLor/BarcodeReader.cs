@@ -436,6 +436,9 @@ namespace RalraLor
 
 		private bool CreateSubFile(string strInputFilePath, string strOutputFilePath, int start, int end)
 		{
+			// Mono's GDI+ cannot write multi-page TIFF files; its replacement copies the pages.
+			if (Type.GetType("Mono.Runtime") != null)
+				return TiffPages.Copy(strInputFilePath, strOutputFilePath, start, end);
 			Bitmap pDrawingBitmap = null;
 			EncoderParameters encoderExisting;
 			int i;
