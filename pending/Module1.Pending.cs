@@ -4,19 +4,9 @@ using System;
 
 partial class Module1
 {
-    internal static unsafe int faj(void* hBarcode, tabqrCode* qr, int x, int y) { throw new NotImplementedException(); }
-    internal static unsafe int fbp(void* hBarcode, tabqrCode* qr, int bits) { throw new NotImplementedException(); }
-    internal static unsafe int fbu(void* hBarcode, int value) { throw new NotImplementedException(); }
-    internal static unsafe int fbw(void* hBarcode, tabqrCode* qr) { throw new NotImplementedException(); }
-    internal static unsafe int fbx(void* hBarcode, tabqrCode* qr) { throw new NotImplementedException(); }
-    internal static unsafe int fby(void* hBarcode, tabqrCode* qr) { throw new NotImplementedException(); }
-    internal static unsafe int fcs(void* hBarcode) { throw new NotImplementedException(); }
     internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
     internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine) { throw new NotImplementedException(); }
     internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow) { throw new NotImplementedException(); }
-    internal static uint convertShiftJISUnicode(int code) { throw new NotImplementedException(); }
-    internal static int gbk_to_utf8(int code) { throw new NotImplementedException(); }
-    internal static int big5_to_utf8(int code) { throw new NotImplementedException(); }
     internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction) { throw new NotImplementedException(); }
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
     internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }

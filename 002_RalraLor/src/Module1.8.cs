@@ -798,6 +798,7 @@ partial class Module1
             ptr2 = (tabqrCode*)*(int*)((byte*)ptr2 + 8708);
             free((void*)ptr3);
         }
+        *(int*)((byte*)ptr + 3396) = 0;
     }
 
     internal static unsafe int IsSimpleBarcodeState(void* hBarcode)

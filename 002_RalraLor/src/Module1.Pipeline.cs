@@ -184,7 +184,8 @@ internal partial class Module1
     /// <summary>
     /// One pass over the bitmap: every LineJump-th row in the horizontal directions of
     /// ScanDirection, then every LineJump-th column in the vertical ones, until the time runs
-    /// out. Returns the number of results, or a negative error.
+    /// out, then the 2-D symbols that the settings ask for. Returns the number of results, or a
+    /// negative error.
     /// </summary>
     internal static unsafe int equ(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type)
     {
@@ -203,6 +204,8 @@ internal partial class Module1
                 ret = ScanRowTracked(hBarcode, line, &dir);
         }
         _st_runCacheClear(hBarcode);
+        if (ret >= 0 && _st_setting(hBarcode, "ReadQRCode") != 0)
+            _st_qr_page(hBarcode);
         *(int*)(pState + StateWorkBitmap) = 0;
         *bar_codes = (sbyte**)*(int*)(pState + StateResultsText);
         *bar_codes_type = (sbyte**)*(int*)(pState + StateResultsType);
