@@ -5,12 +5,9 @@ using System;
 partial class Module1
 {
     internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
-    internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine) { throw new NotImplementedException(); }
-    internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow) { throw new NotImplementedException(); }
     internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction) { throw new NotImplementedException(); }
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
     internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }
-    internal static unsafe void datamatrixFromCorners(void* hBarcode, tagSTPOINT* corners) { throw new NotImplementedException(); }
     internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value) { throw new NotImplementedException(); }
     internal static unsafe int FindDieOrientationIndex(int* s) { throw new NotImplementedException(); }
 }

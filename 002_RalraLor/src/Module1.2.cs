@@ -527,13 +527,11 @@ internal partial class Module1
             if (*(int*)(target + TargetData) != 0)
                 free((void*)*(int*)(target + TargetData));
 
-            if (*(int*)(target + TargetNext) == 0)
-            {
-                free(target);
-                break;
-            }
-            target = (byte*)*(int*)(target + TargetNext);
+            byte* next = (byte*)*(int*)(target + TargetNext);
+            free(target);
+            target = next;
         } while (target != null);
+        *(int*)(pState + StateTargetList) = 0;
     }
 
     internal static unsafe void _STNoiseReductionA(void* hBarcode, tagBITMAP* pBitmap, ushort direction)

@@ -206,6 +206,8 @@ internal partial class Module1
         _st_runCacheClear(hBarcode);
         if (ret >= 0 && _st_setting(hBarcode, "ReadQRCode") != 0)
             _st_qr_page(hBarcode);
+        if (ret >= 0 && _st_setting(hBarcode, "ReadDataMatrix") != 0)
+            _st_dm_page(hBarcode);
         *(int*)(pState + StateWorkBitmap) = 0;
         *bar_codes = (sbyte**)*(int*)(pState + StateResultsText);
         *bar_codes_type = (sbyte**)*(int*)(pState + StateResultsType);
