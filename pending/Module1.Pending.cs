@@ -4,10 +4,7 @@ using System;
 
 partial class Module1
 {
-    internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p) { throw new NotImplementedException(); }
     internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction) { throw new NotImplementedException(); }
     internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height) { throw new NotImplementedException(); }
-    internal static unsafe void _st_math_strcat(sbyte* output, int value) { throw new NotImplementedException(); }
     internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value) { throw new NotImplementedException(); }
-    internal static unsafe int FindDieOrientationIndex(int* s) { throw new NotImplementedException(); }
 }

@@ -163,6 +163,10 @@ internal partial class Module1
                         return 17;
                     }
                 }
+                if ((s[2] == 5) && (s[3] == 1) && (s[4] == 1) && (s[5] == 1))
+                {
+                    return 16;
+                }
             }
             if (s[1] == 2)
             {

@@ -202,6 +202,7 @@ internal partial class Module1
             _st_runCacheClear(hBarcode);
             for (int line = 0; dir != 0 && line < lines && ret >= 0 && _STTimeout(hBarcode) == 0; line += jump)
                 ret = ScanRowTracked(hBarcode, line, &dir);
+            _st_pdf417_page(hBarcode);
         }
         _st_runCacheClear(hBarcode);
         if (ret >= 0 && _st_setting(hBarcode, "ReadQRCode") != 0)

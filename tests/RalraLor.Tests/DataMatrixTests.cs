@@ -3,17 +3,11 @@ using Xunit;
 
 public class DataMatrixTests
 {
-	static string Read(BarcodeReader reader, string file)
-	{
-		int count = reader.ScanBarCode(ScanTests.Data(file));
-		return count == 1 ? reader.GetBarString(1) : count.ToString();
-	}
-
 	[Fact]
 	public void ScanReadsADataMatrix()
 	{
 		var reader = new BarcodeReader();
-		Assert.Equal("Hello DM", Read(reader, "dm.png"));
+		Assert.Equal("Hello DM", ScanTests.Read(reader, "dm.png"));
 		Assert.Equal("DATAMATRIX", reader.GetBarStringType(1));
 		reader.Dispose();
 	}
@@ -22,10 +16,10 @@ public class DataMatrixTests
 	public void SeveralDataRegionsC40AndBase256AreRead()
 	{
 		var reader = new BarcodeReader();
-		Assert.Equal("DataMatrix 32x32 with four regions 0123456789", Read(reader, "dm32.png"));
-		Assert.Equal("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123", Read(reader, "dmc40.png"));
+		Assert.Equal("DataMatrix 32x32 with four regions 0123456789", ScanTests.Read(reader, "dm32.png"));
+		Assert.Equal("ABCDEFGHIJKLMNOPQRSTUVWXYZ0123", ScanTests.Read(reader, "dmc40.png"));
 		reader.DataMatrixAutoUTF8 = 1;
-		Assert.Equal("Bytes: ÄÖÜ äöü ß €", Read(reader, "dmb256.png"));
+		Assert.Equal("Bytes: ÄÖÜ äöü ß €", ScanTests.Read(reader, "dmb256.png"));
 		reader.Dispose();
 	}
 
@@ -33,12 +27,12 @@ public class DataMatrixTests
 	public void FlippedModulesNeedErrorCorrectionAndARectangleNeedsItsSetting()
 	{
 		var reader = new BarcodeReader();
-		Assert.Equal("Hello DM", Read(reader, "dmflip.png"));
+		Assert.Equal("Hello DM", ScanTests.Read(reader, "dmflip.png"));
 		reader.ErrorCorrection = 0;
-		Assert.Equal("0", Read(reader, "dmflip.png"));
-		Assert.Equal("0", Read(reader, "dmrect.png"));
+		Assert.Equal("0", ScanTests.Read(reader, "dmflip.png"));
+		Assert.Equal("0", ScanTests.Read(reader, "dmrect.png"));
 		reader.DataMatrixRectangleSupport = 1;
-		Assert.Equal("Rect DM", Read(reader, "dmrect.png"));
+		Assert.Equal("Rect DM", ScanTests.Read(reader, "dmrect.png"));
 		reader.Dispose();
 	}
 }

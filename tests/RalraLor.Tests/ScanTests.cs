@@ -10,6 +10,13 @@ public class ScanTests
 		return Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", name);
 	}
 
+	// The value of the only barcode of a test image, or the count when it holds another number.
+	internal static string Read(BarcodeReader reader, string file)
+	{
+		int count = reader.ScanBarCode(Data(file));
+		return count == 1 ? reader.GetBarString(1) : count.ToString();
+	}
+
 	[Fact]
 	public void ScanReadsACode39WithItsValueTypePlaceAndPage()
 	{
