@@ -220,16 +220,7 @@ internal partial class Module1
 
         byte* text = (byte*)malloc(4096);
         if (text != null && _st_dm_read(hBarcode, bits, size, text, 4096) == 0)
-        {
-            BARCODE_RECT rect;
-            int* rc = (int*)&rect;
-            rc[RectTop / 4] = box[1];
-            rc[RectLeft / 4] = box[0];
-            rc[RectBottom / 4] = box[3];
-            rc[RectRight / 4] = box[2];
-            fixed (byte* type = Encoding.ASCII.GetBytes("DATAMATRIX\0"))
-                _st_add_2d_bar_code(hBarcode, (sbyte*)text, (sbyte*)type, rect, box[1]);
-        }
+            _st_add_2d_box(hBarcode, text, "DATAMATRIX", box);
         free(text);
         free(bits);
     }
@@ -462,24 +453,7 @@ internal partial class Module1
         foreach (char ch in trailer)
             bytes.Add((byte)ch);
 
-        byte[] raw = bytes.ToArray();
-        string value = Encoding.GetEncoding(28591).GetString(raw);
-        if (_st_setting(hBarcode, "DataMatrixAutoUTF8") != 0)
-        {
-            fixed (byte* p = new byte[raw.Length + 1])
-            {
-                System.Runtime.InteropServices.Marshal.Copy(raw, 0, (System.IntPtr)p, raw.Length);
-                if (raw.Length > 0 && _st_is_utf8((sbyte*)p, raw.Length) != 0)
-                    value = Encoding.UTF8.GetString(raw);
-            }
-        }
-        byte[] utf8 = Encoding.UTF8.GetBytes(value);
-        if (utf8.Length >= cap || utf8.Length == 0)
-            return -1;
-        for (int k = 0; k < utf8.Length; k++)
-            text[k] = utf8[k];
-        text[utf8.Length] = 0;
-        return 0;
+        return _st_bytes_text(hBarcode, bytes, "DataMatrixAutoUTF8", text, cap);
     }
 
     // Adds the character of one C40, Text or X12 value; *upper holds the state: the shift set in

@@ -354,15 +354,7 @@ internal partial class Module1
             if (unknown >= 0 && text != null && _st_rs929_correct(hBarcode, data, rows * cols, 2 << level) >= 0
                 && _st_pdf417_text(hBarcode, data, rows * cols - (2 << level), text, 8192, 0) == 0)
             {
-                BARCODE_RECT rect;
-                int* rc = (int*)&rect;
-                int* place = (int*)(pdf + PdfPlace);
-                rc[RectTop / 4] = place[1];
-                rc[RectLeft / 4] = place[0];
-                rc[RectBottom / 4] = place[3];
-                rc[RectRight / 4] = place[2];
-                fixed (byte* type = Encoding.ASCII.GetBytes("PDF417\0"))
-                    _st_add_2d_bar_code(hBarcode, (sbyte*)text, (sbyte*)type, rect, place[1]);
+                _st_add_2d_box(hBarcode, text, "PDF417", (int*)((byte*)pdf + PdfPlace));
             }
             free(text);
             free(data);
@@ -611,24 +603,7 @@ internal partial class Module1
             }
         }
 
-        byte[] raw = bytes.ToArray();
-        string value = Encoding.GetEncoding(28591).GetString(raw);
-        if (_st_setting(hBarcode, "Pdf417AutoUTF8") != 0 && raw.Length > 0)
-        {
-            fixed (byte* p = new byte[raw.Length + 1])
-            {
-                System.Runtime.InteropServices.Marshal.Copy(raw, 0, (System.IntPtr)p, raw.Length);
-                if (_st_is_utf8((sbyte*)p, raw.Length) != 0)
-                    value = Encoding.UTF8.GetString(raw);
-            }
-        }
-        byte[] utf8 = Encoding.UTF8.GetBytes(value);
-        if (utf8.Length == 0 || utf8.Length >= cap)
-            return -1;
-        for (int k = 0; k < utf8.Length; k++)
-            text[k] = utf8[k];
-        text[utf8.Length] = 0;
-        return 0;
+        return _st_bytes_text(hBarcode, bytes, "Pdf417AutoUTF8", text, cap);
     }
 
     /// <summary>
@@ -731,15 +706,7 @@ internal partial class Module1
                     data[r * cols + c] = _st_pdf417_vote(columns, MicroColumns + c, (microVariants[best * 6 + 2] - 1 + r) % 52 + 1, &n, 0);
             if (_st_rs929_correct(hBarcode, data, rows * cols, ec) >= 0 && _st_pdf417_text(hBarcode, data, rows * cols - ec, text, 8192, 1) == 0)
             {
-                BARCODE_RECT rect;
-                int* rc = (int*)&rect;
-                int* place = (int*)((byte*)pdf + PdfPlace);
-                rc[RectTop / 4] = place[1];
-                rc[RectLeft / 4] = place[0];
-                rc[RectBottom / 4] = place[3];
-                rc[RectRight / 4] = place[2];
-                fixed (byte* type = Encoding.ASCII.GetBytes("MICROPDF417\0"))
-                    _st_add_2d_bar_code(hBarcode, (sbyte*)text, (sbyte*)type, rect, place[1]);
+                _st_add_2d_box(hBarcode, text, "MICROPDF417", (int*)((byte*)pdf + PdfPlace));
             }
         }
         free(data);

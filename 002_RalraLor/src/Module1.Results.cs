@@ -176,4 +176,40 @@ internal partial class Module1
         record[4] = where[0];
         record[5] = where[1];
     }
+
+    // Adds a 2-D result of the given type within left, top, right and bottom.
+    internal static unsafe int _st_add_2d_box(void* hBarcode, byte* text, string type, int* box)
+    {
+        BARCODE_RECT rect;
+        int* rc = (int*)&rect;
+        rc[RectLeft / 4] = box[0];
+        rc[RectTop / 4] = box[1];
+        rc[RectRight / 4] = box[2];
+        rc[RectBottom / 4] = box[3];
+        fixed (byte* name = System.Text.Encoding.ASCII.GetBytes(type + "\0"))
+            return _st_add_2d_bar_code(hBarcode, (sbyte*)text, (sbyte*)name, rect, box[1]);
+    }
+
+    /// <summary>
+    /// Writes decoded bytes into text as UTF-8: as ISO-8859-1, or as UTF-8 where the setting
+    /// autoUtf8 (QR Code's, DataMatrix's or PDF417's) is set and they form it. Returns 0, or -1
+    /// when there are none or they do not fit cap.
+    /// </summary>
+    internal static unsafe int _st_bytes_text(void* hBarcode, System.Collections.Generic.List<byte> bytes, string autoUtf8, byte* text, int cap)
+    {
+        byte[] raw = bytes.ToArray();
+        string value = System.Text.Encoding.GetEncoding(28591).GetString(raw);
+        fixed (byte* p = new byte[raw.Length + 1])
+        {
+            System.Runtime.InteropServices.Marshal.Copy(raw, 0, (System.IntPtr)p, raw.Length);
+            if (raw.Length > 0 && _st_setting(hBarcode, autoUtf8) != 0 && _st_is_utf8((sbyte*)p, raw.Length) != 0)
+                value = System.Text.Encoding.UTF8.GetString(raw);
+        }
+        byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(value);
+        if (utf8.Length == 0 || utf8.Length >= cap)
+            return -1;
+        System.Runtime.InteropServices.Marshal.Copy(utf8, 0, (System.IntPtr)text, utf8.Length);
+        text[utf8.Length] = 0;
+        return 0;
+    }
 }
