@@ -130,7 +130,7 @@ internal partial class Module1
 
     // The module widths (sum modules) of the count runs at runs[k]: a codeword (8, 17) or a row
     // address pattern (6, 10). Returns their width in pixels, 0 when too narrow.
-    private static unsafe int _st_pdf417_widths(ushort* runs, int k, int count, int modules, int* w)
+    private static unsafe int _st_module_widths(ushort* runs, int k, int count, int modules, int* w)
     {
         int total = 0, sum = 0, i;
         for (i = 0; i < count; i++)
@@ -177,7 +177,7 @@ internal partial class Module1
         int K = -1, count = 0, stop = 0, k;
         for (k = p; k + 8 <= (int)length && count < PdfColumns; k += 8)
         {
-            if (_st_pdf417_widths(runs, k, 8, 17, w) == 0)
+            if (_st_module_widths(runs, k, 8, 17, w) == 0)
                 break;
             if (w[0] == 7 && w[1] == 1 && w[2] == 1 && w[3] == 3 && w[4] == 1 && w[5] == 1 && w[6] == 1 && w[7] == 2)
             {
@@ -617,7 +617,7 @@ internal partial class Module1
     {
         int* w = stackalloc int[8];
         int* values = stackalloc int[4];
-        int width = _st_pdf417_widths(runs, i, 6, 10, w);
+        int width = _st_module_widths(runs, i, 6, 10, w);
         int left = width == 0 ? -1 : _st_micropdf417_cluster_lr(w);
         if (left < 0)
             return 0;
@@ -626,7 +626,7 @@ internal partial class Module1
         int* columns = (int*)*(int*)((byte*)hBarcode + StatePdfWork);
         while (k + 7 <= n && right == 0)
         {
-            width = _st_pdf417_widths(runs, k, 6, 10, w);
+            width = _st_module_widths(runs, k, 6, 10, w);
             int rap = fabs(width - 10 * module) <= 2 * module ? _st_micropdf417_cluster_lr(w) : -1;
             if (rap > 0 && fabs(runs[k + 6] - module) <= module / 2 + 1 && (k + 8 >= n || runs[k + 7] >= _st_quiet_size(hBarcode, (int)(10 * module))))
             {
@@ -634,7 +634,7 @@ internal partial class Module1
                 break;
             }
             int c = rap < 0 && count > 0 && centre == 0 && fabs(width - 10 * module) <= 2 * module ? _st_micropdf417_cluster_c(w) : -1;
-            width = _st_pdf417_widths(runs, k, 8, 17, w);
+            width = _st_module_widths(runs, k, 8, 17, w);
             int cluster = (w[0] - w[2] + w[4] - w[6] + 9) % 9;
             int value = count < 4 && fabs(width - 17 * module) <= 2 * module ? _st_pdf417_cluster(cluster, w) : -1;
             if (value >= 0 && (K < 0 || cluster == K))

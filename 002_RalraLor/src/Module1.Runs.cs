@@ -106,6 +106,8 @@ internal partial class Module1
                 found += _st_code93_row(hBarcode, nRow, runs, n);
             if (_st_setting(hBarcode, "ReadPatchCodes") != 0)
                 found += _st_patch_row(hBarcode, nRow, runs, n);
+            if (_st_setting(hBarcode, "ReadDatabar") != 0)
+                found += _st_databar_row(hBarcode, nRow, runs, n);
             if ((_st_setting(hBarcode, "ReadPDF417") | _st_setting(hBarcode, "ReadMicroPDF417")) != 0)
                 found += _st_pdf417_row(hBarcode, nRow, runs, n);
         }
