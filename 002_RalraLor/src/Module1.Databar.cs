@@ -34,8 +34,9 @@ internal partial class Module1
         "21111111221211";
 
     // The value of a DataBar character whose element widths (odd first) are w: its group by the
-    // modules of its odd elements among count groups from first; -1 when none fits.
-    private static unsafe int _st_rss_value(int* w, int n, int modules, int first, int count, int[] oddModules, int[] oddWidest, int[] evenWidest, int[] sums, int[] t, int insideOrder)
+    // modules of its odd elements among count groups from first. The odd or else the even set
+    // needs a narrow element; evenMajor counts the even sets in t. -1 when none fits.
+    private static unsafe int _st_rss_value(int* w, int n, int first, int count, int[] oddModules, int[] oddWidest, int[] evenWidest, int[] sums, int[] t, int oddNarrow, int evenMajor)
     {
         int* odd = stackalloc int[n / 2];
         int* even = stackalloc int[n / 2];
@@ -53,9 +54,9 @@ internal partial class Module1
             for (int i = 0; i < n / 2; i++)
                 if (odd[i] > oddWidest[g] || even[i] > evenWidest[g])
                     return -1;
-            int vOdd = CountCombinations(odd, n / 2, oddWidest[g], insideOrder != 0 ? 0 : 1);
-            int vEven = CountCombinations(even, n / 2, evenWidest[g], insideOrder != 0 ? 1 : 0);
-            return insideOrder != 0 ? sums[g] + vEven * t[g] + vOdd : sums[g] + vOdd * t[g] + vEven;
+            int vOdd = CountCombinations(odd, n / 2, oddWidest[g], 1 - oddNarrow);
+            int vEven = CountCombinations(even, n / 2, evenWidest[g], oddNarrow);
+            return evenMajor != 0 ? sums[g] + vEven * t[g] + vOdd : sums[g] + vOdd * t[g] + vEven;
         }
         return -1;
     }
@@ -117,8 +118,8 @@ internal partial class Module1
                 for (c = 0; c < 4; c++)
                 {
                     if (_st_rss_widths(runs, b - 1 + start[c], 8, c % 2 == 0 ? 16 : 15, c == 1 || c == 2 ? 1 : 0, e + 8 * c) == 0
-                        || (values[c] = _st_rss_value(e + 8 * c, 8, c % 2 == 0 ? 16 : 15, c % 2 == 0 ? 0 : 5, c % 2 == 0 ? 5 : 4,
-                            rssOddModules, rssOddWidest, rssEvenWidest, rssGroupSum, rssGroupT, c % 2)) < 0)
+                        || (values[c] = _st_rss_value(e + 8 * c, 8, c % 2 == 0 ? 0 : 5, c % 2 == 0 ? 5 : 4,
+                            rssOddModules, rssOddWidest, rssEvenWidest, rssGroupSum, rssGroupT, c % 2, c % 2)) < 0)
                         break;
                     StoreChecksumSegment(hBarcode, &omni, e + 8 * c, c + 1);
                 }
@@ -139,7 +140,7 @@ internal partial class Module1
             for (c = 0; c < 2; c++)
             {
                 if (_st_rss_widths(runs, b + 1 + 28 * c, 14, 26, 0, e + 14 * c) == 0
-                    || (values[c] = _st_rss_value(e + 14 * c, 14, 26, 0, 7, ltdOddModules, ltdOddWidest, ltdEvenWidest, ltdGroupSum, ltdEvenT, 0)) < 0)
+                    || (values[c] = _st_rss_value(e + 14 * c, 14, 0, 7, ltdOddModules, ltdOddWidest, ltdEvenWidest, ltdGroupSum, ltdEvenT, 0, 0)) < 0)
                     break;
                 StoreLimitedChecksum(hBarcode, &limited, e + 14 * c, c + 1);
             }

@@ -107,7 +107,7 @@ internal partial class Module1
             if (_st_setting(hBarcode, "ReadPatchCodes") != 0)
                 found += _st_patch_row(hBarcode, nRow, runs, n);
             if (_st_setting(hBarcode, "ReadDatabar") != 0)
-                found += _st_databar_row(hBarcode, nRow, runs, n);
+                found += _st_databar_row(hBarcode, nRow, runs, n) + _st_databar_expanded_row(hBarcode, nRow, runs, n);
             if ((_st_setting(hBarcode, "ReadPDF417") | _st_setting(hBarcode, "ReadMicroPDF417")) != 0)
                 found += _st_pdf417_row(hBarcode, nRow, runs, n);
         }
