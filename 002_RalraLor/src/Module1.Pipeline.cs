@@ -6,7 +6,7 @@ internal partial class Module1
     /// The engine's form of a page: 1 bpp with bit 1 black. A 1-bpp page whose zero bits are
     /// black is inverted in place; an 8-bit grey page becomes a new 1-bpp copy, black below
     /// ColorThreshold, which the caller frees (StateFreeData, StateFreeBitmap). Other depths give
-    /// null.
+    /// null. With NoiseReduction the page is filtered (_STNoiseReductionA).
     /// </summary>
     internal static unsafe tagBITMAP* eqn(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack)
     {
@@ -17,7 +17,7 @@ internal partial class Module1
         {
             if (bOneIsBlack == 0)
                 _STFixPhotoMetric(hBarcode, pBitmap);
-            return pBitmap;
+            return _st_page_filter(hBarcode, pBitmap);
         }
         if (pBitmap->bmBitsPixel != 8)
             return null;
@@ -45,7 +45,15 @@ internal partial class Module1
         mono->bmBits = bits;
         *(pState + StateFreeData) = 1;
         *(pState + StateFreeBitmap) = 1;
-        return mono;
+        return _st_page_filter(hBarcode, mono);
+    }
+
+    // NoiseReduction: the page filtered along the bars of the directions it is read in
+    private static unsafe tagBITMAP* _st_page_filter(void* hBarcode, tagBITMAP* pBitmap)
+    {
+        if (_st_setting(hBarcode, "NoiseReduction") != 0)
+            _STNoiseReductionA(hBarcode, pBitmap, (ushort)((_st_setting(hBarcode, "ScanDirection") & 5) != 0 ? 5 : 10));
+        return pBitmap;
     }
 
     /// <summary>
@@ -115,6 +123,11 @@ internal partial class Module1
         if (value < 0)
             return value;
         _st_best_bet(hBarcode);
+        // MaxBarcodesPerPage: the page's results read most often stay.
+        int max = _st_setting(hBarcode, "MaxBarcodesPerPage");
+        while (max > 0 && _st_page_results(hBarcode, max) >= 0)
+        {
+        }
         return *(int*)(pState + StateNumBarcodesFound);
     }
 
@@ -216,38 +229,54 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Brings the rectangles of results prev onwards, read on the bitmap turned by the stored
-    /// angle, back onto pBitmap: each becomes the bounding box of its turned corners.
+    /// Keeps the rectangles of results prev onwards, read on the bitmap turned by the stored
+    /// angle and brought back onto the page as they were added (_st_map_rect), within pBitmap.
     /// </summary>
     internal static unsafe void mapResultRectangles(void* hBarcode, int prev, tagBITMAP* pBitmap)
+    {
+        byte* pState = (byte*)hBarcode;
+        if (*(int*)(pState + StateDataMatrixAngle) == 0)
+            return;
+        for (int i = prev; i < *(int*)(pState + StateNumBarcodesFound); i++)
+        {
+            byte* rect = (byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize;
+            *(int*)(rect + RectLeft) = MaxOf(*(int*)(rect + RectLeft), 0);
+            *(int*)(rect + RectTop) = MaxOf(*(int*)(rect + RectTop), 0);
+            *(int*)(rect + RectRight) = MinOf(*(int*)(rect + RectRight), pBitmap->bmWidth);
+            *(int*)(rect + RectBottom) = MinOf(*(int*)(rect + RectBottom), pBitmap->bmHeight);
+        }
+    }
+
+    /// <summary>
+    /// Brings a rectangle read on the bitmap turned by the stored angle back onto the page (as
+    /// DecodeBitmap prepared it): the bounding box of its turned corners.
+    /// </summary>
+    internal static unsafe void _st_map_rect(void* hBarcode, byte* rect)
     {
         byte* pState = (byte*)hBarcode;
         int angle = *(int*)(pState + StateDataMatrixAngle);
         if (angle == 0)
             return;
+        int pageWidth = *(int*)(pState + StateOriginalBitmapWidth), pageHeight = *(int*)(pState + StateOriginalBitmapHeight);
         int width, height;
-        _st_rotated_size(angle, pBitmap->bmWidth, pBitmap->bmHeight, out width, out height);
+        _st_rotated_size(angle, pageWidth, pageHeight, out width, out height);
         double c = cos(angle * 3.14159265358979 / 180), s = sin(angle * 3.14159265358979 / 180);
-        for (int i = prev; i < *(int*)(pState + StateNumBarcodesFound); i++)
+        int left = int.MaxValue, top = int.MaxValue, right = int.MinValue, bottom = int.MinValue;
+        for (int k = 0; k < 4; k++)
         {
-            byte* rect = (byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize;
-            int left = int.MaxValue, top = int.MaxValue, right = int.MinValue, bottom = int.MinValue;
-            for (int k = 0; k < 4; k++)
-            {
-                double dx = *(int*)(rect + ((k & 1) != 0 ? RectRight : RectLeft)) - width / 2.0;
-                double dy = *(int*)(rect + ((k & 2) != 0 ? RectBottom : RectTop)) - height / 2.0;
-                int x = (int)(pBitmap->bmWidth / 2.0 + dx * c - dy * s);
-                int y = (int)(pBitmap->bmHeight / 2.0 + dx * s + dy * c);
-                left = MinOf(left, x);
-                right = MaxOf(right, x);
-                top = MinOf(top, y);
-                bottom = MaxOf(bottom, y);
-            }
-            *(int*)(rect + RectLeft) = MaxOf(left, 0);
-            *(int*)(rect + RectTop) = MaxOf(top, 0);
-            *(int*)(rect + RectRight) = MinOf(right, pBitmap->bmWidth);
-            *(int*)(rect + RectBottom) = MinOf(bottom, pBitmap->bmHeight);
+            double dx = *(int*)(rect + ((k & 1) != 0 ? RectRight : RectLeft)) - width / 2.0;
+            double dy = *(int*)(rect + ((k & 2) != 0 ? RectBottom : RectTop)) - height / 2.0;
+            int x = (int)(pageWidth / 2.0 + dx * c - dy * s);
+            int y = (int)(pageHeight / 2.0 + dx * s + dy * c);
+            left = MinOf(left, x);
+            right = MaxOf(right, x);
+            top = MinOf(top, y);
+            bottom = MaxOf(bottom, y);
         }
+        *(int*)(rect + RectLeft) = left;
+        *(int*)(rect + RectTop) = top;
+        *(int*)(rect + RectRight) = right;
+        *(int*)(rect + RectBottom) = bottom;
     }
 
     /// <summary>
@@ -306,29 +335,99 @@ internal partial class Module1
                 kept++;
         if (kept == 0)
             return 0;
+        for (i = count - 1; i >= 0; i--)
+            if (where[2 * i] == page && (strict != 0 ? reads[i] < _st_min_occurrence(hBarcode, i) : i != best))
+                _st_drop_result(hBarcode, i);
+        return *(int*)(pState + StateNumBarcodesFound);
+    }
 
+    // Removes result i, the later ones moving up.
+    private static unsafe void _st_drop_result(void* hBarcode, int i)
+    {
+        byte* pState = (byte*)hBarcode;
+        int count = *(int*)(pState + StateNumBarcodesFound);
         int* texts = (int*)*(int*)(pState + StateResultsText);
         int* types = (int*)*(int*)(pState + StateResultsType);
+        int* reads = (int*)*(int*)(pState + StateResultsExtraC);
+        int* where = (int*)*(int*)(pState + StateResultsExtraB);
         byte* rects = (byte*)*(int*)(pState + StateResultsExtraA);
-        int j = 0;
-        for (i = 0; i < count; i++)
+        _st_freeTmpResults(hBarcode, i, i);
+        for (int j = i; j < count - 1; j++)
         {
-            if (where[2 * i] == page && (strict != 0 ? reads[i] < _st_min_occurrence(hBarcode, i) : i != best))
-            {
-                _st_freeTmpResults(hBarcode, i, i);
-                continue;
-            }
-            texts[j] = texts[i];
-            types[j] = types[i];
-            reads[j] = reads[i];
-            where[2 * j] = where[2 * i];
-            where[2 * j + 1] = where[2 * i + 1];
-            memcpy(rects + j * ResultRectSize, rects + i * ResultRectSize, ResultRectSize);
-            j++;
+            texts[j] = texts[j + 1];
+            types[j] = types[j + 1];
+            reads[j] = reads[j + 1];
+            where[2 * j] = where[2 * j + 2];
+            where[2 * j + 1] = where[2 * j + 3];
+            memcpy(rects + j * ResultRectSize, rects + (j + 1) * ResultRectSize, ResultRectSize);
         }
-        for (i = j; i < count; i++)
-            texts[i] = types[i] = 0;
-        *(int*)(pState + StateNumBarcodesFound) = j;
-        return j;
+        texts[count - 1] = types[count - 1] = 0;
+        *(int*)(pState + StateNumBarcodesFound) = count - 1;
+    }
+
+    // Drops the current page's result read least often when the page has more than max; returns
+    // the index dropped, or -1.
+    private static unsafe int _st_page_results(void* hBarcode, int max)
+    {
+        byte* pState = (byte*)hBarcode;
+        int* reads = (int*)*(int*)(pState + StateResultsExtraC);
+        int* where = (int*)*(int*)(pState + StateResultsExtraB);
+        int n = 0, least = -1;
+        for (int i = 0; i < *(int*)(pState + StateNumBarcodesFound); i++)
+        {
+            if (where[2 * i] != *(int*)(pState + StateCurrentPage))
+                continue;
+            n++;
+            if (least < 0 || reads[i] <= reads[least])
+                least = i;
+        }
+        if (n <= max)
+            return -1;
+        _st_drop_result(hBarcode, least);
+        return least;
+    }
+
+    /// <summary>
+    /// The 1-bpp image bits (width pixels, rows of (width + 7) / 8 bytes, height rows) turned by
+    /// 90 degrees into new engine memory: direction 1 clockwise, 0 back. Null when memory runs
+    /// out.
+    /// </summary>
+    internal static unsafe byte* _st_rotate_image(void* hBarcode, byte* bits, int width, int height, int direction)
+    {
+        int stride = (width + 7) / 8, turned = (height + 7) / 8;
+        byte* result = (byte*)calloc((ulong)(turned * width), 1);
+        if (result == null)
+            return null;
+        for (int y = 0; y < height; y++)
+            for (int x = 0; x < width; x++)
+            {
+                if ((bits[y * stride + (x >> 3)] & (0x80 >> (x & 7))) == 0)
+                    continue;
+                int tx = direction != 0 ? height - 1 - y : y, ty = direction != 0 ? x : width - 1 - x;
+                result[ty * turned + (tx >> 3)] |= (byte)(0x80 >> (tx & 7));
+            }
+        return result;
+    }
+
+    /// <summary>
+    /// The 1-bpp noise filter: along each row of bits (width pixels, rows of (width + 7) / 8
+    /// bytes), a pixel takes the colour of both its neighbours where they agree against it, so
+    /// specks one pixel long go and the runs along the rows stay.
+    /// </summary>
+    internal static unsafe void _st_noise_reduction(void* hBarcode, byte* bits, uint width, uint height)
+    {
+        int stride = ((int)width + 7) / 8;
+        for (int y = 0; y < (int)height; y++)
+        {
+            byte* row = bits + y * stride;
+            int before = (row[0] >> 7) & 1;
+            for (int x = 1; x + 1 < (int)width; x++)
+            {
+                int pixel = (row[x >> 3] >> (7 - (x & 7))) & 1, after = (row[(x + 1) >> 3] >> (7 - ((x + 1) & 7))) & 1;
+                if (before == after && pixel != before)
+                    row[x >> 3] ^= (byte)(0x80 >> (x & 7));
+                before = pixel;
+            }
+        }
     }
 }

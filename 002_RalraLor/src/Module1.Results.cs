@@ -48,7 +48,8 @@ internal partial class Module1
 
     /// <summary>
     /// Adds a result read between rows nRowTop..nRowBottom and columns nStart..nEnd, after the
-    /// MinLength, MaxLength, ReadNumeric and Pattern filters. A value read again on the same page
+    /// MinLength, MaxLength, ReadNumeric and Pattern filters (kept quoted-printable with
+    /// QuotedPrintableCharSet; on a turned page brought back onto the page). A value read again on the same page
     /// (of the same type, and where AllowDuplicateValues is set, less than MinSeparation pixels
     /// from it) counts as another reading of the stored result and widens its rectangle.
     /// n_Relative is not used.
@@ -96,6 +97,17 @@ internal partial class Module1
         sbyte* pattern = (sbyte*)_st_setting(hBarcode, "Pattern");
         if (*pattern != 0 && MatchPattern(hBarcode, barcode, pattern) != 0)
             return -1;
+        // A reading on the turned page is brought back onto the page before it merges.
+        _st_map_rect(hBarcode, rect);
+        // QuotedPrintableCharSet: the value is kept with its bytes outside ASCII as =XX.
+        sbyte* encoded = stackalloc sbyte[len * 3 + 1];
+        if (_st_setting(hBarcode, "QuotedPrintableCharSet") != 0)
+        {
+            encoded[0] = 0;
+            _st_encode_add_qp_str(encoded, barcode);
+            barcode = encoded;
+            len = (int)strlen(barcode);
+        }
 
         int gap = _st_setting(hBarcode, "MinSeparation");
         byte* near = stackalloc byte[ResultRectSize];
@@ -211,5 +223,20 @@ internal partial class Module1
         System.Runtime.InteropServices.Marshal.Copy(utf8, 0, (System.IntPtr)text, utf8.Length);
         text[utf8.Length] = 0;
         return 0;
+    }
+
+    // Appends value to the text at ptr: as it is for printable ASCII but '=', else as =XX.
+    internal static unsafe void _st_encode_add_qp_byte(sbyte* ptr, byte value)
+    {
+        int len = (int)strlen(ptr);
+        if (value >= 32 && value < 127 && value != '=')
+            ptr[len++] = (sbyte)value;
+        else
+        {
+            ptr[len++] = (sbyte)'=';
+            ptr[len++] = (sbyte)"0123456789ABCDEF"[value >> 4];
+            ptr[len++] = (sbyte)"0123456789ABCDEF"[value & 15];
+        }
+        ptr[len] = 0;
     }
 }

@@ -9,8 +9,9 @@ internal partial class Module1
     /// <summary>
     /// The runs of one line of the 1-bpp bitmap (bit 1 is black), a white run first: row line
     /// from the left, or with a vertical direction column line from the bottom. start and end
-    /// are not needed, the whole line is measured. With bUseCache the runs of a line measured
-    /// before are taken from the run cache. Returns the number of runs.
+    /// are not needed, the whole line is measured. Spaces narrower than MinSpaceBarWidth (2 or
+    /// more) join the bars around them. With bUseCache the runs of a line measured before are
+    /// taken from the run cache. Returns the number of runs.
     /// </summary>
     internal static unsafe int _st_make_runs_ex(void* hBarcode, tagBITMAP* pBitmap, int line, ushort* out_ptr, int bUseCache, int start, int end)
     {
@@ -46,6 +47,8 @@ internal partial class Module1
             }
         }
 
+        // MinSpaceBarWidth: narrower spaces join the bars around them.
+        n = (int)_st_remove_spaces(out_ptr, (uint)n, (ushort)_st_setting(hBarcode, "MinSpaceBarWidth"));
         if (bUseCache != 0)
             AddRunCacheEntry(hBarcode, out_ptr, n, line);
         return n;
@@ -158,6 +161,7 @@ internal partial class Module1
         int jump = MaxOf(_st_setting(hBarcode, "LineJump"), 1);
         for (int k = 0; k < 4; k++)
             near[k] = ((int*)rect)[k] + (k < 2 ? -jump : jump);
+        _st_map_rect(hBarcode, (byte*)near);
         int p1pc, p2pc;
         int* texts = (int*)*(int*)(pState + StateResultsText);
         for (int i = 0; longer != 0 && i < *(int*)(pState + StateNumBarcodesFound); i++)

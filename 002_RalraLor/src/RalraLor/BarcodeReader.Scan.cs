@@ -159,7 +159,7 @@ namespace RalraLor
 			r[1] = rect.Top;
 			r[2] = rect.Right;
 			r[3] = rect.Bottom;
-			return 0;
+			return 1;
 		}
 
 		// Fills pBitmap from frame page of bmp, as the engine does for its pages.
