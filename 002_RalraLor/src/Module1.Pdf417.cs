@@ -69,8 +69,10 @@ internal partial class Module1
     };
     private static Dictionary<int, int> pdf417Cluster0Index;
 
-    // The tagpdf417Barcode fields of the symbol's place: left, top, right, bottom
+    // The tagpdf417Barcode fields of the symbol's place: left, top, right, bottom; then the
+    // MicroPDF417 symbol's
     private const int PdfPlace = 24;
+    private const int PdfMicroPlace = 40;
     private const int PdfColumns = 34;
     // MicroPDF417's columns after them: data columns 0-3 and the right row address pattern;
     // each record's row is the line's left row address pattern.
@@ -193,7 +195,6 @@ internal partial class Module1
         }
         if (count < (stop != 0 ? 3 : 2))
             return 0;
-        byte* place = (byte*)pdf + PdfPlace;
         int* columns = (int*)*(int*)((byte*)hBarcode + StatePdfWork);
         int row = ComputeRowIndex(values[0], K);
         for (int c = 0; c < count; c++)
@@ -219,8 +220,8 @@ internal partial class Module1
             *(int*)(pState + StatePdfVect) = (int)calloc(1, (ulong)sizeof(tagpdf417Barcode));
             *(int*)(pState + StatePdfWork) = (int)calloc(AllColumns, ColumnSize);
             int* place = (int*)(*(int*)(pState + StatePdfVect) + PdfPlace);
-            place[0] = place[1] = int.MaxValue;
-            place[2] = place[3] = int.MinValue;
+            place[0] = place[1] = place[4] = place[5] = int.MaxValue;
+            place[2] = place[3] = place[6] = place[7] = int.MinValue;
         }
         byte* pdf = (byte*)*(int*)(pState + StatePdfVect);
         if (pdf == null || *(int*)(pState + StatePdfWork) == 0)
@@ -243,7 +244,7 @@ internal partial class Module1
             for (k2 = i; k2 < n - 1 && runs[k2 + 1] < _st_quiet_size(hBarcode, width); k2++)
                 end += runs[k2];
             _st_line_rect(hBarcode, nRow, pos, end + runs[k2], runs, n, rect);
-            int* place = (int*)(pdf + PdfPlace);
+            int* place = (int*)(pdf + (micro != 0 ? PdfMicroPlace : PdfPlace));
             place[0] = MinOf(place[0], rect[1]);
             place[1] = MinOf(place[1], rect[0]);
             place[2] = MaxOf(place[2], rect[3]);
@@ -706,7 +707,7 @@ internal partial class Module1
                     data[r * cols + c] = _st_pdf417_vote(columns, MicroColumns + c, (microVariants[best * 6 + 2] - 1 + r) % 52 + 1, &n, 0);
             if (_st_rs929_correct(hBarcode, data, rows * cols, ec) >= 0 && _st_pdf417_text(hBarcode, data, rows * cols - ec, text, 8192, 1) == 0)
             {
-                _st_add_2d_box(hBarcode, text, "MICROPDF417", (int*)((byte*)pdf + PdfPlace));
+                _st_add_2d_box(hBarcode, text, "MICROPDF417", (int*)((byte*)pdf + PdfMicroPlace));
             }
         }
         free(data);

@@ -9,9 +9,12 @@ public class Pdf417Tests
 		var reader = new BarcodeReader();
 		Assert.Equal("Hello PDF417", ScanTests.Read(reader, "pdf.png"));
 		Assert.Equal("PDF417", reader.GetBarStringType(1));
+		// Both on one page: each keeps the place of its own rows.
 		reader.ReadMicroPDF417 = 1;
-		Assert.Equal("Micro PDF", ScanTests.Read(reader, "mpdf.png"));
-		Assert.Equal("MICROPDF417", reader.GetBarStringType(1));
+		Assert.Equal(2, reader.ScanBarCode(ScanTests.Data("pdfmicro.png")));
+		Assert.Equal("Micro PDF", reader.GetBarString(2));
+		Assert.Equal("MICROPDF417", reader.GetBarStringType(2));
+		Assert.True(reader.GetBarStringRect(1).Bottom < reader.GetBarStringRect(2).Top);
 		reader.Dispose();
 	}
 
