@@ -249,7 +249,7 @@ internal partial class Module1
 
     /// <summary>
     /// Brings a rectangle read on the bitmap turned by the stored angle back onto the page (as
-    /// DecodeBitmap prepared it): the bounding box of its turned corners.
+    /// DecodeBitmap prepared it): the bounding box of its turned corners, within the page.
     /// </summary>
     internal static unsafe void _st_map_rect(void* hBarcode, byte* rect)
     {
@@ -273,10 +273,10 @@ internal partial class Module1
             top = MinOf(top, y);
             bottom = MaxOf(bottom, y);
         }
-        *(int*)(rect + RectLeft) = left;
-        *(int*)(rect + RectTop) = top;
-        *(int*)(rect + RectRight) = right;
-        *(int*)(rect + RectBottom) = bottom;
+        *(int*)(rect + RectLeft) = MaxOf(left, 0);
+        *(int*)(rect + RectTop) = MaxOf(top, 0);
+        *(int*)(rect + RectRight) = MinOf(right, pageWidth);
+        *(int*)(rect + RectBottom) = MinOf(bottom, pageHeight);
     }
 
     /// <summary>

@@ -88,6 +88,9 @@ public class ScanTests
 		// The rectangle is brought back onto the 274 x 212 page and holds its centre.
 		Rectangle rect = reader.GetBarStringRect(1);
 		Assert.True(new Rectangle(0, 0, 274, 212).Contains(rect) && rect.Contains(137, 106), rect.ToString());
+		// Read straight and again on the turned page: the merged rectangle stays on the page.
+		Assert.Equal(1, reader.ScanBarCode(Data("qrskew.png")));
+		Assert.True(new Rectangle(0, 0, 196, 196).Contains(reader.GetBarStringRect(1)), reader.GetBarStringRect(1).ToString());
 		reader.Dispose();
 	}
 
