@@ -229,22 +229,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Keeps the rectangles of results prev onwards, read on the bitmap turned by the stored
-    /// angle and brought back onto the page as they were added (_st_map_rect), within pBitmap.
+    /// The rectangles of results prev onwards, read on the bitmap turned by the stored angle,
+    /// are already on the page within pBitmap: each was brought back as it was added
+    /// (_st_map_rect), before it could merge with an earlier result. Nothing is left to map.
     /// </summary>
     internal static unsafe void mapResultRectangles(void* hBarcode, int prev, tagBITMAP* pBitmap)
     {
-        byte* pState = (byte*)hBarcode;
-        if (*(int*)(pState + StateDataMatrixAngle) == 0)
-            return;
-        for (int i = prev; i < *(int*)(pState + StateNumBarcodesFound); i++)
-        {
-            byte* rect = (byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize;
-            *(int*)(rect + RectLeft) = MaxOf(*(int*)(rect + RectLeft), 0);
-            *(int*)(rect + RectTop) = MaxOf(*(int*)(rect + RectTop), 0);
-            *(int*)(rect + RectRight) = MinOf(*(int*)(rect + RectRight), pBitmap->bmWidth);
-            *(int*)(rect + RectBottom) = MinOf(*(int*)(rect + RectBottom), pBitmap->bmHeight);
-        }
     }
 
     /// <summary>

@@ -152,7 +152,7 @@ internal partial class Module1
         memcpy((byte*)*(int*)(pState + StateResultsExtraA) + count * ResultRectSize, rect, ResultRectSize);
         int* place = (int*)*(int*)(pState + StateResultsExtraB) + count * 2;
         place[0] = page;
-        place[1] = *(ushort*)(pState + 280);
+        place[1] = *(ushort*)(pState + StateScanDirection);
         ((int*)*(int*)(pState + StateResultsExtraC))[count] = reads;
         *(int*)(pState + StateNumBarcodesFound) = count + 1;
         return count;
