@@ -144,9 +144,9 @@ internal partial class Module1
     /// <summary>
     /// Adds a barcode of the given type read on line nRow between positions p0 and p1 of its
     /// n runs, in the direction being read. With longer, where another value of the type was
-    /// read on this page across the same place (or the line LineJump before) in this direction,
-    /// the longer of the two stays:
-    /// a shorter stored value takes barcode's place, a longer one makes it give way (-1).
+    /// read on this page across the same place (or up to three lines LineJump apart) in this
+    /// direction, the longer of the two stays with the rectangle over both: a shorter stored
+    /// value takes barcode's place, a longer one is added in barcode's place.
     /// </summary>
     internal static unsafe int _st_add_line_bar_code(void* hBarcode, sbyte* barcode, string type, int nRow, int p0, int p1, ushort* runs, int n, int longer)
     {
@@ -160,7 +160,7 @@ internal partial class Module1
         _st_line_rect(hBarcode, nRow, p0, p1, runs, n, (int*)rect);
         int jump = MaxOf(_st_setting(hBarcode, "LineJump"), 1);
         for (int k = 0; k < 4; k++)
-            near[k] = ((int*)rect)[k] + (k < 2 ? -jump : jump);
+            near[k] = ((int*)rect)[k] + (k < 2 ? -3 * jump : 3 * jump);
         _st_map_rect(hBarcode, (byte*)near);
         int p1pc, p2pc;
         int* texts = (int*)*(int*)(pState + StateResultsText);
@@ -170,11 +170,14 @@ internal partial class Module1
             sbyte* stored = (sbyte*)texts[i];
             if (where[0] != *(int*)(pState + StateCurrentPage) || where[1] != *(ushort*)(pState + StateScanDirection)
                 || strcmp((sbyte*)((int*)*(int*)(pState + StateResultsType))[i], name) != 0
-                || strcmp(stored, barcode) == 0
+                || strlen(stored) == strlen(barcode)
                 || _st_rectcmp_overlap((BARCODE_RECT*)((byte*)*(int*)(pState + StateResultsExtraA) + i * ResultRectSize), (BARCODE_RECT*)near, &p1pc, &p2pc) == 0)
                 continue;
             if (strlen(stored) >= strlen(barcode))
-                return -1;
+            {
+                barcode = stored;
+                continue;
+            }
             sbyte* text = (sbyte*)malloc(strlen(barcode) + 1);
             if (text == null)
                 return -1;

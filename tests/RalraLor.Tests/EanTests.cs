@@ -41,4 +41,17 @@ public class EanTests
 		Assert.Equal("501234567890012", reader.GetBarString(1));
 		reader.Dispose();
 	}
+
+	[Fact]
+	public void ASymbolReadWithAndWithoutItsAddOnIsOneResultButTwoSymbolsStayTwo()
+	{
+		var reader = new BarcodeReader();
+		reader.ReadEAN13Supplemental = 1;
+		Assert.Equal(1, reader.ScanBarCode(ScanTests.Data("ean13addon180.png")));
+		Assert.Equal("501234567890012345", reader.GetBarString(1));
+		Assert.Equal(115, reader.GetBarStringRect(1).Bottom);
+		Assert.Equal(2, reader.ScanBarCode(ScanTests.Data("ean13stack.png")));
+		Assert.Equal("4006381333931", reader.GetBarString(2));
+		reader.Dispose();
+	}
 }
