@@ -1,7 +1,7 @@
 // Replacement for the parts of the C runtime (msvcrt) that the engine calls and that cannot be
 // bound to glibc by name: the heap, operator new/delete, the math functions and fopen_s/_wopen.
 // The engine is 32-bit code that keeps pointers in 4-byte int slots, so all of its memory comes
-// from one region reserved below 2 GiB (DESIGN.md section 5).
+// from one region reserved below 2 GiB.
 using System;
 using System.Runtime.InteropServices;
 using System.Text;

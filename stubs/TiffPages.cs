@@ -13,18 +13,31 @@ internal static class TiffPages
 {
 	/// <summary>
 	/// Copies pages start to end (0-based; end is clamped to the last page) of a TIFF file into a
-	/// new one: 1-bpp pages stay 1 bpp (CCITT group 4), others are written LZW. Returns false
-	/// when nothing could be written.
+	/// new one: 1-bpp pages stay 1 bpp (CCITT group 4), others are written LZW. Another image
+	/// (PNG, JPEG, GIF, BMP) has its pages written by WritePage, as GDI+ would write them.
+	/// Returns false when nothing could be written.
 	/// </summary>
 	internal static bool Copy(string input, string output, int start, int end)
 	{
 		TiffTag[] tags = { TiffTag.IMAGEWIDTH, TiffTag.IMAGELENGTH, TiffTag.BITSPERSAMPLE, TiffTag.SAMPLESPERPIXEL, TiffTag.PHOTOMETRIC,
 			TiffTag.PLANARCONFIG, TiffTag.FILLORDER, TiffTag.XRESOLUTION, TiffTag.YRESOLUTION, TiffTag.RESOLUTIONUNIT };
 		using (Tiff src = Tiff.Open(input, "r"))
-		using (Tiff dst = src == null ? null : Tiff.Open(output, "w"))
+		using (Tiff dst = Tiff.Open(output, "w"))
 		{
 			if (dst == null)
 				return false;
+			if (src == null)
+			{
+				using (Bitmap bmp = new Bitmap(input))
+				{
+					for (int i = start; i <= Math.Min(end, bmp.GetFrameCount(FrameDimension.Page) - 1); i++)
+					{
+						bmp.SelectActiveFrame(FrameDimension.Page, i);
+						WritePage(dst, bmp, bmp.PixelFormat == PixelFormat.Format1bppIndexed ? 1 : 24, 128);
+					}
+				}
+				return true;
+			}
 			end = Math.Min(end, src.NumberOfDirectories() - 1);
 			for (int i = start; i <= end; i++)
 			{

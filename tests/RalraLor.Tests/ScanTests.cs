@@ -141,8 +141,10 @@ public class ScanTests
 		string path = Path.GetTempFileName();
 		File.WriteAllText(path, "not an image");
 		var reader = new BarcodeReader();
+		reader.ScanBarCode(Data("code39.png"));
+		string licence = reader.message;
 		Assert.Equal(-2, reader.ScanBarCode(path));
-		Assert.NotEqual("", reader.message);
+		Assert.NotEqual(licence, reader.message);
 		reader.Dispose();
 		File.Delete(path);
 	}

@@ -46,6 +46,18 @@ public class SplitPdfTests
 	}
 
 	[Fact]
+	public void APngIsWrittenAsATiffPart()
+	{
+		string folder = Folder();
+		var reader = new BarcodeReader();
+		reader.TifSplitPath = Path.Combine(folder, "png_%d.tif");
+		Assert.Equal(1, reader.ScanBarCode(ScanTests.Data("code39.png")));
+		reader.Dispose();
+		Assert.Equal("CODE39", Read(Path.Combine(folder, "png_1.tif")));
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
 	public void ThePagesOfAPdfAreReadWithTheirPageNumbers()
 	{
 		var reader = new BarcodeReader();
@@ -76,11 +88,16 @@ public class SplitPdfTests
 	public void AProtectedPdfNeedsItsPasswordAndSplitsIntoPdfsWithoutConversion()
 	{
 		string folder = Folder();
+		string copy = Path.Combine(folder, "mine.pdf");
+		File.Copy(ScanTests.Data("protected.pdf"), copy);
 		var reader = new BarcodeReader();
-		Assert.Equal(-2, reader.ScanBarCode(ScanTests.Data("protected.pdf")));
+		Assert.Equal(-2, reader.ScanBarCode(copy));
 		Assert.Contains("password", reader.message);
-		reader.PdfPassword = "secret";
 		reader.ConvertPDFToTIF = 0;
+		Assert.Equal(-2, reader.ScanBarCode(copy));
+		Assert.True(File.Exists(copy));
+		File.Delete(copy);
+		reader.PdfPassword = "secret";
 		reader.TifSplitPath = Path.Combine(folder, "part%d.pdf");
 		Assert.Equal(2, reader.ScanBarCode(ScanTests.Data("protected.pdf")));
 		reader.Dispose();

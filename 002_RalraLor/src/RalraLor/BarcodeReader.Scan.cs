@@ -56,7 +56,8 @@ namespace RalraLor
 				if (pages < 0)
 				{
 					message = error;
-					File.Delete(scanned);
+					if (scanned != fileName)
+						File.Delete(scanned);
 					return -2;
 				}
 			}
