@@ -129,18 +129,19 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The XML job. The input file is a settings file (as STLoadXMLSettings reads it) whose
-    /// settings apply to this job only, with an InputFile element for each image file to scan; a
-    /// relative path is taken from the input file's directory. Each file is read through the
-    /// reader of its type, and the output file gets a File element for it, holding a Barcode
+    /// The XML job. The input file is a settings file (as STLoadXMLSettings reads it), with an
+    /// InputFile element for each image file to scan; a relative path is taken from the input
+    /// file's directory. Each file is read through the reader of its type, and the output file gets a File element for it, holding a Barcode
     /// element (Value, Type, Page, Direction, Rect: left, top, right, bottom) for each result, or
-    /// the file's error code. mode is not used. Returns 0; -1 when the input cannot be read and
-    /// -3 when the output cannot be written.
+    /// the file's error code; a character of a value that XML 1.0 cannot hold is written as =XX.
+    /// mode is STLoadXMLSettings' bCurrent: 1 loads the job's settings into the current set,
+    /// where they stay. Returns 0; -1 when the input cannot be read and -3 when the output cannot
+    /// be written.
     /// </summary>
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode)
     {
         var files = new List<string>();
-        if (STLoadXMLSettings(hBarcode, input, 0, files) == -1)
+        if (STLoadXMLSettings(hBarcode, input, mode, files) == -1)
             return -1;
         sbyte* dir = stackalloc sbyte[1024];
         if (_st_get_directory(input, dir, 1024) != 0)
@@ -151,7 +152,8 @@ internal partial class Module1
         _iobuf* fp = _st_fopen(hBarcode, output, write);
         if (fp == null)
         {
-            _st_pop_properties(hBarcode);
+            if (mode == 0)
+                _st_pop_properties(hBarcode);
             return -3;
         }
 
@@ -180,7 +182,8 @@ internal partial class Module1
             for (int i = 0; i < count; i++)
             {
                 STGetBarCodeRecord(hBarcode, i, record);
-                ret |= _st_xml_write(fp, "    <Barcode><Value>" + System.Security.SecurityElement.Escape(new string((sbyte*)((int*)codes)[i]))
+                ret |= _st_xml_write(fp, "    <Barcode><Value>" + System.Text.RegularExpressions.Regex.Replace(System.Security.SecurityElement.Escape(new string((sbyte*)((int*)codes)[i])),
+                    @"[\x00-\x08\x0B\x0C\x0E-\x1F]", c => "=" + ((int)c.Value[0]).ToString("X2"))
                     + "</Value><Type>" + new string((sbyte*)((int*)types)[i]) + "</Type><Page>" + record[4] + "</Page><Direction>" + record[5]
                     + "</Direction><Rect>" + record[0] + "," + record[1] + "," + record[2] + "," + record[3] + "</Rect></Barcode>\n");
             }
@@ -189,7 +192,8 @@ internal partial class Module1
         ret |= _st_xml_write(fp, "</Results>\n");
         if (fclose(fp) != 0)
             ret = -1;
-        _st_pop_properties(hBarcode);
+        if (mode == 0)
+            _st_pop_properties(hBarcode);
         return ret != 0 ? -3 : 0;
     }
 }

@@ -27,6 +27,26 @@ internal partial class Module1
         return c;
     }
 
+    // Turns the entities &amp; &lt; &gt; &quot; &apos; in val back into their characters.
+    private static unsafe void _st_xml_unescape(sbyte* val)
+    {
+        string[] entities = { "&amp;", "&lt;", "&gt;", "&quot;", "&apos;" };
+        int j = 0;
+        for (int i = 0; val[i] != 0; j++)
+        {
+            int e, k = 0;
+            for (e = 0; e < entities.Length; e++)
+            {
+                for (k = 0; k < entities[e].Length && val[i + k] == entities[e][k]; k++) ;
+                if (k == entities[e].Length)
+                    break;
+            }
+            val[j] = e < entities.Length ? (sbyte)"&<>\"'"[e] : val[i];
+            i += e < entities.Length ? k : 1;
+        }
+        val[j] = 0;
+    }
+
     /// <summary>
     /// Loads the settings of an XML file. bCurrent 1 loads them into the current property set;
     /// 0 first pushes a copy of it (_st_push_properties), so that the loaded values stand above
@@ -86,6 +106,7 @@ internal partial class Module1
                     _st_xml_str_unget(&str);
                 continue;
             }
+            _st_xml_unescape(val);
             _st_trim(val);
             _st_strip_quotes(val);
             if (inputFiles != null && new string(tag) == "InputFile")
@@ -99,8 +120,8 @@ internal partial class Module1
 
     /// <summary>
     /// Writes every setting of the current property set to an XML file that STLoadXMLSettings
-    /// reads back unchanged (string values in quotes). Returns 0, or -1 when the file cannot be
-    /// written.
+    /// reads back unchanged (string values in quotes, XML's own characters as entities). Returns 0,
+    /// or -1 when the file cannot be written.
     /// </summary>
     internal static unsafe int STExportXMLSettings(void* hBarcode, sbyte* path)
     {
@@ -118,7 +139,7 @@ internal partial class Module1
             fixed (byte* tag = System.Text.Encoding.ASCII.GetBytes(stSettings[i].Tag + "\0"))
                 _st_get_property(hBarcode, (sbyte*)tag, val, 512);
             string quote = stSettings[i].Size == 0 ? "" : "\"";
-            ret |= _st_xml_write(fp, "  <" + stSettings[i].Tag + ">" + quote + new string(val) + quote + "</" + stSettings[i].Tag + ">\n");
+            ret |= _st_xml_write(fp, "  <" + stSettings[i].Tag + ">" + quote + System.Security.SecurityElement.Escape(new string(val)) + quote + "</" + stSettings[i].Tag + ">\n");
         }
         ret |= _st_xml_write(fp, "</Settings>\n");
         if (fclose(fp) != 0)

@@ -14,14 +14,14 @@ public class ProcessXmlTests
 	}
 
 	[Fact]
-	public void AJobScansItsFilesWithItsOwnSettingsAndLeavesTheReadersSettingsAlone()
+	public void AJobScansItsFilesWithItsOwnSettingsWhichStayInTheReader()
 	{
 		string job = Job("<ReadCode128>0</ReadCode128>\n<InputFile>" + ScanTests.Data("code39and128.png") + "</InputFile>\n"
 			+ "<InputFile>" + ScanTests.Data("two.png") + "</InputFile>\n");
 		string output = Path.GetTempFileName();
 		var reader = new BarcodeReader();
 		Assert.Equal(0, reader.ProcessXML(job, output));
-		Assert.Equal(1, reader.ReadCode128);
+		Assert.Equal(0, reader.ReadCode128);
 
 		var files = XDocument.Load(output).Root.Elements("File").ToList();
 		Assert.Equal(2, files.Count);
@@ -38,7 +38,7 @@ public class ProcessXmlTests
 	}
 
 	[Fact]
-	public void AMissingJobAnUnreadableImageAndAnUnwritableOutputAreReported()
+	public void AMissingJobAnUnreadableImageAndAnUnwritableOutputAreReportedAndAControlCharacterIsWrittenAsHex()
 	{
 		string output = Path.GetTempFileName();
 		var reader = new BarcodeReader();
@@ -46,11 +46,11 @@ public class ProcessXmlTests
 
 		string notImage = Path.GetTempFileName();
 		File.WriteAllText(notImage, "not an image");
-		string job = Job("<InputFile>" + notImage + "</InputFile>\n<InputFile>" + ScanTests.Data("code39.png") + "</InputFile>\n");
+		string job = Job("<InputFile>" + notImage + "</InputFile>\n<InputFile>" + ScanTests.Data("gs1128gs.png") + "</InputFile>\n");
 		Assert.Equal(0, reader.ProcessXML(job, output));
 		var files = XDocument.Load(output).Root.Elements("File").ToList();
 		Assert.Equal("-2", (string)files[0].Attribute("error"));
-		Assert.Equal("CODE39", (string)files[1].Element("Barcode").Element("Value"));
+		Assert.Equal("10ABC123=1D21XYZ789", (string)files[1].Element("Barcode").Element("Value"));
 
 		Assert.Equal(-3, reader.ProcessXML(job, "/nonexistent/out.xml"));
 		reader.Dispose();

@@ -20,16 +20,17 @@ public class SettingsXmlTests
 			reader.MinLength = 7;
 			reader.ReadCode128 = 0;
 			reader.Code128Lenient = 3;
-			reader.Pattern = " ^[0-9]+$";
+			reader.Pattern = " ^(?<p>[0-9]+)&$";
 			Assert.Equal(0, reader.ExportXMLSettings(path));
 		}
+		System.Xml.Linq.XDocument.Load(path);
 		using (var reader = new BarcodeReader())
 		{
 			Assert.Equal(0, reader.LoadXMLSettings(path));
 			Assert.Equal(7, reader.MinLength);
 			Assert.Equal(0, reader.ReadCode128);
 			Assert.Equal((short)3, reader.Code128Lenient);
-			Assert.Equal(" ^[0-9]+$", reader.Pattern);
+			Assert.Equal(" ^(?<p>[0-9]+)&$", reader.Pattern);
 			Assert.Equal(999, reader.MaxLength);
 		}
 		File.Delete(path);
