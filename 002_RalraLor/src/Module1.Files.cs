@@ -131,12 +131,12 @@ internal partial class Module1
     /// <summary>
     /// The XML job. The input file is a settings file (as STLoadXMLSettings reads it), with an
     /// InputFile element for each image file to scan; a relative path is taken from the input
-    /// file's directory. Each file is read through the reader of its type, and the output file gets a File element for it, holding a Barcode
-    /// element (Value, Type, Page, Direction, Rect: left, top, right, bottom) for each result, or
-    /// the file's error code; a character of a value that XML 1.0 cannot hold is written as =XX.
-    /// mode is STLoadXMLSettings' bCurrent: 1 loads the job's settings into the current set,
-    /// where they stay. Returns 0; -1 when the input cannot be read and -3 when the output cannot
-    /// be written.
+    /// file's directory. Each file is read through the reader of its type, and the output file
+    /// gets a File element for it, holding a Barcode element (Value, Type, Page, Direction, Rect:
+    /// left, top, right, bottom) for each result, or the file's error code; a character of a value
+    /// that XML 1.0 cannot hold is written as =XX. mode is STLoadXMLSettings' bCurrent: 1 loads
+    /// the job's settings into the current set, where they stay. Returns 0; -1 when the input
+    /// cannot be read and -3 when the output cannot be written.
     /// </summary>
     internal static unsafe int STProcessXML(void* hBarcode, sbyte* input, sbyte* output, int mode)
     {
