@@ -303,6 +303,11 @@ partial class Module1
                 {
                     _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)i));
                     _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)(i + 1)));
+                    num4 = (int)strlen((sbyte*)outBuffer);
+                    if (num4 > outBufLen)
+                    {
+                        return -1;
+                    }
                     num3 = 1;
                     i++;
                 }
@@ -366,6 +371,11 @@ partial class Module1
                 {
                     _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)i));
                     _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)(i + 1)));
+                    num4 = (int)strlen((sbyte*)outBuffer);
+                    if (num4 > outBufLen)
+                    {
+                        return -1;
+                    }
                     num3 = 1;
                     i++;
                 }
@@ -440,7 +450,15 @@ partial class Module1
                 if (num7 == 0)
                 {
                     _st_encode_add_utf8(outBuffer, num6);
-                    _st_encode_add_utf8(outBuffer, num8);
+                    if (i < inBufLen - 1)
+                    {
+                        _st_encode_add_utf8(outBuffer, num8);
+                    }
+                    num4 = (int)strlen((sbyte*)outBuffer);
+                    if (num4 > outBufLen)
+                    {
+                        return -1;
+                    }
                     num3 = 1;
                     i++;
                     continue;

@@ -26,6 +26,15 @@ public class QrTests
 	}
 
 	[Fact]
+	public void AnUnmappedDoubleBytePairOfABig5GbOrShiftJisSegmentKeepsTheTextAfterIt()
+	{
+		var reader = new BarcodeReader();
+		// Each pair that its code page does not map stays as two ISO-8859-1 characters.
+		Assert.Equal("\u0081@ab\u00A1@cd\u0085@ef", ScanTests.Read(reader, "qreci.png"));
+		reader.Dispose();
+	}
+
+	[Fact]
 	public void FlippedModulesNeedErrorCorrectionAndAnInvertedSymbolNeedsQrCodeReadInverted()
 	{
 		var reader = new BarcodeReader();
