@@ -58,6 +58,18 @@ public class SplitPdfTests
 	}
 
 	[Fact]
+	public void BracesOfThePathAndOfTheBarcodeStayInTheFileName()
+	{
+		string folder = Folder();
+		var reader = new BarcodeReader();
+		reader.TifSplitPath = Path.Combine(folder, "{p}%s.tif");
+		Assert.Equal(1, reader.ScanBarCode(ScanTests.Data("brace128.png")));
+		reader.Dispose();
+		Assert.Equal("Box{7}", Read(Path.Combine(folder, "{p}Box{7}.tif")));
+		Directory.Delete(folder, true);
+	}
+
+	[Fact]
 	public void ThePagesOfAPdfAreReadWithTheirPageNumbers()
 	{
 		var reader = new BarcodeReader();

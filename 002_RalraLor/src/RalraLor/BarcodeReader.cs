@@ -382,7 +382,8 @@ namespace RalraLor
 			// An empty range counts as success, so the caller continues splitting.
 			if (end < start)
 				return true;
-			strOutputFilePath = TifSplitPath;
+			// Braces of the path and the barcode are doubled, so that the format reads them as text.
+			strOutputFilePath = TifSplitPath.Replace("{", "{{").Replace("}", "}}");
 
 			// "%d" becomes the split counter. The "####" format prints no leading zeros, and
 			// prints nothing for 0.
@@ -391,7 +392,7 @@ namespace RalraLor
 			if (m >= 0)
 			{
 				strKeywords = new String(((sbyte*)*(int*)((byte*)m_Results + ((m) * 40) + 24)));
-				strOutputFilePath = strOutputFilePath.Replace("%s", ToFileNamePart(strKeywords));
+				strOutputFilePath = strOutputFilePath.Replace("%s", ToFileNamePart(strKeywords).Replace("{", "{{").Replace("}", "}}"));
 			}
 			else
 			{
@@ -400,11 +401,11 @@ namespace RalraLor
 			}
 			// If the template has neither "%d" nor "%s", the counter is inserted before the
 			// extension. For example, "out.tif" with index 3 gives "out3.tif".
-			if (0 == String.Compare(strOutputFilePath, TifSplitPath))
+			if (!TifSplitPath.Contains("%d") && !TifSplitPath.Contains("%s"))
 			{
 				extension = Path.GetExtension(strOutputFilePath);
 				barcode = String.Concat("{0:####}", extension);
-				strOutputFilePath = strOutputFilePath.Replace(extension, barcode);
+				strOutputFilePath = strOutputFilePath.Substring(0, strOutputFilePath.Length - extension.Length) + barcode;
 			}
 
 			pStrFilePath = String.Format(strOutputFilePath, tifSplitIndex);
