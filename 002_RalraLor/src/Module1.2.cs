@@ -350,7 +350,7 @@ internal partial class Module1
         *(int*)(pState + StateResultsExtraB) = 0;
         *(int*)(pState + StateResultsExtraA) = 0;
 
-        _st_results_grow(hBarcode, 0);
+        _st_results_grow(pState, 0);
 
         // Nested session slots are emptied so the duplicate never re-initialises or frees sessions
         // that belong to the source.

@@ -249,6 +249,11 @@ internal partial class Module1
         }
 
         var num2 = (int)strlen(input) - num - 1;
+        if ( (long)len <= (long)num2 )
+        {
+            return -1;
+        }
+
         strncpy(output, (sbyte*)((ulong)input + (ulong)((long)(num + 1))), (uint)num2);
         *(sbyte*)((ulong)output + (ulong)((long)num2)) = 0;
         return 0;
@@ -435,7 +440,7 @@ internal partial class Module1
         uint num;
         for ( num = 0u; num < strlen(str); num++ )
         {
-            _st_encode_add_utf8(ptr, (int)(*(sbyte*)((ulong)str + (ulong)((long)((ulong)num)))));
+            _st_encode_add_utf8(ptr, (int)(*(byte*)((ulong)str + (ulong)((long)((ulong)num)))));
         }
     }
 

@@ -208,9 +208,9 @@ internal partial class Module1
 				{
 					*(short*)((byte*)barInfo + 10668 + i * 2) = (short)(*(ushort*)((byte*)barInfo + 10668 + i * 2) + *(int*)((byte*)barInfo + 10800));
 				}
-				// Stops with -1 at the first width that becomes zero. Entries already adjusted
-				// keep their new values.
-				if (*(ushort*)((byte*)barInfo + 10668 + i * 2) <= 0)
+				// Stops with -1 at the first width that becomes zero or less. Entries already
+				// adjusted keep their new values.
+				if (*(short*)((byte*)barInfo + 10668 + i * 2) <= 0)
 				{
 					result = -1;
 					break;
@@ -284,15 +284,18 @@ internal partial class Module1
 	{
 		uint fullPathNameA = GetFullPathNameA(lpFileName, nBufferLength, lpBuffer, lpFilePart);
 		uint result;
-		if (fullPathNameA == 0U)
+		if (fullPathNameA == 0U || fullPathNameA >= nBufferLength)
 		{
 			*(int*)((byte*)hBarcode + 564) = 2015;
 			*(int*)((byte*)hBarcode + 568) = (int)GetLastError();
-			result = fullPathNameA;
+			result = 0U;
 		}
 		else
 		{
-			char* bstr = Utf8ToWide2(lpBuffer);
+			// The full path is in the ANSI code page, as WideCharToMultiByte writes it back.
+			int wide = MultiByteToWideChar(0U, 0U, lpBuffer, -1, null, 0);
+			char* bstr = (char*)calloc((uint)wide, 2U);
+			MultiByteToWideChar(0U, 0U, lpBuffer, -1, bstr, wide);
 			uint num = GetShortPathNameW(bstr, null, 0U);
 			char* ptr = (char*)calloc(num, 2U);
 			GetShortPathNameW(bstr, ptr, num);
@@ -321,7 +324,7 @@ internal partial class Module1
 		if (GetShortFilePath(hBarcode, lpFileName, nBufferLength, lpBuffer, lpFilePart) == 0U)
 		{
 			*(int*)((byte*)hBarcode + 564) = 0;
-			strncpy_s(lpBuffer, checked(strlen(lpFileName) + 1U), lpFileName, nBufferLength);
+			strncpy_s(lpBuffer, nBufferLength, lpFileName, strlen(lpFileName));
 		}
 		uint result = 1U;
 		return result;

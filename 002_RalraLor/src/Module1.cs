@@ -231,7 +231,7 @@ internal unsafe partial class Module1
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
 				{
-					if (col - sp1 > col - (sp1 + runs[bit]))
+					if (col - sp1 > sp1 + runs[bit] - col)
 					{
 						sp1 += runs[bit];
 						bit++;
@@ -273,7 +273,7 @@ internal unsafe partial class Module1
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
 				{
-					if (col - sp1 > col - (sp1 + runs[bit]))
+					if (col - sp1 > sp1 + runs[bit] - col)
 					{
 						sp1 += runs[bit];
 						bit++;

@@ -97,6 +97,7 @@ namespace RalraLor
 		public int GetBarStringQualityScore(int n)
 		{
 			int score;
+			InitResources();
 			if (n < 1 || n > m_ResultIndex)
 			{
 				return -1;
@@ -533,11 +534,15 @@ namespace RalraLor
 			catch (ArgumentException e)
 			{
 				message = e.Message;
+				if (pDrawingBitmap != null)
+					pDrawingBitmap.Dispose();
 				return false;
 			}
 			catch (ExternalException e)
 			{
 				message = e.Message;
+				if (pDrawingBitmap != null)
+					pDrawingBitmap.Dispose();
 				return false;
 			}
 
@@ -556,7 +561,7 @@ namespace RalraLor
 			{
 				// Output is capped at 507 characters.
 				if (j >= 507) break;
-				if (barcode[i] == '=')
+				if (barcode[i] == '=' && i + 2 < (int)Module1.strlen(barcode))
 				{
 					// "=" is followed by two hex digits. For example, "=41" becomes 65.
 					barcode[j] = (sbyte)(hextodec(barcode[i + 1]) * 16 + hextodec(barcode[i + 2]));

@@ -71,9 +71,9 @@ namespace msclr.interop
 
 		private void FreePointer()
 		{
-			// The pointer is not cleared after freeing, so this must run at most once per handle.
 			if (_ptr != null)
 				Module1.ReleaseMemory((void*)_ptr);
+			_ptr = null;
 		}
 
 		protected virtual void Dispose(bool disposing)
@@ -123,6 +123,7 @@ namespace msclr.interop
 		{
 			if (_ip != IntPtr.Zero)
 				Marshal.FreeHGlobal(_ip);
+			_ip = IntPtr.Zero;
 		}
 
 		protected virtual void Dispose(bool disposing)
