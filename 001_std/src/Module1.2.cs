@@ -601,7 +601,7 @@ partial class Module1
             {
                 ch += 16;
             }
-            else if (ch >= 80 && ch <= 83)
+            else if (ch >= 80 && ch <= 84)
             {
                 ch += 43;
             }

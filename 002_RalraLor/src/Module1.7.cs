@@ -875,7 +875,7 @@ internal partial class Module1
             {
                 ch = ch + 16;
             }
-            else if (ch >= 'P' && ch <= 'S')
+            else if (ch >= 'P' && ch <= 'T')
             {
                 ch = ch + 43;
             }

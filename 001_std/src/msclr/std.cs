@@ -199,16 +199,13 @@ namespace msclr
 				FreeBuffer();
 			}
 
-			/// <summary>
-			/// _ptr is not reset after it is freed, so a second call passes the same pointer to
-			/// Module1.ReleaseMemory again.
-			/// </summary>
 			private void FreeBuffer()
 			{
 				if (_ptr != null)
 				{
 					Module1.ReleaseMemory((void*)_ptr);
 				}
+				_ptr = null;
 			}
 
 			protected virtual void Dispose(bool disposing)
@@ -251,12 +248,11 @@ namespace msclr
 
 			private void FreeString()
 			{
-				// _ip is not reset after it is freed, so disposing twice frees the same block
-				// twice.
 				if (_ip != IntPtr.Zero)
 				{
 					Marshal.FreeHGlobal(_ip);
 				}
+				_ip = IntPtr.Zero;
 			}
 
 			protected virtual void Dispose(bool disposing)
