@@ -1,5 +1,5 @@
 // Stand-in for the VC++ runtime internals that the C++ module start-up block of
-// 001_std/src/Module1.cs refers to (mstartup/msilexit state, the std:: helper types and the
+// src/Module1.Runtime.cs refers to (mstartup/msilexit state, the std:: helper types and the
 // u.* support types). That block is the C++ module start-up, which Mono never runs: these
 // members only let it compile. Nothing here is reached from BarcodeReader or the engine.
 using System.Runtime.InteropServices;
