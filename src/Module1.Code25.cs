@@ -41,7 +41,7 @@ internal partial class Module1
     /// Code25Checksum the last digit is the mod-10 check digit, kept where ShowCheckDigit is
     /// set. Adds the result (CODE25, CODE25NI) and returns nonzero. bar_count is not used.
     /// </summary>
-    internal static unsafe int ept(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
+    internal static unsafe int DecodeCode25(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
     {
         int n = (int)length, i = (int)index;
         int start = interleaved != 0 ? 4 : 6, stop = interleaved != 0 ? 3 : 5;

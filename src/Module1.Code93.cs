@@ -52,7 +52,7 @@ internal partial class Module1
     /// The number of symbols between the start and the stop character of the barCLen values in
     /// barS, or -1 where they are not framed by both or fewer than newCodeLen stand between.
     /// </summary>
-    internal static unsafe int fab(void* hBarcode, sbyte* barS, int barCLen, int newCodeLen)
+    internal static unsafe int CountCode93Symbols(void* hBarcode, sbyte* barS, int barCLen, int newCodeLen)
     {
         if (barCLen < 2 || barS[0] != Code93StartStop || barS[barCLen - 1] != Code93StartStop || barCLen - 2 < newCodeLen)
             return -1;
@@ -64,7 +64,7 @@ internal partial class Module1
     /// C and K; length of them) into the text they hold, in place: the shift pairs through
     /// DecodeExtendedCharacter, the start and check characters dropped.
     /// </summary>
-    internal static unsafe void faa(void* hBarcode, sbyte* symbols, int length)
+    internal static unsafe void DecodeCode93Text(void* hBarcode, sbyte* symbols, int length)
     {
         int mode = 0, len = 0;
         for (int k = 1; k < length - 2; k++)
@@ -116,8 +116,8 @@ internal partial class Module1
     /// Reads the Code 93 symbols in the runs of line nRow: a start character after a quiet zone
     /// (QuietZoneSize, or half a character) or the end of the line, read once as measured and
     /// once with the bars a pixel thinner (ink spread); SelectLinearCandidate keeps a reading
-    /// whose check characters C and K hold and faa gives its text, full ASCII through the shifts.
-    /// Returns the number of symbols added.
+    /// whose check characters C and K hold and DecodeCode93Text gives its text, full ASCII through
+    /// the shifts. Returns the number of symbols added.
     /// </summary>
     internal static unsafe int _st_code93_row(void* hBarcode, int nRow, ushort* runs, int n)
     {

@@ -20,7 +20,7 @@ internal partial class Module1
     private const int DmRectangles = 24;
 
     // Nonzero when pixel (iPos, iRow) of the working bitmap is dark.
-    internal static unsafe int ewy(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow)
+    internal static unsafe int IsDarkPixel(void* hBarcode, tagDataMatrixBarcode* dmbar, int iPos, int iRow)
     {
         tagBITMAP* bmp = (tagBITMAP*)*(int*)((byte*)hBarcode + StateWorkBitmap);
         if (iPos < 0 || iRow < 0 || iPos >= bmp->bmWidth || iRow >= bmp->bmHeight)
@@ -32,11 +32,11 @@ internal partial class Module1
     private static unsafe int _st_dm_run_width(void* hBarcode, int iPos, int row)
     {
         int left = iPos, right = iPos;
-        if (ewy(hBarcode, null, iPos, row) == 0)
+        if (IsDarkPixel(hBarcode, null, iPos, row) == 0)
             return 0;
-        while (ewy(hBarcode, null, left - 1, row) != 0)
+        while (IsDarkPixel(hBarcode, null, left - 1, row) != 0)
             left--;
-        while (ewy(hBarcode, null, right + 1, row) != 0)
+        while (IsDarkPixel(hBarcode, null, right + 1, row) != 0)
             right++;
         return right - left + 1;
     }
@@ -47,7 +47,7 @@ internal partial class Module1
     /// added to *width and each line counted in *count; *bottomLine gets the last line followed.
     /// runs and nModules are not used.
     /// </summary>
-    internal static unsafe void ewk(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine)
+    internal static unsafe void TraceDarkRun(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int direction, int nModules, int* width, int* count, int max_run, int* bottomLine)
     {
         for (int k = 0; k < max_run; k++, row += direction)
         {
@@ -215,7 +215,7 @@ internal partial class Module1
                 float along = (c + 0.5f) / cols, up = (rows - r - 0.5f) / rows;
                 float x = pts[k0] + (pts[kb] - pts[k0]) * along + (pts[kl] - pts[k0]) * up;
                 float y = pts[k0 + 1] + (pts[kb + 1] - pts[k0 + 1]) * along + (pts[kl + 1] - pts[k0 + 1]) * up;
-                bits[r * cols + c] = (byte)ewy(hBarcode, null, (int)x, (int)y);
+                bits[r * cols + c] = (byte)IsDarkPixel(hBarcode, null, (int)x, (int)y);
             }
 
         byte* text = (byte*)malloc(4096);
@@ -231,7 +231,7 @@ internal partial class Module1
     {
         int dark = 0, line = box[side] + (side < 2 ? -1 : 1) * (outward != 0 ? 1 : 0);
         for (int p = box[side % 2 == 0 ? 1 : 0]; p <= box[side % 2 == 0 ? 3 : 2]; p++)
-            dark += side % 2 == 0 ? ewy(hBarcode, null, line, p) : ewy(hBarcode, null, p, line);
+            dark += side % 2 == 0 ? IsDarkPixel(hBarcode, null, line, p) : IsDarkPixel(hBarcode, null, p, line);
         return dark;
     }
 
@@ -241,7 +241,7 @@ internal partial class Module1
         int runs = 0, before = 0;
         for (int p = box[side % 2 == 0 ? 1 : 0]; p <= box[side % 2 == 0 ? 3 : 2]; p++)
         {
-            int dark = side % 2 == 0 ? ewy(hBarcode, null, box[side], p) : ewy(hBarcode, null, p, box[side]);
+            int dark = side % 2 == 0 ? IsDarkPixel(hBarcode, null, box[side], p) : IsDarkPixel(hBarcode, null, p, box[side]);
             if (dark != 0 && before == 0)
                 runs++;
             before = dark;

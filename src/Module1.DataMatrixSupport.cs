@@ -397,8 +397,8 @@ internal partial class Module1
     }
     internal static unsafe void ScanBarRowEdges(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int nModules, int* width, int* count, int max_run, int* topLine, int* bottomLine)
     {
-        ewk(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
-        ewk(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
+        TraceDarkRun(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
+        TraceDarkRun(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
     }
     internal static unsafe uint BlowfishF(BLOWFISH_CTX* ctx, uint x)
     {
@@ -679,11 +679,11 @@ internal partial class Module1
         // 0, which probes iRow itself from both sides, so a hit there sets both flags.
         for (int num5 = num4 - 4; num5 < num4; num5++)
         {
-            if (!flag2 && ewy(hBarcode, dmbar, iPos, iRow - num5) != 0)
+            if (!flag2 && IsDarkPixel(hBarcode, dmbar, iPos, iRow - num5) != 0)
             {
                 flag2 = true;
             }
-            if (!flag3 && ewy(hBarcode, dmbar, iPos, iRow + num5) != 0)
+            if (!flag3 && IsDarkPixel(hBarcode, dmbar, iPos, iRow + num5) != 0)
             {
                 flag3 = true;
             }

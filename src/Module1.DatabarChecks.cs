@@ -1,7 +1,7 @@
 internal partial class Module1
 {
     /// <summary>
-    /// Gaussian elimination over the field implemented by exx (divide) and exw (multiply), with XOR
+    /// Gaussian elimination over the field implemented by GaloisDivide and GaloisMultiply, with XOR
     /// as addition. g_Alpha is an augmented matrix stored with a row stride of 37; column index
     /// size is the right-hand side, so rows are processed through r2 &lt;= size. Returns the number
     /// of pivots found, which is the rank.
@@ -917,7 +917,7 @@ internal partial class Module1
 
     internal static unsafe int ComputeLinearResult(void* hBarcode, taglinearSearch* barInfo)
     {
-        return fab(hBarcode, barInfo->barS, barInfo->barCLen, barInfo->newCodeLen);
+        return CountCode93Symbols(hBarcode, barInfo->barS, barInfo->barCLen, barInfo->newCodeLen);
     }
 
     internal static unsafe int CompareLinearEnd(void* hBarcode, taglinearSearch* barInfo)
@@ -950,7 +950,7 @@ internal partial class Module1
             }
         }
 
-        faa(hBarcode, barInfo->banhei, barInfo->S_Len - 1);
+        DecodeCode93Text(hBarcode, barInfo->banhei, barInfo->S_Len - 1);
         return 0;
     }
 
@@ -1086,19 +1086,19 @@ internal partial class Module1
     {
         if (qr->iQrType != 0)
         {
-            return faj(hBarcode, qr, x, y);
+            return ReadQrModule(hBarcode, qr, x, y);
         }
         else if (black != 0)
         {
-            if (faj(hBarcode, qr, x, y) != 0)
+            if (ReadQrModule(hBarcode, qr, x, y) != 0)
             {
                 return 1;
             }
-            if (faj(hBarcode, qr, x + dx, y + dy) != 0)
+            if (ReadQrModule(hBarcode, qr, x + dx, y + dy) != 0)
             {
-                if (faj(hBarcode, qr, x + dy, y - dx) != 0 || faj(hBarcode, qr, x - dy, y + dx) != 0 ||
-                    faj(hBarcode, qr, x + (dy * 2), y - (dx * 2)) != 0 ||
-                    faj(hBarcode, qr, x - (dy * 2), y + (dx * 2)) != 0)
+                if (ReadQrModule(hBarcode, qr, x + dy, y - dx) != 0 || ReadQrModule(hBarcode, qr, x - dy, y + dx) != 0 ||
+                    ReadQrModule(hBarcode, qr, x + (dy * 2), y - (dx * 2)) != 0 ||
+                    ReadQrModule(hBarcode, qr, x - (dy * 2), y + (dx * 2)) != 0)
                 {
                     return 1;
                 }
@@ -1106,7 +1106,7 @@ internal partial class Module1
             return 0;
         }
 
-        if (faj(hBarcode, qr, x, y) != 0 && faj(hBarcode, qr, x + dx, y + dy) != 0)
+        if (ReadQrModule(hBarcode, qr, x, y) != 0 && ReadQrModule(hBarcode, qr, x + dx, y + dy) != 0)
         {
             return 1;
         }
@@ -1121,7 +1121,7 @@ internal partial class Module1
     {
         int black_cnt = 0;
         tagST_BARCODE_STATE* state = (tagST_BARCODE_STATE*)hBarcode;
-        int type = faj(hBarcode, qr, x, y);
+        int type = ReadQrModule(hBarcode, qr, x, y);
         do
         {
             x += dx;
@@ -1129,7 +1129,7 @@ internal partial class Module1
             black_cnt++;
         }
         while (x >= 0 && y >= 0 && x < state->iSizeHE && y < state->iSizeVE &&
-            faj(hBarcode, qr, x, y) == type);
+            ReadQrModule(hBarcode, qr, x, y) == type);
 
         return black_cnt;
     }

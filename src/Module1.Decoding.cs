@@ -152,7 +152,7 @@ internal partial class Module1
         // get their rectangles mapped back to the caller's bitmap. The same value gives the return
         // count.
         int prev = *(int*)(pState + StateNumBarcodesFound);
-        int value = equ(hBarcode, newBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type);
+        int value = ScanBitmap(hBarcode, newBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type);
 
         // The working bitmap is released only when the stored angle is nonzero. At angle zero it
         // is left alone here, so the caller keeps ownership of whatever was passed or returned.
@@ -199,7 +199,7 @@ internal partial class Module1
 
         // From here on pBitmap may point at a converted copy. The flags at StateFreeData and
         // StateFreeBitmap decide below whether its pixels and the structure itself are released.
-        pBitmap = eqn(hBarcode, pBitmap, resolution, bOneIsBlack);
+        pBitmap = PreparePageBitmap(hBarcode, pBitmap, resolution, bOneIsBlack);
         if (pBitmap == null)
         {
             return -1;
@@ -214,7 +214,7 @@ internal partial class Module1
         _st_skewCheck(hBarcode, pBitmap, bOneIsBlack);
 
         // The -1 in value is passed in as the starting result.
-        value = eqq(hBarcode, pBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type, value);
+        value = DecodeAtEveryAngle(hBarcode, pBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type, value);
 
         // Deallocate memory for converted images
         if (*(pState + StateFreeData) != 0) _STFreeBitmap(hBarcode, pBitmap);
@@ -362,8 +362,8 @@ internal partial class Module1
         }
 
         // Update the serial number for the session
-        *(short*)(pState + StateSerialNumber) = (short)ctw;
-        ctw = ctw + 1;
+        *(short*)(pState + StateSerialNumber) = (short)nextSerialNumber;
+        nextSerialNumber = nextSerialNumber + 1;
 
         CopyProperties(hBarcode, pState);
 
@@ -432,7 +432,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Counts consecutive rows on which era set the row-hit flag, and resets to zero on a miss. The
+    /// Counts consecutive rows on which DecodeLinearRow set the row-hit flag, and resets to zero on a miss. The
     /// counter is a single byte, so it wraps to 0 after 255 hits.
     /// </summary>
     internal static unsafe int ScanRowTracked(void* hBarcode, int nRow, ushort* scan_direction)
@@ -440,7 +440,7 @@ internal partial class Module1
         byte* pState = (byte*)hBarcode;
         *(pState + StateRowHit) = 0;
 
-        int ret = era(hBarcode, nRow, scan_direction);
+        int ret = DecodeLinearRow(hBarcode, nRow, scan_direction);
 
         if (*(pState + StateRowHit) != 0)
             *(pState + StateRowHitRun) = (byte)(*(pState + StateRowHitRun) + 1);
@@ -637,8 +637,8 @@ internal partial class Module1
 
     internal static unsafe void _st_best_bet(void* hBarcode)
     {
-        if (ery(hBarcode, 1) == 0)
-            ery(hBarcode, 0);
+        if (SelectBestBet(hBarcode, 1) == 0)
+            SelectBestBet(hBarcode, 0);
     }
 
     /// <summary>
@@ -1088,10 +1088,10 @@ internal partial class Module1
     {
         int ret;
 
-        if (etq(hBarcode, runs, length, pdf, p) != 0)
+        if (ReadPdf417Row(hBarcode, runs, length, pdf, p) != 0)
             ret = 1;
         else
-            ret = etq(hBarcode, runs, length, pdf, p + 2);
+            ret = ReadPdf417Row(hBarcode, runs, length, pdf, p + 2);
 
         return ret;
     }

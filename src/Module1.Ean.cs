@@ -29,7 +29,7 @@ internal partial class Module1
     /// Classifies the digit at runs[index] by rounding each of its four runs to iModuleSize.
     /// Returns its row of upc_table, or -1.
     /// </summary>
-    internal static unsafe int eoz(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
+    internal static unsafe int ClassifyEanDigitByModules(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
     {
         ushort* w = stackalloc ushort[4];
         if (index + 3 >= length || iModuleSize <= 0)
@@ -44,7 +44,7 @@ internal partial class Module1
     /// runs in sevenths of the digit give the candidates, and of those the one whose bars come
     /// closest to the measured ones. Returns its row of upc_table, or -1.
     /// </summary>
-    internal static unsafe int epa(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
+    internal static unsafe int ClassifyEanDigitByEdges(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
     {
         ushort* w = stackalloc ushort[4];
         if (index + 3 >= length)

@@ -59,26 +59,26 @@ partial class Module1
     }
 
     /// <summary>
-    /// Odd rows try hck first and even rows try hcl first; each falls back to the other decoder
-    /// when the first returns a negative value.
+    /// Odd rows try ClassifyEanDigitByModules first and even rows try ClassifyEanDigitByEdges
+    /// first; each falls back to the other decoder when the first returns a negative value.
     /// </summary>
     internal static unsafe int DecodeUpcEanRow(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
     {
         int num;
         if (iRow % 2 != 0)
         {
-            num = Module1.eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            num = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             if (num < 0)
             {
-                num = Module1.epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                num = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         else
         {
-            num = Module1.epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            num = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             if (num < 0)
             {
-                num = Module1.eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                num = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         int result;
@@ -224,13 +224,13 @@ partial class Module1
     internal static unsafe int DecodePdf417Row(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p)
     {
         int result;
-        if (Module1.etq(hBarcode, runs, length, pdf, p) != 0)
+        if (Module1.ReadPdf417Row(hBarcode, runs, length, pdf, p) != 0)
         {
             result = 1;
         }
         else
         {
-            result = Module1.etq(hBarcode, runs, length, pdf, p + 2);
+            result = Module1.ReadPdf417Row(hBarcode, runs, length, pdf, p + 2);
         }
         return result;
     }
@@ -326,12 +326,12 @@ partial class Module1
     }
 
     /// <summary>
-    /// Returns -1 only when both hje and hjf accept the pair; otherwise it returns 0.
+    /// Returns -1 only when both SetNumericSetting and SetStringSetting refuse the pair; otherwise it returns 0.
     /// </summary>
     internal static unsafe int ValidateTagPair(void* hBarcode, sbyte* tag, sbyte* val)
     {
         int result;
-        if (Module1.evt(hBarcode, tag, val) != 0 && Module1.evu(hBarcode, tag, val) != 0)
+        if (Module1.SetNumericSetting(hBarcode, tag, val) != 0 && Module1.SetStringSetting(hBarcode, tag, val) != 0)
         {
             result = -1;
         }
@@ -348,8 +348,8 @@ partial class Module1
     /// </summary>
     internal static unsafe void ScanBarWidths(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int nModules, int* width, int* count, int max_run, int* topLine, int* bottomLine)
     {
-        Module1.ewk(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
-        Module1.ewk(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
+        Module1.TraceDarkRun(hBarcode, iPos, runs, row, target_width, tolerance, -1, nModules, width, count, max_run, bottomLine);
+        Module1.TraceDarkRun(hBarcode, iPos, runs, row + 1, target_width, tolerance, 1, nModules, width, count, max_run, topLine);
     }
 
     /// <summary>
@@ -392,11 +392,11 @@ partial class Module1
         int num3 = 0;
         for (int i = num - 4; i < num; i++)
         {
-            if (num2 == 0 && Module1.ewy(hBarcode, dmbar, iPos, iRow - i) != 0)
+            if (num2 == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow - i) != 0)
             {
                 num2 = 1;
             }
-            if (num3 == 0 && Module1.ewy(hBarcode, dmbar, iPos, iRow + i) != 0)
+            if (num3 == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow + i) != 0)
             {
                 num3 = 1;
             }
@@ -802,12 +802,12 @@ partial class Module1
     }
 
     /// <summary>
-    /// Bit 0 of f frees the object after frl has released it; DestroyDocument passes 0, so the
+    /// Bit 0 of f frees the object after DestructPdfLibrary has released it; DestroyDocument passes 0, so the
     /// caller keeps the memory.
     /// </summary>
     internal static unsafe void* ReleaseDocument(DebenuPDFLibraryDLL1613* a, uint f)
     {
-        Module1.ddx(a);
+        Module1.DestructPdfLibrary(a);
         if ((f & 1u) != 0u)
         {
             Module1.delete((void*)a);

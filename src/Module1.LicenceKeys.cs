@@ -122,7 +122,7 @@ internal partial class Module1
 			{
 				int num = 0;
 				// Two entries clash when their module order and width order disagree. When their
-				// modules are equal, they clash if fgr of their width difference is more than
+				// modules are equal, they clash if the abs of their width difference is more than
 				// twice the tolerance.
 				if (moduleSequence[i] < moduleSequence[j])
 				{
@@ -336,12 +336,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of b also frees the memory. ReleaseLibrary passes 0, so only ddx runs there and the
+	/// Bit 0 of b also frees the memory. ReleaseLibrary passes 0, so only DestructPdfLibrary runs there and the
 	/// memory stays with the caller.
 	/// </summary>
 	internal static unsafe void* DestroyLibraryObject(DebenuPDFLibraryDLL1613* a, uint b)
 	{
-		ddx(a);
+		DestructPdfLibrary(a);
 		if ((b & 1U) != 0U)
 		{
 			delete((void*)a);

@@ -539,15 +539,15 @@ internal unsafe partial class Module1
 		int rc;
 		if (iRow % 2 != 0)
 		{
-			rc = eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+			rc = ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
 			if (rc < 0)
-				rc = epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+				rc = ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
 		}
 		else
 		{
-			rc = epa(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+			rc = ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
 			if (rc < 0)
-				rc = eoz(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+				rc = ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
 		}
 		if (rc < 0)
 		{
@@ -598,7 +598,7 @@ internal unsafe partial class Module1
 
 	internal static int _code25_check_for_barcode(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
 	{
-		if (ept(hBarcode, iRow, iPos, runs, index, length, quiet_size, interleaved, bar_count) == 0)
+		if (DecodeCode25(hBarcode, iRow, iPos, runs, index, length, quiet_size, interleaved, bar_count) == 0)
 			return 0;
 		return 1;
 	}
@@ -624,14 +624,14 @@ internal unsafe partial class Module1
 		float tolerance;
 		int b_code = 0;
 		int bit_value;
-		tolerance = (float)((double)iModuleSize * (double)cty);
+		tolerance = (float)((double)iModuleSize * (double)patchTolerance);
 		tolerance += 1;
 		bit_value = 0x40;
 		for (i = 0; i < 7; i++)
 		{
 			if ((int)index + i >= length)
 				return -1;
-			if (IsClose((float)(runs[(int)index + i] / (double)ctz), iModuleSize, tolerance) != 0)
+			if (IsClose((float)(runs[(int)index + i] / (double)patchWideRatio), iModuleSize, tolerance) != 0)
 			{
 				b_code |= bit_value;
 			}

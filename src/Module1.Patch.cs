@@ -4,8 +4,8 @@ internal partial class Module1
     // (Kodak's patch code: wide bars 0.2 in, narrow bars and spaces 0.08 in), and a run matches
     // within 0.4 of a narrow width (and a pixel), which keeps a narrow run (0.4 narrow once
     // divided by the ratio) from passing as wide at narrow widths of 6 pixels and more.
-    private static double cty = 0.4;
-    private static double ctz = 2.5;
+    private static double patchTolerance = 0.4;
+    private static double patchWideRatio = 2.5;
 
     // The patch codes and the wide bars of each (DecodeBitPattern's code, first element 0x40)
     private const string PatchNames = "1234T6";

@@ -96,7 +96,7 @@ internal partial class Module1
     /// <summary>
     /// The cluster 0 codeword (0-928) whose eight module widths, bar first, are s, or -1.
     /// </summary>
-    internal static unsafe int FindDieOrientationIndex(int* s)
+    internal static unsafe int _st_pdf417_cluster0(int* s)
     {
         if (pdf417Cluster0Index == null)
         {
@@ -172,7 +172,7 @@ internal partial class Module1
     /// else the right one) gives the row, and each codeword goes to its column
     /// (AddColumnCodeword). Returns nonzero when the row gave codewords.
     /// </summary>
-    internal static unsafe int etq(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p)
+    internal static unsafe int ReadPdf417Row(void* hBarcode, ushort* runs, uint length, tagpdf417Barcode* pdf, int p)
     {
         int* w = stackalloc int[8];
         int* values = stackalloc int[PdfColumns];

@@ -6,7 +6,7 @@ internal partial class Module1
 	/// made: s must point to at least eight readable ints, or the reads go past the buffer or
 	/// fault.
 	/// </summary>
-	internal static unsafe int FindCodeIndex(int* s)
+	internal static unsafe int _st_pdf417_cluster3(int* s)
 	{
 		// This local only carries the value to return. Each match assigns it and returns at once,
 		// so the first matching pattern wins.

@@ -5,7 +5,7 @@ partial class Module1
     /// the table. s must point to at least eight readable ints, and only s[0] through s[7] are
     /// read. Neither null nor length is checked before reading.
     /// </summary>
-    unsafe internal static int ClassifyShape(int* s)
+    unsafe internal static int _st_pdf417_cluster6(int* s)
     {
         // Every match assigns result and returns on the spot, so result is only left unset on a
         // path that goes on to the -1 assignment at the end.

@@ -240,15 +240,15 @@ using System.Runtime.CompilerServices;
             {
                 case 0:
                     {
-                        result = FindDieOrientationIndex(s);
+                        result = _st_pdf417_cluster0(s);
                     } break;
                 case 3:
                     {
-                        result = FindCodeIndex(s);
+                        result = _st_pdf417_cluster3(s);
                     } break;
                 case 6:
                     {
-                        result = ClassifyShape(s);
+                        result = _st_pdf417_cluster6(s);
                     } break;
                 default:
                     {

@@ -8,7 +8,7 @@ internal partial class Module1
     /// ColorThreshold, which the caller frees (StateFreeData, StateFreeBitmap). Other depths give
     /// null. With NoiseReduction the page is filtered (_STNoiseReductionA).
     /// </summary>
-    internal static unsafe tagBITMAP* eqn(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack)
+    internal static unsafe tagBITMAP* PreparePageBitmap(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack)
     {
         byte* pState = (byte*)hBarcode;
         *(pState + StateFreeData) = 0;
@@ -108,7 +108,7 @@ internal partial class Module1
     /// by 45 degrees when nothing was read, and keeps the best bet. Returns the number of
     /// results, or a negative error.
     /// </summary>
-    internal static unsafe int eqq(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type, int value)
+    internal static unsafe int DecodeAtEveryAngle(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type, int value)
     {
         byte* pState = (byte*)hBarcode;
         value = DecodeAtAngle(hBarcode, pBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type, 0);
@@ -200,7 +200,7 @@ internal partial class Module1
     /// out, then the 2-D symbols that the settings ask for. Returns the number of results, or a
     /// negative error.
     /// </summary>
-    internal static unsafe int equ(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type)
+    internal static unsafe int ScanBitmap(void* hBarcode, tagBITMAP* pBitmap, float resolution, ushort bOneIsBlack, sbyte*** bar_codes, sbyte*** bar_codes_type)
     {
         byte* pState = (byte*)hBarcode;
         int jump = MaxOf(_st_setting(hBarcode, "LineJump"), 1);
@@ -309,7 +309,7 @@ internal partial class Module1
     /// read that often all stay and 0 is returned. Otherwise only the result read most often
     /// stays. Returns the number of results left.
     /// </summary>
-    internal static unsafe int ery(void* hBarcode, int strict)
+    internal static unsafe int SelectBestBet(void* hBarcode, int strict)
     {
         byte* pState = (byte*)hBarcode;
         int count = *(int*)(pState + StateNumBarcodesFound);

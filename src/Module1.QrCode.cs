@@ -3,7 +3,7 @@ using System.Text;
 internal partial class Module1
 {
     // tabqrCode fields that the decoder sets: light modules on dark (sbyte), the corrected data
-    // codewords that fbp reads ([int-ptr]) and their number.
+    // codewords that ReadQrBits reads ([int-ptr]) and their number.
     private const int QrInverted = 304;
     private const int QrData = 288;
     private const int QrDataLength = 8716;
@@ -31,7 +31,7 @@ internal partial class Module1
     /// The module at image pixel (x, y) of the working bitmap: 1 dark, 0 light; outside the
     /// image light. A symbol read inverted (QrInverted) swaps them.
     /// </summary>
-    internal static unsafe int faj(void* hBarcode, tabqrCode* qr, int x, int y)
+    internal static unsafe int ReadQrModule(void* hBarcode, tabqrCode* qr, int x, int y)
     {
         tagBITMAP* bmp = (tagBITMAP*)*(int*)((byte*)hBarcode + StateWorkBitmap);
         if (x < 0 || y < 0 || x >= bmp->bmWidth || y >= bmp->bmHeight)
@@ -43,7 +43,7 @@ internal partial class Module1
     /// <summary>
     /// The next bits of the data codewords, most significant first; -1 past their end.
     /// </summary>
-    internal static unsafe int fbp(void* hBarcode, tabqrCode* qr, int bits)
+    internal static unsafe int ReadQrBits(void* hBarcode, tabqrCode* qr, int bits)
     {
         byte* data = (byte*)*(int*)((byte*)qr + QrData);
         int* index = (int*)((byte*)qr + 320);
@@ -79,13 +79,13 @@ internal partial class Module1
     private static unsafe int _st_qr_count(void* hBarcode, tabqrCode* qr, int small, int medium, int large)
     {
         int v = *(int*)((byte*)qr + 252);
-        return fbp(hBarcode, qr, v < 10 ? small : v < 27 ? medium : large);
+        return ReadQrBits(hBarcode, qr, v < 10 ? small : v < 27 ? medium : large);
     }
 
     /// <summary>
     /// Numeric mode: groups of three digits in 10 bits, two in 7, one in 4.
     /// </summary>
-    internal static unsafe int fbx(void* hBarcode, tabqrCode* qr)
+    internal static unsafe int ReadNumericSegment(void* hBarcode, tabqrCode* qr)
     {
         int count = _st_qr_count(hBarcode, qr, 10, 12, 14);
         if (count < 0)
@@ -93,7 +93,7 @@ internal partial class Module1
         for (; count > 0; count -= 3)
         {
             int digits = count >= 3 ? 3 : count;
-            int v = fbp(hBarcode, qr, digits * 3 + 1);
+            int v = ReadQrBits(hBarcode, qr, digits * 3 + 1);
             if (v < 0 || v >= (digits == 3 ? 1000 : digits == 2 ? 100 : 10))
                 return -1;
             for (int d = digits == 3 ? 100 : digits == 2 ? 10 : 1; d > 0; d /= 10)
@@ -106,14 +106,14 @@ internal partial class Module1
     /// <summary>
     /// Alphanumeric mode: pairs in 11 bits (45 * first + second), a last single in 6.
     /// </summary>
-    internal static unsafe int fby(void* hBarcode, tabqrCode* qr)
+    internal static unsafe int ReadAlphanumericSegment(void* hBarcode, tabqrCode* qr)
     {
         int count = _st_qr_count(hBarcode, qr, 9, 11, 13);
         if (count < 0)
             return -1;
         for (; count > 0; count -= 2)
         {
-            int v = fbp(hBarcode, qr, count >= 2 ? 11 : 6);
+            int v = ReadQrBits(hBarcode, qr, count >= 2 ? 11 : 6);
             if (v < 0)
                 return -1;
             int first = count >= 2 ? ToAlphanumericChar(v / 45) : ToAlphanumericChar(v);
@@ -129,7 +129,7 @@ internal partial class Module1
     /// without one ISO-8859-1, or UTF-8 where QRCodeAutoUTF8 is set and they form it; appended to
     /// the text as UTF-8.
     /// </summary>
-    internal static unsafe int fbw(void* hBarcode, tabqrCode* qr)
+    internal static unsafe int DecodeByteSegment(void* hBarcode, tabqrCode* qr)
     {
         int size = *(int*)((byte*)qr + 8524);
         byte* bytes = (byte*)malloc((ulong)size);
@@ -161,7 +161,7 @@ internal partial class Module1
     }
 
     // Shift-JIS lead bytes
-    internal static unsafe int fbu(void* hBarcode, int value)
+    internal static unsafe int IsShiftJisLeadByte(void* hBarcode, int value)
     {
         return (value >= 0x81 && value <= 0x9F) || (value >= 0xE0 && value <= 0xFC) ? 1 : 0;
     }
@@ -213,7 +213,7 @@ internal partial class Module1
     /// AppendQrCopy fills) as one result, joined in the order of their index, when every part was
     /// read; otherwise the next part alone. Returns 1 while it emits one, 0 when none is left.
     /// </summary>
-    internal static unsafe int fcs(void* hBarcode)
+    internal static unsafe int EmitNextQrGroup(void* hBarcode)
     {
         byte* head = (byte*)*(int*)((byte*)hBarcode + 3396);
         for (byte* q = head; q != null; q = (byte*)*(int*)(q + 8708))
@@ -327,7 +327,7 @@ internal partial class Module1
         float n = *(int*)((byte*)qr + 276) - 7;
         float x = f[7] + ((f[20] - f[7]) * (col - 3) + (f[33] - f[7]) * (row - 3)) / n;
         float y = f[8] + ((f[21] - f[8]) * (col - 3) + (f[34] - f[8]) * (row - 3)) / n;
-        return faj(hBarcode, qr, (int)(x + 0.5f), (int)(y + 0.5f));
+        return ReadQrModule(hBarcode, qr, (int)(x + 0.5f), (int)(y + 0.5f));
     }
 
     /// <summary>
@@ -444,7 +444,7 @@ internal partial class Module1
             int n = 0, colour = 0, length = 0;
             for (int x = 0; x <= bmp->bmWidth; x++, length++)
             {
-                int c = x < bmp->bmWidth ? faj(hBarcode, qr, x, y) : 0;
+                int c = x < bmp->bmWidth ? ReadQrModule(hBarcode, qr, x, y) : 0;
                 if (c != colour)
                 {
                     runs[n++] = length;
@@ -507,7 +507,7 @@ internal partial class Module1
     private static unsafe int _st_qr_cross(void* hBarcode, tabqrCode* qr, int x, int y, int dx, int dy, int* size)
     {
         int* r = stackalloc int[5];
-        if (faj(hBarcode, qr, x, y) == 0)
+        if (ReadQrModule(hBarcode, qr, x, y) == 0)
             return -1;
         int back = CountModulesInDirection(hBarcode, qr, x, y, -dx, -dy);
         int ahead = CountModulesInDirection(hBarcode, qr, x, y, dx, dy);

@@ -234,7 +234,7 @@ partial class Module1
         {
             num = 16;
         }
-        int num2 = fbp(hBarcode, qr, num);
+        int num2 = ReadQrBits(hBarcode, qr, num);
         if (bufLen <= 0)
         {
             return -1;
@@ -243,7 +243,7 @@ partial class Module1
         int num3 = 0;
         for (int i = 0; i < num2; i++)
         {
-            int num4 = fbp(hBarcode, qr, 8);
+            int num4 = ReadQrBits(hBarcode, qr, 8);
             if (num4 < 0)
             {
                 return -1;
@@ -425,7 +425,7 @@ partial class Module1
                 if (i < inBufLen - 1)
                 {
                     num8 = *(byte*)((long)inBuffer + (long)(i + 1));
-                    if (fbu(hBarcode, num6) != 0)
+                    if (IsShiftJisLeadByte(hBarcode, num6) != 0)
                     {
                         if (num6 != 235 || num8 != 64)
                         {
@@ -504,11 +504,11 @@ partial class Module1
         {
             num = 12;
         }
-        int num2 = fbp(hBarcode, qr, num);
+        int num2 = ReadQrBits(hBarcode, qr, num);
         int num8 = (int)strlen((sbyte*)((byte*)qr + 328));
         for (int i = 0; i < num2; i++)
         {
-            int num3 = fbp(hBarcode, qr, 13);
+            int num3 = ReadQrBits(hBarcode, qr, 13);
             if (num3 < 0)
             {
                 return -1;
@@ -538,14 +538,14 @@ partial class Module1
 
     internal static unsafe int ReadEciIndicator(void* hBarcode, tabqrCode* qr)
     {
-        int num = fbp(hBarcode, qr, 8);
+        int num = ReadQrBits(hBarcode, qr, 8);
         int num5;
         if ((num & 0x80) != 0)
         {
-            int num2 = fbp(hBarcode, qr, 8);
+            int num2 = ReadQrBits(hBarcode, qr, 8);
             if ((num & 0x40) != 0)
             {
-                int num3 = fbp(hBarcode, qr, 8);
+                int num3 = ReadQrBits(hBarcode, qr, 8);
                 int num4 = num & 0x3F;
                 num5 = (num4 << 16) + (num2 << 8) + num3;
             }
@@ -576,37 +576,37 @@ partial class Module1
         *(int*)((byte*)qr + 8524) = 4086;
         for (; ; )
         {
-            int num = fbp(hBarcode, qr, 4);
+            int num = ReadQrBits(hBarcode, qr, 4);
             if (num <= 0)
             {
                 break;
             }
             if (num == 4)
             {
-                if (fbw(hBarcode, qr) < 0)
+                if (DecodeByteSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
             else if (num == 1)
             {
-                if (fbx(hBarcode, qr) < 0)
+                if (ReadNumericSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
             else if (num == 2)
             {
-                if (fby(hBarcode, qr) < 0)
+                if (ReadAlphanumericSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
             else if (num == 3)
             {
-                *(int*)((byte*)qr + 8696) = fbp(hBarcode, qr, 4);
-                *(int*)((byte*)qr + 8692) = fbp(hBarcode, qr, 4) + 1;
-                *(int*)((byte*)qr + 8700) = fbp(hBarcode, qr, 8);
+                *(int*)((byte*)qr + 8696) = ReadQrBits(hBarcode, qr, 4);
+                *(int*)((byte*)qr + 8692) = ReadQrBits(hBarcode, qr, 4) + 1;
+                *(int*)((byte*)qr + 8700) = ReadQrBits(hBarcode, qr, 8);
             }
             else if (num == 8)
             {
@@ -646,7 +646,7 @@ partial class Module1
             num5 = num4;
         }
         int i;
-        for (i = 0; i < num5 && faj(hBarcode, qr, x + i * dx, y + i * dy) != 0; i++)
+        for (i = 0; i < num5 && ReadQrModule(hBarcode, qr, x + i * dx, y + i * dy) != 0; i++)
         {
         }
         *d = i;
@@ -657,7 +657,7 @@ partial class Module1
         else
         {
             int j;
-            for (j = i; j < num5 && faj(hBarcode, qr, x + j * dx, y + j * dy) == 0; j++)
+            for (j = i; j < num5 && ReadQrModule(hBarcode, qr, x + j * dx, y + j * dy) == 0; j++)
             {
             }
             if (j == num5)
@@ -678,7 +678,7 @@ partial class Module1
         {
             for (int j = -2; j < 3; j++)
             {
-                int num = faj(hBarcode, qr, (int)((float)x + (double)(float)i * (double)*(float*)((byte*)qr + 268)), (int)((float)y + (double)(float)j * (double)*(float*)((byte*)qr + 272)));
+                int num = ReadQrModule(hBarcode, qr, (int)((float)x + (double)(float)i * (double)*(float*)((byte*)qr + 268)), (int)((float)y + (double)(float)j * (double)*(float*)((byte*)qr + 272)));
                 if (abs(i) == 2 || abs(j) == 2)
                 {
                     if (num == 0)
@@ -806,7 +806,7 @@ partial class Module1
     internal static unsafe void FreeQrList(void* hBarcode)
     {
         tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        while (fcs(hBarcode) != 0)
+        while (EmitNextQrGroup(hBarcode) != 0)
         {
         }
         tabqrCode* ptr2 = (tabqrCode*)*(int*)((byte*)ptr + 3396);

@@ -72,7 +72,7 @@ internal partial class Module1
     /// runs to every enabled linear decoder. Sets the row-hit flag when a barcode is read.
     /// Returns the number of barcodes read, or -4 when memory runs out.
     /// </summary>
-    internal static unsafe int era(void* hBarcode, int nRow, ushort* scan_direction)
+    internal static unsafe int DecodeLinearRow(void* hBarcode, int nRow, ushort* scan_direction)
     {
         byte* pState = (byte*)hBarcode;
         tagBITMAP* pBitmap = (tagBITMAP*)*(int*)(pState + StateWorkBitmap);

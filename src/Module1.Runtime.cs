@@ -584,17 +584,18 @@ partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool CanRunExitCallbacks()
+    internal static bool NeedsInitialization()
     {
-        // The first clause needs foo() with mt clear; the second needs fop() with mw clear and
-        // native startup state 0. Either one allows the exit callbacks to run.
-        return (byte)(((Module1.foo()) && (!Module1.mt)) || ((Module1.fop()) && (!Module1.mw) && (0 == (int)Module1.__native_startup_state)) ? 1 : 0) != 0;
+        // The first clause needs HasPerProcess() with InitializedPerProcess clear; the second needs
+        // HasNative() with InitializedNative clear and native startup state 0. Either one allows
+        // the exit callbacks to run.
+        return (byte)(((Module1.HasPerProcess()) && (!Module1.InitializedPerProcess)) || ((Module1.HasNative()) && (!Module1.InitializedNative) && (0 == (int)Module1.__native_startup_state)) ? 1 : 0) != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool IsStartupComplete()
+    internal static bool NeedsUninitialization()
     {
-        return Module1.mv;
+        return Module1.Entered;
     }
 
     internal static void ResetExitStage()
@@ -632,10 +633,10 @@ partial class Module1
         Module1.PendingState = ((u.Progress.State)0);
     }
 
-    internal static unsafe void OnDefaultAppDomainLoadFailed(u.LanguageSupport* a)
+    internal static unsafe void InitializeDefaultAppDomain(u.LanguageSupport* a)
     {
         Module1.SetGcHandleMessage((SupportHandle*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        Module1.fot();
+        Module1.InitializeDefaultDomain();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -653,21 +654,23 @@ partial class Module1
 
     /// <summary>
     /// Final exit step. The app-domain exit list runs first, then the CRT _cexit runs, but only
-    /// when nf is set. Startup state is returned to 0 so a later load can start again.
+    /// when InitializedNativeFromCctor is set. Startup state is returned to 0 so a later load can
+    /// start again.
     /// </summary>
     internal static unsafe int RunFinalExit(void* cookie)
     {
         Module1._exit_callback();
         // Cleared before _cexit so nothing in the CRT teardown sees this path as still active.
-        Module1.mt = false;
-        if (Module1.nf)
+        Module1.InitializedPerProcess = false;
+        if (Module1.InitializedNativeFromCctor)
         {
             Module1._cexit();
             Module1.__native_startup_state = 0;
-            // Clearing nf makes a second call skip _cexit, so the CRT is torn down at most once.
-            Module1.nf = false;
+            // Clearing InitializedNativeFromCctor makes a second call skip _cexit, so the CRT is
+            // torn down at most once.
+            Module1.InitializedNativeFromCctor = false;
         }
-        Module1.mw = false;
+        Module1.InitializedNative = false;
         return 0;
     }
 
@@ -685,19 +688,20 @@ partial class Module1
         {
             // The decrement comes before the exit callback so the last domain out is known before
             // any callback can throw.
-            bool flag = System.Threading.Interlocked.Decrement(ref Module1.mx) == 0;
+            bool flag = System.Threading.Interlocked.Decrement(ref Module1.DomainCount) == 0;
             Module1._app_exit_callback();
-            // Only the domain that took mx down to 0 calls fpk.
+            // Only the domain that took DomainCount down to 0 calls UninitializeDefaultDomain.
             if (flag)
             {
-                Module1.fpk();
+                Module1.UninitializeDefaultDomain();
             }
         }
     }
 
     /// <summary>
-    /// Undoes the mx increment from InitializeNativeModule after startup has failed. Any error
-    /// raised while undoing it is chained onto the original exception rather than replacing it.
+    /// Undoes the DomainCount increment from InitializeNativeModule after startup has failed. Any
+    /// error raised while undoing it is chained onto the original exception rather than replacing
+    /// it.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -706,12 +710,12 @@ partial class Module1
         try
         {
             // Mirrors the increment in InitializeNativeModule. Reaching 0 means this was the last
-            // user, so fpk must run.
-            bool unloadLanguageSupportApartment = System.Threading.Interlocked.Decrement(ref Module1.mx) == 0;
+            // user, so UninitializeDefaultDomain must run.
+            bool unloadLanguageSupportApartment = System.Threading.Interlocked.Decrement(ref Module1.DomainCount) == 0;
             Module1.RunAppExitCallback();
             if (unloadLanguageSupportApartment)
             {
-                Module1.fpk();
+                Module1.UninitializeDefaultDomain();
             }
         }
         catch (System.Exception exception)
@@ -742,25 +746,25 @@ partial class Module1
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             // The empty try with work in finally makes the increment and the flag set happen
             // together. A thread abort cannot land between them, so the flag is set exactly when
-            // mx was raised.
+            // DomainCount was raised.
             try {}
             finally
             {
-                System.Threading.Interlocked.Increment(ref Module1.mx);
+                System.Threading.Interlocked.Increment(ref Module1.DomainCount);
                 flag = true;
             }
-            Module1.fph(a);
+            Module1.InitializeLanguageSupport(a);
         }
         catch (System.Exception innerException)
         {
-            // Undo the count only if it was actually raised; otherwise mx would drop below its
-            // true value.
+            // Undo the count only if it was actually raised; otherwise DomainCount would drop below
+            // its true value.
             if (flag)
             {
                 Module1.FinishUnloadWithError(a, innerException);
             }
-            // The message is read back from the handle because fph may have replaced it with a
-            // more specific stage text before failing.
+            // The message is read back from the handle because InitializeLanguageSupport may have
+            // replaced it with a more specific stage text before failing.
             Module1.ReportStartupFailure(Module1.GetGcHandleMessage((SupportHandle*)a), innerException);
         }
         catch
@@ -868,10 +872,10 @@ partial class Module1
             }
             // Unlinks the head before destroying it. The first pointer-sized field of a node holds
             // the next node, and it must be read before the node is freed.
-            while (Module1.qn != null)
+            while (Module1._Fac_head != null)
             {
-                ptr = Module1.qn;
-                Module1.qn = *(std._Fac_node**)Module1.qn;
+                ptr = Module1._Fac_head;
+                Module1._Fac_head = *(std._Fac_node**)Module1._Fac_head;
                 // Flag 1 asks DestroyFacetNode to free the node as well as destroy it.
                 Module1.DestroyFacetNode(ptr, 1u);
             }
@@ -891,7 +895,7 @@ partial class Module1
     /// </summary>
     internal static unsafe void* DestroyFacetNode(std._Fac_node* a, uint f)
     {
-        Module1.fqn(a);
+        Module1.DestructFacetNode(a);
         if ((f & 1u) != 0u)
         {
             Module1.delete((void*)a);
@@ -929,14 +933,14 @@ partial class Module1
     internal static unsafe void SetTlsObject(object value)
     {
         Module1.ThreadDataHandle = null;
-        Module1.fqu(value);
+        Module1.SetLockObject(value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool HasTlsObject()
     {
-        return (byte)((Module1.fqv() != null) ? 1 : 0) != 0;
+        return (byte)((Module1.GetLockObject() != null) ? 1 : 0) != 0;
     }
 
     /// <summary>
@@ -951,7 +955,7 @@ partial class Module1
         {
             System.Object lockObject = new System.Object();
             Module1.ThreadDataHandle = null;
-            Module1.fqu(lockObject);
+            Module1.SetLockObject(lockObject);
             Module1.InitDepth = 0;
         }
         Module1.InitDepth = Module1.InitDepth + 1;
@@ -960,25 +964,25 @@ partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static void DecrementTlsDepth()
     {
-        // When the depth reaches 0 the per-thread object is released through fqw. An extra
-        // decrement makes the depth negative, and the release is then never reached again.
+        // When the depth reaches 0 the per-thread object is released through DestroyLockObject. An
+        // extra decrement makes the depth negative, and the release is then never reached again.
         Module1.InitDepth = Module1.InitDepth - 1;
         if (Module1.InitDepth == 0)
         {
-            Module1.fqw();
+            Module1.DestroyLockObject();
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void LockTlsObject()
     {
-        System.Threading.Monitor.Enter(Module1.fqv());
+        System.Threading.Monitor.Enter(Module1.GetLockObject());
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void UnlockTlsObject()
     {
-        System.Threading.Monitor.Exit(Module1.fqv());
+        System.Threading.Monitor.Exit(Module1.GetLockObject());
     }
 
     /// <summary>
@@ -992,7 +996,7 @@ partial class Module1
         bool result = false;
         if (Module1.HasTlsObject())
         {
-            System.Threading.Monitor.Enter(Module1.fqv());
+            System.Threading.Monitor.Enter(Module1.GetLockObject());
             result = true;
         }
         return result;
@@ -1005,7 +1009,7 @@ partial class Module1
         bool result = false;
         if (Module1.HasTlsObject())
         {
-            System.Threading.Monitor.Exit(Module1.fqv());
+            System.Threading.Monitor.Exit(Module1.GetLockObject());
             result = true;
         }
         return result;
@@ -1025,7 +1029,7 @@ partial class Module1
         Module1.InitDepth = Module1.InitDepth - 1;
         if (Module1.InitDepth == 0)
         {
-            Module1.fqw();
+            Module1.DestroyLockObject();
         }
     }
 
@@ -1042,10 +1046,10 @@ partial class Module1
         if (Module1.InitializeTls() == expected)
         {
             System.IntPtr encode = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            Module1.tg = (delegate*<void>*)Module1._encode_pointer(encode.ToPointer());
-            Module1.th = Module1.tg;
+            Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(encode.ToPointer());
+            Module1.__onexitend_m = Module1.__onexitbegin_m;
             // 32 slots × 8 bytes = 256 bytes, which matches the AllocHGlobal size above.
-            Module1.tf = 32uL;
+            Module1.__exit_list_size_m = 32uL;
             result = 1;
         }
         return result;

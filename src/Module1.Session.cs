@@ -7,7 +7,7 @@ internal partial class Module1
     internal const int StateIgnoreRect = 4592;
 
     // Serial number of the next session
-    private static int ctw;
+    private static int nextSerialNumber;
 
     // One engine setting: the tag is the name of the public BarcodeReader field. Size 0 is a
     // short at Offset in tagST_PROPERTIES; any other size is a NUL-terminated string of at most
@@ -163,8 +163,8 @@ internal partial class Module1
                 *(short*)(props + stSettings[i].Offset) = stSettings[i].Default;
         }
 
-        *(short*)(pState + StateSerialNumber) = (short)ctw;
-        ctw = ctw + 1;
+        *(short*)(pState + StateSerialNumber) = (short)nextSerialNumber;
+        nextSerialNumber = nextSerialNumber + 1;
 
         _st_init_results(pState);
         return pState;
@@ -174,7 +174,7 @@ internal partial class Module1
     /// Sets a numeric setting of the current property set from its text. Returns 0 when the tag
     /// names a numeric setting and the text is a whole number that fits, otherwise -1.
     /// </summary>
-    internal static unsafe int evt(void* hBarcode, sbyte* tag, sbyte* val)
+    internal static unsafe int SetNumericSetting(void* hBarcode, sbyte* tag, sbyte* val)
     {
         int i = _st_find_setting(tag);
         short value;
@@ -189,7 +189,7 @@ internal partial class Module1
     /// Sets a string setting of the current property set. Returns 0 when the tag names a string
     /// setting and the text fits, otherwise -1.
     /// </summary>
-    internal static unsafe int evu(void* hBarcode, sbyte* tag, sbyte* val)
+    internal static unsafe int SetStringSetting(void* hBarcode, sbyte* tag, sbyte* val)
     {
         int i = _st_find_setting(tag);
         if (i < 0 || stSettings[i].Size == 0 || (int)strlen(val) >= stSettings[i].Size)

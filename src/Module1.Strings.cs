@@ -281,7 +281,7 @@ internal partial class Module1
     internal static unsafe int _st_set_property(void* hBarcode, sbyte* tag, sbyte* val)
     {
         int result;
-        if ( evt(hBarcode, tag, val) != 0 && evu(hBarcode, tag, val) != 0 )
+        if ( SetNumericSetting(hBarcode, tag, val) != 0 && SetStringSetting(hBarcode, tag, val) != 0 )
         {
             result = -1;
         }

@@ -84,7 +84,7 @@ partial class Module1
 		}
 	}
 
-	internal static unsafe void ddx(DebenuPDFLibraryDLL1613* a)
+	internal static unsafe void DestructPdfLibrary(DebenuPDFLibraryDLL1613* a)
 	{
 	}
 }

@@ -36,22 +36,22 @@ internal struct _finddata64i32_t { }
 
 partial class Module1
 {
-    internal static bool mt, mv, mw, nf;
-    internal static int mx;
+    internal static bool InitializedPerProcess, Entered, InitializedNative, InitializedNativeFromCctor;
+    internal static int DomainCount;
     internal static int __native_startup_state;
-    internal static unsafe std._Fac_node* qn;
-    internal static unsafe delegate*<void>* tg, th;
-    internal static ulong tf;
+    internal static unsafe std._Fac_node* _Fac_head;
+    internal static unsafe delegate*<void>* __onexitbegin_m, __onexitend_m;
+    internal static ulong __exit_list_size_m;
 
-    internal static bool foo() { return false; }
-    internal static bool fop() { return false; }
-    internal static void fot() { }
-    internal static unsafe void fph(u.LanguageSupport* a) { }
-    internal static void fpk() { }
-    internal static unsafe void fqn(std._Fac_node* a) { }
-    internal static void fqu(object value) { }
-    internal static object fqv() { return null; }
-    internal static void fqw() { }
+    internal static bool HasPerProcess() { return false; }
+    internal static bool HasNative() { return false; }
+    internal static void InitializeDefaultDomain() { }
+    internal static unsafe void InitializeLanguageSupport(u.LanguageSupport* a) { }
+    internal static void UninitializeDefaultDomain() { }
+    internal static unsafe void DestructFacetNode(std._Fac_node* a) { }
+    internal static void SetLockObject(object value) { }
+    internal static object GetLockObject() { return null; }
+    internal static void DestroyLockObject() { }
     internal static void _app_exit_callback() { }
     internal static void _exit_callback() { }
     internal static unsafe int _atexit_m_appdomain(delegate*<void> pf) { return 0; }
@@ -65,7 +65,7 @@ partial class Module1
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
 
-    internal static unsafe std.CopyableBlock* ddc(std.CopyableBlock* a, std.CopyableBlock* b) { return a; }
-    internal static unsafe std.CopyableRecord* fgc(std.CopyableRecord* a, std.CopyableRecord* b) { return a; }
+    internal static unsafe std.CopyableBlock* AssignCopyableBlock(std.CopyableBlock* a, std.CopyableBlock* b) { return a; }
+    internal static unsafe std.CopyableRecord* AssignCopyableRecord(std.CopyableRecord* a, std.CopyableRecord* b) { return a; }
     internal static unsafe void RunAxDestructor(NativeObject* a) { }
 }

@@ -9,12 +9,12 @@ namespace std
 	internal struct CopyableBlock
 	{
 		/// <summary>
-		/// Both arguments pass unchanged, in order, to Module1.ddc.
+		/// Both arguments pass unchanged, in order, to Module1.AssignCopyableBlock.
 		/// </summary>
 		[SpecialName]
 		public static unsafe void CopyFrom(CopyableBlock* a, CopyableBlock* b)
 		{
-			Module1.ddc(a, b);
+			Module1.AssignCopyableBlock(a, b);
 		}
 	}
 }

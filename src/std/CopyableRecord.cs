@@ -9,12 +9,12 @@ namespace std
 	internal struct CopyableRecord
 	{
 		/// <summary>
-		/// Both arguments pass unchanged, in order, to Module1.fgc.
+		/// Both arguments pass unchanged, in order, to Module1.AssignCopyableRecord.
 		/// </summary>
 		[SpecialName]
 		public static unsafe void CopyFrom(CopyableRecord* a, CopyableRecord* b)
 		{
-			Module1.fgc(a, b);
+			Module1.AssignCopyableRecord(a, b);
 		}
 	}
 }
