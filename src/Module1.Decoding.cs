@@ -432,8 +432,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Counts consecutive rows on which DecodeLinearRow set the row-hit flag, and resets to zero on a miss. The
-    /// counter is a single byte, so it wraps to 0 after 255 hits.
+    /// Counts consecutive rows on which DecodeLinearRow set the row-hit flag, and resets to zero on
+    /// a miss. The counter is a single byte, so it wraps to 0 after 255 hits.
     /// </summary>
     internal static unsafe int ScanRowTracked(void* hBarcode, int nRow, ushort* scan_direction)
     {

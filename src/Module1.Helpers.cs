@@ -326,7 +326,8 @@ partial class Module1
     }
 
     /// <summary>
-    /// Returns -1 only when both SetNumericSetting and SetStringSetting refuse the pair; otherwise it returns 0.
+    /// Returns -1 only when both SetNumericSetting and SetStringSetting refuse the pair; otherwise
+    /// it returns 0.
     /// </summary>
     internal static unsafe int ValidateTagPair(void* hBarcode, sbyte* tag, sbyte* val)
     {
@@ -802,8 +803,8 @@ partial class Module1
     }
 
     /// <summary>
-    /// Bit 0 of f frees the object after DestructPdfLibrary has released it; DestroyDocument passes 0, so the
-    /// caller keeps the memory.
+    /// Bit 0 of f frees the object after DestructPdfLibrary has released it; DestroyDocument passes
+    /// 0, so the caller keeps the memory.
     /// </summary>
     internal static unsafe void* ReleaseDocument(DebenuPDFLibraryDLL1613* a, uint f)
     {
