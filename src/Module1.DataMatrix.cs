@@ -61,7 +61,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Collects the DataMatrix candidates of the working bitmap as targets (state + 3896): a dark
+    /// Collects the DataMatrix candidates of the working bitmap as targets (StateTargetList): a dark
     /// run of a line that an arm leaves at one end, on one side only (IsNearbyEdgeMatch), and the
     /// dark column through that end (ScanBarRowEdges) are the two arms of an L finder; the target
     /// holds the extremes of both. Then each target is decoded (FreeTargetList,

@@ -311,7 +311,6 @@ internal partial class Module1
         return 1;
     }
 
-
     /// <summary>
     /// Ranks a width pattern by counting the combinations that come before it: element i takes each
     /// smaller width j in turn. noNarrow == 0 drops the combinations where no element has width 1.
@@ -974,7 +973,6 @@ internal partial class Module1
 
         return ret;
     }
-
 
     /// <summary>
     /// When iUTF8 is set, the path is converted to UTF-16 and opened with _wopen; otherwise it goes

@@ -25,7 +25,7 @@ internal partial class Module1
     private const int StateFreeData = 1908;
     private const int StateFreeBitmap = 1909;
     private const int StateResultsFresh = 1910;
-    private const int StateSessionLinkA = 1936;
+    private const int StateRunCache = 1936;
     private const int StateLastIndexA = 2040;
     private const int StateLastIndexB = 2044;
     internal const int StateCurrentPage = 2052;
@@ -50,12 +50,12 @@ internal partial class Module1
     private const int NestedSize = 28;
     private const int NestedSession = 8;
     private const int NestedInUse = 12;
-    private const int StateResultsPending = 4460;
-    private const int StateHideAuthentication = 4461;
-    private const int StateDataMatrixAngle = 4464;
-    private const int StateBarcodeChecks = 4468;
-    private const int BarcodeCheckCount = 21;
-    private const int StateCheck1 = 4552;
+    private const int StateAbort = 4460;
+    private const int StatePageRotated = 4461;
+    private const int StateRotateAngle = 4464;
+    private const int StateDeskewAngles = 4468;
+    private const int DeskewAngleSlots = 21;
+    private const int StateDeskewCount = 4552;
     private const int StateCheck = 4556;
     private const int StateOriginalBitmapWidth = 4584;
     private const int StateOriginalBitmapHeight = 4588;
@@ -137,7 +137,7 @@ internal partial class Module1
             angle += 90;
         }
 
-        *(int*)(pState + StateDataMatrixAngle) = (int)angle;
+        *(int*)(pState + StateRotateAngle) = (int)angle;
 
         newBitmap = RotateBitmapIfNeeded(hBarcode, pBitmap, bOneIsBlack);
         if (newBitmap == null)
@@ -156,7 +156,7 @@ internal partial class Module1
 
         // The working bitmap is released only when the stored angle is nonzero. At angle zero it
         // is left alone here, so the caller keeps ownership of whatever was passed or returned.
-        if (*(int*)(pState + StateDataMatrixAngle) != 0)
+        if (*(int*)(pState + StateRotateAngle) != 0)
         {
             _STFreeBitmap(hBarcode, newBitmap);
             free(newBitmap);
@@ -179,15 +179,15 @@ internal partial class Module1
         byte* pState = (byte*)hBarcode;
         int value = -1;
 
-        *(pState + StateHideAuthentication) = 0;
+        *(pState + StatePageRotated) = 0;
 
         *(int*)(pState + StateCheck) = 0;
-        *(int*)(pState + StateCheck1) = 0;
+        *(int*)(pState + StateDeskewCount) = 0;
 
-        // Set all Barcode flags to false
-        for (int i = 0; i < BarcodeCheckCount; i++)
+        // Clear the deskew angles
+        for (int i = 0; i < DeskewAngleSlots; i++)
         {
-            *(int*)(pState + StateBarcodeChecks + i * 4) = 0;
+            *(int*)(pState + StateDeskewAngles + i * 4) = 0;
         }
 
         // The early exit happens only when width and height are both zero, and it reports zero
@@ -259,7 +259,6 @@ internal partial class Module1
 
         return ret;
     }
-
 
     internal static unsafe int STReadBarCodeFromJPEG(void* hBarcode, sbyte* file, sbyte*** bar_codes,
                 sbyte*** bar_codes_type)
@@ -342,7 +341,7 @@ internal partial class Module1
         *(short*)(pState + StateSharedResults) = 1;
         *(int*)(pState + StateNumBarcodesFound) = 0;
         *(int*)(pState + StateNumFoundB) = 0;
-        *(int*)(pState + StateSessionLinkA) = 0;
+        *(int*)(pState + StateRunCache) = 0;
         *(int*)(pState + StateSessionLinkB) = 0;
         *(int*)(pState + StateResultsText) = 0;
         *(int*)(pState + StateResultsType) = 0;
@@ -560,7 +559,6 @@ internal partial class Module1
         }
     }
 
-
     /// <summary>
     /// After the buffers are freed, _st_results_null clears the pointers and the size, so a second
     /// call finds nothing to free.
@@ -619,8 +617,8 @@ internal partial class Module1
         *(int*)(pState + StateStartTime) = clock();
         *(short*)(pState + StateTimeoutFlagA) = 0;
         *(short*)(pState + StateTimeoutFlagB) = 0;
-        *(pState + StateResultsPending) = 0;
-        *(pState + StateHideAuthentication) = 0;
+        *(pState + StateAbort) = 0;
+        *(pState + StatePageRotated) = 0;
         *(pState + StateResultsFresh) = 1;
 
         _st_results_free(hBarcode);
@@ -765,8 +763,6 @@ internal partial class Module1
         return result;
     }
 
-
-
     internal static int MinOf(int a, int b)
     {
         int ret;
@@ -887,7 +883,6 @@ internal partial class Module1
             }
         }
     }
-
 
     /// <summary>
     /// Only 1-bit images are assessed, and any other depth keeps bOneIsBlack. Whole 0x00 and 0xFF

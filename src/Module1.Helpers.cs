@@ -127,16 +127,9 @@ partial class Module1
         return result_it;
     }
 
-
-
-
-
     internal static unsafe void _STCreateSplitFiles(void* hBarcode)
     {
     }
-
-
-
 
     /// <summary>
     /// Maps a 0–100 percentage onto a 1–5 score: (pct + 20) / 20 with integer division, then
@@ -158,7 +151,6 @@ partial class Module1
         }
         return num;
     }
-
 
     /// <summary>
     /// Returns 0 when the barcode matches the pattern and 1 when it does not; see regex_check.
@@ -279,7 +271,6 @@ partial class Module1
         }
         return result;
     }
-
 
     /// <summary>
     /// Tests whether (p, q) lies within minDistance of the segment between (x1, y1) and (x2, y2),

@@ -105,7 +105,6 @@ internal partial class Module1
 		num++;
 	}
 
-
 	/// <summary>
 	/// The count is the first int of barInfo. The widths are a ushort array at offset 10668, the
 	/// tolerance is a float at 10664, and the flag is at 10652. Returns 0 when every pair is
@@ -248,7 +247,6 @@ internal partial class Module1
 		*(sbyte*)(ptr + num) = (sbyte)(v & 255U);
 		num++;
 	}
-
 
 	internal static unsafe void FinishBarcodeLevel(void* hBarcode, int level)
 	{
@@ -1015,7 +1013,6 @@ internal partial class Module1
 		void* result = a;
 		return result;
 	}
-
 
 	/// <summary>
 	/// Overwrites the stored pointer without freeing the one it held.

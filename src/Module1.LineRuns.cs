@@ -29,17 +29,17 @@ internal unsafe partial class Module1
 		i = 0;
 		final_len = 0;
 		a0 = 0x80;
-		b0 = ((byte*)*(int*)((byte*)pBitmap + (18 + 2)));
-		b_stop = b0 + *(int*)((byte*)pBitmap + 8) * *(int*)((byte*)pBitmap + 12);
-		p = b_stop + *(int*)((byte*)pBitmap + 12);
+		b0 = ((byte*)*(int*)((byte*)pBitmap + BitmapBits));
+		b_stop = b0 + *(int*)((byte*)pBitmap + BitmapHeight) * *(int*)((byte*)pBitmap + BitmapWidthBytes);
+		p = b_stop + *(int*)((byte*)pBitmap + BitmapWidthBytes);
 
-		for (n_runs = 0; n_runs < *(int*)((byte*)pBitmap + 8); n_runs++)
+		for (n_runs = 0; n_runs < *(int*)((byte*)pBitmap + BitmapHeight); n_runs++)
 		{
-			p -= *(int*)((byte*)pBitmap + 12);
+			p -= *(int*)((byte*)pBitmap + BitmapWidthBytes);
 			sample = 0;
-			if (x < (uint)(*(int*)((byte*)pBitmap + 12)))
+			if (x < (uint)(*(int*)((byte*)pBitmap + BitmapWidthBytes)))
 			{
-				byte* _pp = p + x - *(int*)((byte*)pBitmap + 12);
+				byte* _pp = p + x - *(int*)((byte*)pBitmap + BitmapWidthBytes);
 				if (_pp >= b0 && _pp < b_stop)
 				{
 					sample = (byte)(*_pp & run);
@@ -69,7 +69,7 @@ internal unsafe partial class Module1
 				if (final_dir > 0)
 				{
 					run = (ushort)(run >> 1);
-					if (run == 0 && (int)x < *(int*)((byte*)pBitmap + 12) - 1)
+					if (run == 0 && (int)x < *(int*)((byte*)pBitmap + BitmapWidthBytes) - 1)
 					{
 						x++;
 						run = 0x80;
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
 				}
 			}
 		}
-		out_ptr[i] = (ushort)(*(int*)((byte*)pBitmap + 8) - final_len);
+		out_ptr[i] = (ushort)(*(int*)((byte*)pBitmap + BitmapHeight) - final_len);
 		i++;
 		return i;
 	}
@@ -125,10 +125,10 @@ internal unsafe partial class Module1
 		int run_length;
 		uint nbytes;
 		uint x;
-		b0 = ((byte*)*(int*)((byte*)pBitmap + (18 + 2)));
-		pU = b0 + *(int*)((byte*)pBitmap + 8) * *(int*)((byte*)pBitmap + 12);
-		width = (uint)(*(int*)((byte*)pBitmap + 4));
-		nbytes = (uint)(*(int*)((byte*)pBitmap + 12));
+		b0 = ((byte*)*(int*)((byte*)pBitmap + BitmapBits));
+		pU = b0 + *(int*)((byte*)pBitmap + BitmapHeight) * *(int*)((byte*)pBitmap + BitmapWidthBytes);
+		width = (uint)(*(int*)((byte*)pBitmap + BitmapWidth));
+		nbytes = (uint)(*(int*)((byte*)pBitmap + BitmapWidthBytes));
 		mptr = in_ptr - nbytes * 3;
 		pptr = in_ptr + nbytes * 3;
 		total_bits = 0U;
@@ -226,7 +226,7 @@ internal unsafe partial class Module1
 		for (run = iRow; run > 0; run--)
 		{
 			sp1 = 0;
-			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
+			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + StateWorkBitmap), *(int*)((byte*)pState + StateLineCount) - run, runs, 0, col - 10, col + 10);
 			for (bit = 0; bit < n_runs; bit++)
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
@@ -265,10 +265,10 @@ internal unsafe partial class Module1
 		*oRow = run;
 		*oPos = (uint)col;
 		col = (int)iPos;
-		for (run = iRow; run < *(int*)((byte*)pState + 1900); run++)
+		for (run = iRow; run < *(int*)((byte*)pState + StateLineCount); run++)
 		{
 			sp1 = 0;
-			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + 1920), *(int*)((byte*)pState + 1900) - run, runs, 0, col - 10, col + 10);
+			n_runs = _st_make_runs_ex(hBarcode, (tagBITMAP*)*(int*)((byte*)pState + StateWorkBitmap), *(int*)((byte*)pState + StateLineCount) - run, runs, 0, col - 10, col + 10);
 			for (bit = 0; bit < n_runs; bit++)
 			{
 				if (run == iRow && col >= sp1 && col < sp1 + runs[bit])
@@ -322,7 +322,7 @@ internal unsafe partial class Module1
 	internal static void _st_runCacheClear(void* hBarcode)
 	{
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		rundata* cr = ((rundata*)*(int*)((byte*)pState + 1936));
+		rundata* cr = ((rundata*)*(int*)((byte*)pState + StateRunCache));
 		while (cr != null)
 		{
 			rundata* nxt = ((rundata*)*(int*)((byte*)cr + 12));
@@ -330,7 +330,7 @@ internal unsafe partial class Module1
 			free(cr);
 			cr = nxt;
 		}
-		*(int*)((byte*)pState + 1936) = 0;
+		*(int*)((byte*)pState + StateRunCache) = 0;
 	}
 
 	internal static int AddRunCacheEntry(void* hBarcode, ushort* runs, int length, int row)
@@ -349,7 +349,7 @@ internal unsafe partial class Module1
 			*(int*)((byte*)hold + 4) = length;
 			*(int*)((byte*)hold + 8) = row;
 			*(int*)((byte*)hold + 12) = 0;
-			nhold = ((rundata*)*(int*)((byte*)pState + 1936));
+			nhold = ((rundata*)*(int*)((byte*)pState + StateRunCache));
 			if (nhold != null)
 			{
 				while (((rundata*)*(int*)((byte*)nhold + 12)) != null)
@@ -360,13 +360,13 @@ internal unsafe partial class Module1
 				if (mdist > 1000)
 				{
 					_st_runCacheClear(hBarcode);
-					*(int*)((byte*)pState + 1936) = (int)hold;
+					*(int*)((byte*)pState + StateRunCache) = (int)hold;
 				}
 				else
 					*(int*)((byte*)nhold + 12) = (int)hold;
 			}
 			else
-				*(int*)((byte*)pState + 1936) = (int)hold;
+				*(int*)((byte*)pState + StateRunCache) = (int)hold;
 			rc = 0;
 		}
 		return rc;
@@ -375,7 +375,7 @@ internal unsafe partial class Module1
 	internal static ushort* FindCachedRuns(void* hBarcode, int row, int* pLength)
 	{
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		rundata* pRun = ((rundata*)*(int*)((byte*)pState + 1936));
+		rundata* pRun = ((rundata*)*(int*)((byte*)pState + StateRunCache));
 		if (pRun != null)
 		{
 			while (pRun != null)
@@ -404,7 +404,7 @@ internal unsafe partial class Module1
 		int dx, ndx, l, width;
 		int i, j, k;
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		width = *(ushort*)((byte*)pState + 280) == 10 ? *(int*)((byte*)pBitmap + 8) : *(int*)((byte*)pBitmap + 4);
+		width = *(ushort*)((byte*)pState + StateScanDirection) == 10 ? *(int*)((byte*)pBitmap + BitmapHeight) : *(int*)((byte*)pBitmap + BitmapWidth);
 		for (k = start; k < l1; k += 2)
 		{
 			if (r1[k] == 0 || r1[k] >= width)
@@ -446,7 +446,7 @@ internal unsafe partial class Module1
 	{
 		int step;
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		step = *(int*)((byte*)pState + 1900) / 100;
+		step = *(int*)((byte*)pState + StateLineCount) / 100;
 		if (step < 10)
 			step = 10;
 		else if (step > 10)
@@ -478,24 +478,23 @@ internal unsafe partial class Module1
 	{
 		int i;
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		if (*(int*)((byte*)pState + 4552) >= 6)
+		if (*(int*)((byte*)pState + StateDeskewCount) >= 6)
 			return;
 		if (fabs(angle) < _st_getDeskewMinSlope(hBarcode))
 			angle = 0;
 		if (angle < 0)
 			angle += 90;
-		for (i = 0; i < *(int*)((byte*)pState + 4552); i++)
+		for (i = 0; i < *(int*)((byte*)pState + StateDeskewCount); i++)
 		{
-			if (fabs(*(int*)((byte*)pState + 4468 + i * 4) - angle) < _st_getDeskewMinSlope(hBarcode))
+			if (fabs(*(int*)((byte*)pState + StateDeskewAngles + i * 4) - angle) < _st_getDeskewMinSlope(hBarcode))
 				break;
 		}
-		if (i == *(int*)((byte*)pState + 4552))
+		if (i == *(int*)((byte*)pState + StateDeskewCount))
 		{
-			*(int*)((byte*)pState + 4468 + *(int*)((byte*)pState + 4552) * 4) = (int)(angle + 0.5);
-			*(int*)((byte*)pState + 4552) = *(int*)((byte*)pState + 4552) + 1;
+			*(int*)((byte*)pState + StateDeskewAngles + *(int*)((byte*)pState + StateDeskewCount) * 4) = (int)(angle + 0.5);
+			*(int*)((byte*)pState + StateDeskewCount) = *(int*)((byte*)pState + StateDeskewCount) + 1;
 		}
 	}
-
 
 	internal static int ValidateEan8Checksum(void* hBarcode, sbyte* barcode, sbyte* parity)
 	{
@@ -594,7 +593,6 @@ internal unsafe partial class Module1
 			return 0;
 		return 1;
 	}
-
 
 	internal static int _code25_check_for_barcode(void* hBarcode, int iRow, uint iPos, ushort* runs, uint index, uint length, uint quiet_size, ushort interleaved, int bar_count)
 	{
@@ -791,11 +789,11 @@ internal unsafe partial class Module1
 			free(((void*)*(int*)((byte*)pState + 1076)));
 			*(int*)((byte*)pState + 1076) = 0;
 		}
-		p = ((tagST_PROPERTIES*)*(int*)((byte*)pState + 4));
-		while (((tagST_PROPERTIES*)*(int*)((byte*)p + 472)) != null)
+		p = ((tagST_PROPERTIES*)*(int*)((byte*)pState + StateFirstProperties));
+		while (((tagST_PROPERTIES*)*(int*)((byte*)p + PropertiesNext)) != null)
 		{
 			tagST_PROPERTIES* p_tmp;
-			p_tmp = ((tagST_PROPERTIES*)*(int*)((byte*)p + 472));
+			p_tmp = ((tagST_PROPERTIES*)*(int*)((byte*)p + PropertiesNext));
 			free(p);
 			p = p_tmp;
 		}
@@ -844,12 +842,12 @@ internal unsafe partial class Module1
 	internal static tagBITMAP* RotateBitmapIfNeeded(void* hBarcode, tagBITMAP* pBitmap, ushort bOneIsBlack)
 	{
 		tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
-		if (*(int*)((byte*)pState + 4464) != 0)
+		if (*(int*)((byte*)pState + StateRotateAngle) != 0)
 		{
-			*(sbyte*)((byte*)pState + 4461) = 1;
-			return _st_FineImageRotate(hBarcode, pBitmap, *(int*)((byte*)pState + 4464), bOneIsBlack);
+			*(sbyte*)((byte*)pState + StatePageRotated) = 1;
+			return _st_FineImageRotate(hBarcode, pBitmap, *(int*)((byte*)pState + StateRotateAngle), bOneIsBlack);
 		}
-		*(sbyte*)((byte*)pState + 4461) = 0;
+		*(sbyte*)((byte*)pState + StatePageRotated) = 0;
 		return pBitmap;
 	}
 }

@@ -112,9 +112,9 @@ internal partial class Module1
     {
         byte* pState = (byte*)hBarcode;
         value = DecodeAtAngle(hBarcode, pBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type, 0);
-        for (int i = 0; value >= 0 && i < *(int*)(pState + StateCheck1) && _STTimeout(hBarcode) == 0; i++)
+        for (int i = 0; value >= 0 && i < *(int*)(pState + StateDeskewCount) && _STTimeout(hBarcode) == 0; i++)
         {
-            int angle = *(int*)(pState + StateBarcodeChecks + i * 4);
+            int angle = *(int*)(pState + StateDeskewAngles + i * 4);
             if (angle != 0)
                 value = DecodeAtAngle(hBarcode, pBitmap, resolution, bOneIsBlack, bar_codes, bar_codes_type, angle);
         }
@@ -187,7 +187,7 @@ internal partial class Module1
     {
         byte* pState = (byte*)hBarcode;
         int* ignore = (int*)(pState + StateIgnoreRect);
-        if (*(int*)(pState + StateDataMatrixAngle) != 0 || bitsPixel != 1)
+        if (*(int*)(pState + StateRotateAngle) != 0 || bitsPixel != 1)
             return;
         for (int y = MaxOf(ignore[1], 0); y < MinOf(ignore[3], height); y++)
             for (int x = MaxOf(ignore[0], 0); x < MinOf(ignore[2], width); x++)
@@ -244,7 +244,7 @@ internal partial class Module1
     internal static unsafe void _st_map_rect(void* hBarcode, byte* rect)
     {
         byte* pState = (byte*)hBarcode;
-        int angle = *(int*)(pState + StateDataMatrixAngle);
+        int angle = *(int*)(pState + StateRotateAngle);
         if (angle == 0)
             return;
         int pageWidth = *(int*)(pState + StateOriginalBitmapWidth), pageHeight = *(int*)(pState + StateOriginalBitmapHeight);
@@ -276,7 +276,7 @@ internal partial class Module1
     {
         byte* pState = (byte*)hBarcode;
         int limit = _st_setting(hBarcode, "TimeOut");
-        if (*(pState + StateResultsPending) != 0)
+        if (*(pState + StateAbort) != 0)
             return 1;
         if (limit > 0 && (long)clock() - *(int*)(pState + StateStartTime) >= (long)limit * CLOCKS_PER_SEC)
         {

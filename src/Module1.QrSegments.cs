@@ -882,28 +882,23 @@ partial class Module1
         *(sbyte*)((byte*)barInfo + 2236) = 0;
     }
 
-
-
-
-
-
     internal static unsafe int STGetProgress(void* hBarcode)
     {
         int result = default(int);
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        int num = 0;
-        num = *(int*)((byte*)ptr + 1420);
-        for (int i = 1; i < 16; i++)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        int done = 0;
+        done = *(int*)((byte*)pState + 1420);
+        for (int i = 1; i < NestedCount; i++)
         {
-            if (*(int*)((byte*)ptr + 3972 + i * 28 + 12) != 0 && *(int*)((byte*)ptr + 3972 + i * 28 + 8) != 0)
+            if (*(int*)((byte*)pState + StateNested + i * NestedSize + NestedInUse) != 0 && *(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession) != 0)
             {
-                tagST_BARCODE_STATE* ptr2 = (tagST_BARCODE_STATE*)*(int*)((byte*)ptr + 3972 + i * 28 + 8);
-                num += *(int*)((byte*)ptr2 + 1420);
+                tagST_BARCODE_STATE* pNested = (tagST_BARCODE_STATE*)*(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession);
+                done += *(int*)((byte*)pNested + 1420);
             }
         }
-        if (*(int*)((byte*)ptr + 4420) == 0)
+        if (*(int*)((byte*)pState + 4420) == 0)
         {
-            if (num != 0)
+            if (done != 0)
             {
                 result = 100;
             }
@@ -914,27 +909,27 @@ partial class Module1
         }
         else
         {
-            int num2 = num * 100;
-            num2 /= *(int*)((byte*)ptr + 4420);
-            result = num2;
+            int percent = done * 100;
+            percent /= *(int*)((byte*)pState + 4420);
+            result = percent;
         }
         return result;
     }
 
     internal static unsafe int STInitProgress(void* hBarcode)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        *(int*)((byte*)ptr + 1416) = 0;
-        *(int*)((byte*)ptr + 1420) = 0;
-        *(int*)((byte*)ptr + 1384) = 0;
-        for (int i = 1; i < 16; i++)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        *(int*)((byte*)pState + 1416) = 0;
+        *(int*)((byte*)pState + 1420) = 0;
+        *(int*)((byte*)pState + StateNumBarcodesFound) = 0;
+        for (int i = 1; i < NestedCount; i++)
         {
-            if (*(int*)((byte*)ptr + 3972 + i * 28 + 12) != 0 && *(int*)((byte*)ptr + 3972 + i * 28 + 8) != 0)
+            if (*(int*)((byte*)pState + StateNested + i * NestedSize + NestedInUse) != 0 && *(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession) != 0)
             {
-                tagST_BARCODE_STATE* ptr2 = (tagST_BARCODE_STATE*)*(int*)((byte*)ptr + 3972 + i * 28 + 8);
-                *(int*)((byte*)ptr2 + 1416) = 0;
-                *(int*)((byte*)ptr2 + 1384) = 0;
-                *(int*)((byte*)ptr2 + 1420) = 0;
+                tagST_BARCODE_STATE* pNested = (tagST_BARCODE_STATE*)*(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession);
+                *(int*)((byte*)pNested + 1416) = 0;
+                *(int*)((byte*)pNested + StateNumBarcodesFound) = 0;
+                *(int*)((byte*)pNested + 1420) = 0;
             }
         }
         int result = 0;
@@ -943,13 +938,13 @@ partial class Module1
 
     internal static unsafe int STSCanBarCodeAbort(void* hBarcode)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        *(sbyte*)((byte*)ptr + 4460) = 1;
-        for (int i = 0; i < 16; i++)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        *(sbyte*)((byte*)pState + StateAbort) = 1;
+        for (int i = 0; i < NestedCount; i++)
         {
-            if (*(int*)((byte*)ptr + 3972 + i * 28 + 12) != 0 && *(int*)((byte*)ptr + 3972 + i * 28 + 8) != 0)
+            if (*(int*)((byte*)pState + StateNested + i * NestedSize + NestedInUse) != 0 && *(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession) != 0)
             {
-                STSCanBarCodeAbort((void*)*(int*)((byte*)ptr + 3972 + i * 28 + 8));
+                STSCanBarCodeAbort((void*)*(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession));
             }
         }
         int result = 0;
@@ -958,13 +953,13 @@ partial class Module1
 
     internal static unsafe void _STCheckThreadError(void* hBarcode)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        for (int i = 0; i < 16; i++)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        for (int i = 0; i < NestedCount; i++)
         {
-            if (*(int*)((byte*)ptr + 3972 + i * 28 + 12) != 0 && *(int*)((byte*)ptr + 3972 + i * 28 + 8) != 0)
+            if (*(int*)((byte*)pState + StateNested + i * NestedSize + NestedInUse) != 0 && *(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession) != 0)
             {
-                tagST_BARCODE_STATE* ptr2 = (tagST_BARCODE_STATE*)*(int*)((byte*)ptr + 3972 + i * 28 + 8);
-                if (*(int*)((byte*)ptr2 + 8) != 0)
+                tagST_BARCODE_STATE* pNested = (tagST_BARCODE_STATE*)*(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession);
+                if (*(int*)((byte*)pNested + 8) != 0)
                 {
                     STSCanBarCodeAbort(hBarcode);
                     break;
@@ -976,18 +971,18 @@ partial class Module1
     internal static unsafe int STGetBarCodeCount(void* hBarcode)
     {
         int result = default(int);
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        int num = 0;
-        num = *(int*)((byte*)ptr + 1384);
-        for (int i = 1; i < 16; i++)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        int count = 0;
+        count = *(int*)((byte*)pState + StateNumBarcodesFound);
+        for (int i = 1; i < NestedCount; i++)
         {
-            if (*(int*)((byte*)ptr + 3972 + i * 28 + 12) != 0 && *(int*)((byte*)ptr + 3972 + i * 28 + 8) != 0)
+            if (*(int*)((byte*)pState + StateNested + i * NestedSize + NestedInUse) != 0 && *(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession) != 0)
             {
-                tagST_BARCODE_STATE* ptr2 = (tagST_BARCODE_STATE*)*(int*)((byte*)ptr + 3972 + i * 28 + 8);
-                num += *(int*)((byte*)ptr2 + 1384);
+                tagST_BARCODE_STATE* pNested = (tagST_BARCODE_STATE*)*(int*)((byte*)pState + StateNested + i * NestedSize + NestedSession);
+                count += *(int*)((byte*)pNested + StateNumBarcodesFound);
             }
         }
-        result = num;
+        result = count;
         return result;
     }
 

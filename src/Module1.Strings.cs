@@ -93,7 +93,6 @@ internal partial class Module1
         return num;
     }
 
-
     internal static unsafe void load_row(tagBITMAP* pBitmap, int row, byte* buffer)
     {
         var width = pBitmap->bmWidth;

@@ -9,8 +9,6 @@ namespace RalraLor
 	public unsafe partial class BarcodeReader : IDisposable
 	{
 
-
-
 		private void ReleaseManagedResources()
 		{
 			ReleaseResources();
@@ -60,7 +58,6 @@ namespace RalraLor
 			return new Rectangle((int)left, (int)top, Module1.abs((int)(right - left)), Module1.abs((int)(bottom - top)));
 		}
 
-
 		public int GetBarStringDirection(int nBarCode)
 		{
 			InitResources();
@@ -109,9 +106,6 @@ namespace RalraLor
 			}
 		}
 
-
-
-
 		public void ReleaseResources()
 		{
 			// This guard makes a second release a no-op. InitResources can then allocate
@@ -134,9 +128,6 @@ namespace RalraLor
 			Module1.delete(m_ReserveResult);
 			initState = false;
 		}
-
-
-
 
 		private int CheckDemoExpiry()
 		{
@@ -231,8 +222,6 @@ namespace RalraLor
 			}
 		}
 
-
-
 		private sbyte* stFindDIBBits(sbyte* lpbi)
 		{
 			// The pixel bits follow the header (whose size is stored in its first int) and then
@@ -284,9 +273,6 @@ namespace RalraLor
 			}
 			return retval;
 		}
-
-
-
 
 		private bool TifSplit(string strInputFilePath, int start, int end)
 		{
@@ -578,8 +564,6 @@ namespace RalraLor
 			return decoded;
 		}
 
-
-
 		private void InitResources()
 		{
 			if (initState) return;
@@ -605,9 +589,6 @@ namespace RalraLor
 			m_ResultIndex = 0;
 			initState = true;
 		}
-
-
-
 
 	}
 }

@@ -590,7 +590,6 @@ namespace RalraLor
       return result;
     }
 
-
     /// <summary>
     /// Always returns -1; the name argument is not read.
     /// </summary>
@@ -618,8 +617,6 @@ namespace RalraLor
 
       return (ushort)((stDIBNumColors(lpbi) * (1 * 3)));
     }
-
-
 
     /// <summary>
     /// Only '0'-'9' and upper-case 'A'-'F' are converted. For example, 'B' (66) gives 11; lower
