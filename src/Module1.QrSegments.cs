@@ -4,13 +4,13 @@ partial class Module1
 {
     internal static unsafe int EstimateVersion(void* hBarcode, tabqrCode* qr, int V)
     {
-        double num = 0.0;
+        double dx = 0.0;
         int result = default(int);
-        double a, num2, num3, num5;
-        num = abs(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80));
-        num2 = abs(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84));
-        num3 = num * num + num2 * num2;
-        num3 = sqrt(num3);
+        double a, dy, distance, moduleSize;
+        dx = abs(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80));
+        dy = abs(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84));
+        distance = dx * dx + dy * dy;
+        distance = sqrt(distance);
         if (abs(*(int*)((byte*)qr + 28) - *(int*)((byte*)qr + 80)) > abs(*(int*)((byte*)qr + 32) - *(int*)((byte*)qr + 84)))
         {
             *(float*)((byte*)qr + 260) = (float)((*(int*)((byte*)qr + 36) + *(int*)((byte*)qr + 88)) / 14.0);
@@ -28,37 +28,37 @@ partial class Module1
             *(float*)((byte*)qr + 272) = *(float*)((byte*)qr + 260);
         }
         a = (*(int*)((byte*)qr + 36) + *(int*)((byte*)qr + 88) + *(int*)((byte*)qr + 40) + *(int*)((byte*)qr + 144)) / 28.0;
-        if (num != 0.0)
+        if (dx != 0.0)
         {
-            double num4 = atan(num2 / num);
-            if (num4 < 0.785398175)
+            double angle = atan(dy / dx);
+            if (angle < 0.785398175)
             {
                 a = (*(int*)((byte*)qr + 36) + *(int*)((byte*)qr + 88)) / 14.0;
-                num5 = a * cos(num4);
+                moduleSize = a * cos(angle);
             }
             else
             {
                 a = (*(int*)((byte*)qr + 40) + *(int*)((byte*)qr + 144)) / 14.0;
-                num5 = a * sin(num4);
+                moduleSize = a * sin(angle);
             }
         }
         else
         {
             a = (*(int*)((byte*)qr + 40) + *(int*)((byte*)qr + 144)) / 14.0;
-            num5 = a;
+            moduleSize = a;
         }
-        *(int*)((byte*)qr + 256) = (int)(num3 + 0.5);
+        *(int*)((byte*)qr + 256) = (int)(distance + 0.5);
         if (V != 0)
         {
             *(int*)((byte*)qr + 252) = V;
         }
         else
         {
-            if (num5 == 0.0)
+            if (moduleSize == 0.0)
             {
                 return -1;
             }
-            *(float*)((byte*)qr + 248) = (float)((*(int*)((byte*)qr + 256) / num5 - 10.0) / 4.0);
+            *(float*)((byte*)qr + 248) = (float)((*(int*)((byte*)qr + 256) / moduleSize - 10.0) / 4.0);
             *(int*)((byte*)qr + 252) = (int)(*(float*)((byte*)qr + 248) + 0.5);
             if (*(int*)((byte*)qr + 252) > 40)
             {
@@ -100,40 +100,40 @@ partial class Module1
 
     internal static unsafe int GetMaskBit(void* hBarcode, tabqrCode* qr, int i, int j)
     {
-        int num = default(int);
+        int value = default(int);
         switch (*(int*)((byte*)qr + 284))
         {
             case 0:
-                num = (i + j) % 2;
+                value = (i + j) % 2;
                 break;
             case 1:
-                num = i % 2;
+                value = i % 2;
                 break;
             case 2:
-                num = j % 3;
+                value = j % 3;
                 break;
             case 3:
-                num = (i + j) % 3;
+                value = (i + j) % 3;
                 break;
             case 4:
-                num = i / 2;
-                num += j / 3;
-                num %= 2;
+                value = i / 2;
+                value += j / 3;
+                value %= 2;
                 break;
             case 5:
-                num = ((i * j % 2) + (i * j % 3));
+                value = ((i * j % 2) + (i * j % 3));
                 break;
             case 6:
-                num = ((i * j % 2) + (i * j % 3));
-                num %= 2;
+                value = ((i * j % 2) + (i * j % 3));
+                value %= 2;
                 break;
             case 7:
-                num = ((i * j % 3) + (i + j) % 2);
-                num %= 2;
+                value = ((i * j % 3) + (i + j) % 2);
+                value %= 2;
                 break;
         }
         int result;
-        if (num != 0)
+        if (value != 0)
         {
             result = 0;
         }
@@ -168,111 +168,111 @@ partial class Module1
 
     internal static int ToAlphanumericChar(int v)
     {
-        int num;
+        int ch;
         if (v < 0)
         {
-            num = -1;
+            ch = -1;
         }
         else if (v < 10)
         {
-            num = v + 48;
+            ch = v + 48;
         }
         else if (v < 36)
         {
-            num = v + 65 - 10;
+            ch = v + 65 - 10;
         }
         else
         {
-            int num2 = v;
-            num2 -= 36;
-            switch (num2)
+            int special = v;
+            special -= 36;
+            switch (special)
             {
                 default:
-                    num = -1;
+                    ch = -1;
                     break;
                 case 0:
-                    num = 32;
+                    ch = 32;
                     break;
                 case 1:
-                    num = 36;
+                    ch = 36;
                     break;
                 case 2:
-                    num = 37;
+                    ch = 37;
                     break;
                 case 3:
-                    num = 42;
+                    ch = 42;
                     break;
                 case 4:
-                    num = 43;
+                    ch = 43;
                     break;
                 case 5:
-                    num = 45;
+                    ch = 45;
                     break;
                 case 6:
-                    num = 46;
+                    ch = 46;
                     break;
                 case 7:
-                    num = 47;
+                    ch = 47;
                     break;
                 case 8:
-                    num = 58;
+                    ch = 58;
                     break;
             }
         }
-        return num;
+        return ch;
     }
 
     internal static unsafe int ReadByteSegment(void* hBarcode, tabqrCode* qr, byte* buffer, int bufLen)
     {
         int result = default(int);
-        int num;
+        int countBits;
         if (*(int*)((byte*)qr + 252) < 10)
         {
-            num = 8;
+            countBits = 8;
         }
         else
         {
-            num = 16;
+            countBits = 16;
         }
-        int num2 = ReadQrBits(hBarcode, qr, num);
+        int count = ReadQrBits(hBarcode, qr, countBits);
         if (bufLen <= 0)
         {
             return -1;
         }
         *(sbyte*)buffer = 0;
-        int num3 = 0;
-        for (int i = 0; i < num2; i++)
+        int length = 0;
+        for (int i = 0; i < count; i++)
         {
-            int num4 = ReadQrBits(hBarcode, qr, 8);
-            if (num4 < 0)
+            int value = ReadQrBits(hBarcode, qr, 8);
+            if (value < 0)
             {
                 return -1;
             }
-            if (num3 >= bufLen)
+            if (length >= bufLen)
             {
                 return -1;
             }
-            *(sbyte*)((long)buffer + (long)num3) = (sbyte)num4;
-            num3++;
+            buffer[length] = (byte)value;
+            length++;
         }
-        if (num3 >= bufLen)
+        if (length >= bufLen)
         {
             result = -1;
         }
         else
         {
-            *(sbyte*)((long)buffer + (long)num3) = 0;
-            result = num3;
+            buffer[length] = 0;
+            result = length;
         }
         return result;
     }
 
     internal static unsafe int ReadBig5Segment(void* hBarcode, tabqrCode* qr, byte* inBuffer, int inBufLen, byte* outBuffer, int outBufLen)
     {
-        int num2 = default(int);
-        int num = 0;
-        int num3 = 0;
-        int num4 = 0;
+        int result = default(int);
+        int mapped = 0;
+        int unmapped = 0;
+        int length = 0;
         outBufLen -= 10;
         if (outBufLen <= 0)
         {
@@ -281,66 +281,66 @@ partial class Module1
         *(sbyte*)outBuffer = 0;
         for (int i = 0; i < inBufLen; i++)
         {
-            if (((uint)*(byte*)((long)inBuffer + (long)i) & 0x80u) != 0)
+            if (((uint)inBuffer[i] & 0x80u) != 0)
             {
                 if (i >= inBufLen - 1)
                 {
                     return -1;
                 }
-                int charSet = big5_to_utf8((int)((long)*(byte*)((long)inBuffer + (long)i) * 256L + *(byte*)((long)inBuffer + (long)(i + 1))));
-                if (charSet != 0)
+                int codePoint = big5_to_utf8(inBuffer[i] * 256 + inBuffer[i + 1]);
+                if (codePoint != 0)
                 {
-                    _st_encode_add_big5(outBuffer, (uint)charSet);
-                    num4 = (int)strlen((sbyte*)outBuffer);
-                    if (num4 > outBufLen)
+                    _st_encode_add_big5(outBuffer, (uint)codePoint);
+                    length = (int)strlen((sbyte*)outBuffer);
+                    if (length > outBufLen)
                     {
                         return -1;
                     }
-                    num = 1;
+                    mapped = 1;
                     i++;
                 }
                 else
                 {
-                    _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)i));
-                    _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)(i + 1)));
-                    num4 = (int)strlen((sbyte*)outBuffer);
-                    if (num4 > outBufLen)
+                    _st_encode_add_utf8(outBuffer, inBuffer[i]);
+                    _st_encode_add_utf8(outBuffer, inBuffer[i + 1]);
+                    length = (int)strlen((sbyte*)outBuffer);
+                    if (length > outBufLen)
                     {
                         return -1;
                     }
-                    num3 = 1;
+                    unmapped = 1;
                     i++;
                 }
             }
             else
             {
-                *(byte*)((long)outBuffer + (long)num4) = *(byte*)((long)inBuffer + (long)i);
-                num4++;
-                *(sbyte*)((long)outBuffer + (long)num4) = 0;
-                if (num4 >= outBufLen)
+                outBuffer[length] = inBuffer[i];
+                length++;
+                outBuffer[length] = 0;
+                if (length >= outBufLen)
                 {
                     return -1;
                 }
             }
         }
-        *(sbyte*)((long)outBuffer + (long)num4) = 0;
-        if (num3 != 0)
+        outBuffer[length] = 0;
+        if (unmapped != 0)
         {
-            num2 = 0;
+            result = 0;
         }
         else
         {
-            num2 = num;
+            result = mapped;
         }
-        return num2;
+        return result;
     }
 
     internal static unsafe int ReadGbkSegment(void* hBarcode, tabqrCode* qr, byte* inBuffer, int inBufLen, byte* outBuffer, int outBufLen)
     {
-        int num2 = default(int);
-        int num = 0;
-        int num3 = 0;
-        int num4 = 0;
+        int result = default(int);
+        int mapped = 0;
+        int unmapped = 0;
+        int length = 0;
         outBufLen -= 10;
         if (outBufLen <= 0)
         {
@@ -349,67 +349,67 @@ partial class Module1
         *(sbyte*)outBuffer = 0;
         for (int i = 0; i < inBufLen; i++)
         {
-            if (((uint)*(byte*)((long)inBuffer + (long)i) & 0x80u) != 0)
+            if (((uint)inBuffer[i] & 0x80u) != 0)
             {
                 if (i >= inBufLen - 1)
                 {
                     return -1;
                 }
-                int charSet = gbk_to_utf8((int)((long)*(byte*)((long)inBuffer + (long)i) * 256L + *(byte*)((long)inBuffer + (long)(i + 1))));
-                if (charSet != 0)
+                int codePoint = gbk_to_utf8(inBuffer[i] * 256 + inBuffer[i + 1]);
+                if (codePoint != 0)
                 {
-                    _st_encode_add_gbk(outBuffer, (uint)charSet);
-                    num4 = (int)strlen((sbyte*)outBuffer);
-                    if (num4 > outBufLen)
+                    _st_encode_add_gbk(outBuffer, (uint)codePoint);
+                    length = (int)strlen((sbyte*)outBuffer);
+                    if (length > outBufLen)
                     {
                         return -1;
                     }
-                    num = 1;
+                    mapped = 1;
                     i++;
                 }
                 else
                 {
-                    _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)i));
-                    _st_encode_add_utf8(outBuffer, *(byte*)((long)inBuffer + (long)(i + 1)));
-                    num4 = (int)strlen((sbyte*)outBuffer);
-                    if (num4 > outBufLen)
+                    _st_encode_add_utf8(outBuffer, inBuffer[i]);
+                    _st_encode_add_utf8(outBuffer, inBuffer[i + 1]);
+                    length = (int)strlen((sbyte*)outBuffer);
+                    if (length > outBufLen)
                     {
                         return -1;
                     }
-                    num3 = 1;
+                    unmapped = 1;
                     i++;
                 }
             }
             else
             {
-                *(byte*)((long)outBuffer + (long)num4) = *(byte*)((long)inBuffer + (long)i);
-                num4++;
-                *(sbyte*)((long)outBuffer + (long)num4) = 0;
-                if (num4 >= outBufLen)
+                outBuffer[length] = inBuffer[i];
+                length++;
+                outBuffer[length] = 0;
+                if (length >= outBufLen)
                 {
                     return -1;
                 }
             }
         }
-        *(sbyte*)((long)outBuffer + (long)num4) = 0;
-        if (num3 != 0)
+        outBuffer[length] = 0;
+        if (unmapped != 0)
         {
-            num2 = 0;
+            result = 0;
         }
         else
         {
-            num2 = num;
+            result = mapped;
         }
-        return num2;
+        return result;
     }
 
     internal static unsafe int ReadShiftJisSegment(void* hBarcode, tabqrCode* qr, byte* inBuffer, int inBufLen, byte* outBuffer, int outBufLen)
     {
-        int num2 = default(int);
-        int num8 = default(int);
-        int num3 = 0;
-        int num4 = 0;
-        int num5 = 0;
+        int result = default(int);
+        int trail = default(int);
+        int unmapped = 0;
+        int length = 0;
+        int mapped = 0;
         outBufLen -= 10;
         if (outBufLen <= 0)
         {
@@ -418,150 +418,149 @@ partial class Module1
         *(sbyte*)outBuffer = 0;
         for (int i = 0; i < inBufLen; i++)
         {
-            int num6 = *(byte*)((long)inBuffer + (long)i);
-            int num7 = 0;
-            if (((uint)num6 & 0x80u) != 0)
+            int lead = inBuffer[i];
+            int pairMapped = 0;
+            if (((uint)lead & 0x80u) != 0)
             {
                 if (i < inBufLen - 1)
                 {
-                    num8 = *(byte*)((long)inBuffer + (long)(i + 1));
-                    if (IsShiftJisLeadByte(hBarcode, num6) != 0)
+                    trail = inBuffer[i + 1];
+                    if (IsShiftJisLeadByte(hBarcode, lead) != 0)
                     {
-                        if (num6 != 235 || num8 != 64)
+                        if (lead != 235 || trail != 64)
                         {
-                            if (num8 != 127 && num8 >= 64 && num8 <= 252)
+                            if (trail != 127 && trail >= 64 && trail <= 252)
                             {
-                                int num10 = (int)convertShiftJISUnicode((int)((long)num6 * 256L + num8));
-                                if (num10 >= 0)
+                                int codePoint = (int)convertShiftJISUnicode(lead * 256 + trail);
+                                if (codePoint >= 0)
                                 {
-                                    _st_encode_add_utf8(outBuffer, num10);
-                                    num4 = (int)strlen((sbyte*)outBuffer);
-                                    if (num4 > outBufLen)
+                                    _st_encode_add_utf8(outBuffer, codePoint);
+                                    length = (int)strlen((sbyte*)outBuffer);
+                                    if (length > outBufLen)
                                     {
                                         return -1;
                                     }
-                                    num7 = 1;
-                                    num5 = num7;
+                                    pairMapped = 1;
+                                    mapped = pairMapped;
                                 }
                             }
                         }
                     }
                 }
-                if (num7 == 0)
+                if (pairMapped == 0)
                 {
-                    _st_encode_add_utf8(outBuffer, num6);
+                    _st_encode_add_utf8(outBuffer, lead);
                     if (i < inBufLen - 1)
                     {
-                        _st_encode_add_utf8(outBuffer, num8);
+                        _st_encode_add_utf8(outBuffer, trail);
                     }
-                    num4 = (int)strlen((sbyte*)outBuffer);
-                    if (num4 > outBufLen)
+                    length = (int)strlen((sbyte*)outBuffer);
+                    if (length > outBufLen)
                     {
                         return -1;
                     }
-                    num3 = 1;
+                    unmapped = 1;
                     i++;
                     continue;
                 }
             }
-            if (num7 != 0)
+            if (pairMapped != 0)
             {
                 i++;
                 continue;
             }
-            *(byte*)((long)outBuffer + (long)num4) = *(byte*)((long)inBuffer + (long)i);
-            num4++;
-            *(sbyte*)((long)outBuffer + (long)num4) = 0;
-            if (num4 >= outBufLen)
+            outBuffer[length] = inBuffer[i];
+            length++;
+            outBuffer[length] = 0;
+            if (length >= outBufLen)
             {
                 return -1;
             }
         }
-        *(sbyte*)((long)outBuffer + (long)num4) = 0;
-        if (num3 != 0)
+        outBuffer[length] = 0;
+        if (unmapped != 0)
         {
-            num2 = 0;
+            result = 0;
         }
         else
         {
-            num2 = num5;
+            result = mapped;
         }
-        return num2;
+        return result;
     }
 
     internal static unsafe int ReadKanjiSegment(void* hBarcode, tabqrCode* qr)
     {
-        int num;
+        int countBits;
         if (*(int*)((byte*)qr + 252) < 10)
         {
-            num = 8;
+            countBits = 8;
         }
         else if (*(int*)((byte*)qr + 252) < 27)
         {
-            num = 10;
+            countBits = 10;
         }
         else
         {
-            num = 12;
+            countBits = 12;
         }
-        int num2 = ReadQrBits(hBarcode, qr, num);
-        int num8 = (int)strlen((sbyte*)((byte*)qr + 328));
-        for (int i = 0; i < num2; i++)
+        int count = ReadQrBits(hBarcode, qr, countBits);
+        int length = (int)strlen((sbyte*)((byte*)qr + 328));
+        for (int i = 0; i < count; i++)
         {
-            int num3 = ReadQrBits(hBarcode, qr, 13);
-            if (num3 < 0)
+            int value = ReadQrBits(hBarcode, qr, 13);
+            if (value < 0)
             {
                 return -1;
             }
-            if (num8 + 4 >= *(int*)((byte*)qr + 8524))
+            if (length + 4 >= *(int*)((byte*)qr + 8524))
             {
                 return -1;
             }
-            int num4 = num3 / 192;
-            int num5 = num3 % 192;
-            int num6 = num4 * 256 + num5;
-            if (num6 >= 7936)
+            int high = value / 192;
+            int low = value % 192;
+            int shiftJis = high * 256 + low;
+            if (shiftJis >= 7936)
             {
-                num6 += 49472;
+                shiftJis += 49472;
             }
             else
             {
-                num6 += 33088;
+                shiftJis += 33088;
             }
-            int num7 = (int)convertShiftJISUnicode(num6);
-            _st_encode_add_utf8((byte*)((byte*)qr + 328), num7);
-            num8 = (int)strlen((sbyte*)((byte*)qr + 328));
+            int codePoint = (int)convertShiftJISUnicode(shiftJis);
+            _st_encode_add_utf8((byte*)((byte*)qr + 328), codePoint);
+            length = (int)strlen((sbyte*)((byte*)qr + 328));
         }
-        *(int*)((byte*)qr + 8520) = num8;
+        *(int*)((byte*)qr + 8520) = length;
         return 0;
     }
 
     internal static unsafe int ReadEciIndicator(void* hBarcode, tabqrCode* qr)
     {
-        int num = ReadQrBits(hBarcode, qr, 8);
-        int num5;
-        if ((num & 0x80) != 0)
+        int first = ReadQrBits(hBarcode, qr, 8);
+        int eci;
+        if ((first & 0x80) != 0)
         {
-            int num2 = ReadQrBits(hBarcode, qr, 8);
-            if ((num & 0x40) != 0)
+            int second = ReadQrBits(hBarcode, qr, 8);
+            if ((first & 0x40) != 0)
             {
-                int num3 = ReadQrBits(hBarcode, qr, 8);
-                int num4 = num & 0x3F;
-                num5 = (num4 << 16) + (num2 << 8) + num3;
+                int third = ReadQrBits(hBarcode, qr, 8);
+                int high = first & 0x3F;
+                eci = (high << 16) + (second << 8) + third;
             }
             else
             {
-                num &= 0x3F;
-                num5 = (num << 8) + num2;
+                first &= 0x3F;
+                eci = (first << 8) + second;
             }
         }
         else
         {
-            num5 = num;
+            eci = first;
         }
-        *(int*)((byte*)qr + 8724) = num5;
-        num5 = 0;
-        return num5;
+        *(int*)((byte*)qr + 8724) = eci;
+        return 0;
     }
 
     internal static unsafe int DecodeSegments(void* hBarcode, tabqrCode* qr)
