@@ -329,71 +329,71 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int ComputeTopWidthPattern(int* width, int alt)
     {
-        int num;
-        int num2 = 0;
-        int num4 = 0;
-        int num8 = 0;
-        int num10 = 0;
-        int num3 = 0;
-        int num7 = -1;
-        for (num = 0; num < 9; num++)
+        int i;
+        int widest = 0;
+        int second = 0;
+        int third = 0;
+        int fourth = 0;
+        int mask = 0;
+        int widestWidth = -1;
+        for (i = 0; i < 9; i++)
         {
-            if (width[num] > num7)
+            if (width[i] > widestWidth)
             {
-                num7 = width[num];
-                num2 = num;
+                widestWidth = width[i];
+                widest = i;
             }
         }
-        int num6 = -1;
-        for (num = 0; num < 9; num++)
+        int secondWidth = -1;
+        for (i = 0; i < 9; i++)
         {
-            if (num != num2 && width[num] > num6)
+            if (i != widest && width[i] > secondWidth)
             {
-                num6 = width[num];
-                num4 = num;
+                secondWidth = width[i];
+                second = i;
             }
         }
-        int num5 = -1;
-        for (num = 0; num < 9; num++)
+        int thirdWidth = -1;
+        for (i = 0; i < 9; i++)
         {
-            if (num != num2 && (num != num4 && width[num] > num5))
+            if (i != widest && (i != second && width[i] > thirdWidth))
             {
-                num5 = width[num];
-                num8 = num;
+                thirdWidth = width[i];
+                third = i;
             }
         }
-        int num9 = -1;
-        for (num = 0; num < 9; num++)
+        int fourthWidth = -1;
+        for (i = 0; i < 9; i++)
         {
-            if (num != num2 && num != num4 && num != num8 && width[num] > num9)
+            if (i != widest && i != second && i != third && width[i] > fourthWidth)
             {
-                num9 = width[num];
-                num10 = num;
+                fourthWidth = width[i];
+                fourth = i;
             }
         }
         if (alt != 0)
         {
-            for (num = 0; num < 9; num++)
+            for (i = 0; i < 9; i++)
             {
-                num3 = num3 << 1;
-                if ((num == num2) || (num == num4) || (num == num10))
+                mask = mask << 1;
+                if ((i == widest) || (i == second) || (i == fourth))
                 {
-                    num3 += 1;
+                    mask += 1;
                 }
             }
         }
         else
         {
-            for (num = 0; num < 9; num++)
+            for (i = 0; i < 9; i++)
             {
-                num3 = num3 << 1;
-                if ((num == num2) || (num == num4) || (num == num8))
+                mask = mask << 1;
+                if ((i == widest) || (i == second) || (i == third))
                 {
-                    num3 += 1;
+                    mask += 1;
                 }
             }
         }
-        return num3;
+        return mask;
     }
     internal static unsafe void ScanBarRowEdges(void* hBarcode, uint iPos, ushort* runs, int row, int target_width, int tolerance, int nModules, int* width, int* count, int max_run, int* topLine, int* bottomLine)
     {
@@ -633,20 +633,20 @@ internal partial class Module1
     }
     internal static unsafe void DecodeBase40Pair(void* hBarcode, tagDataMatrixBarcode* dmbar, byte* data, int* c)
     {
-        int num;
-        int num2;
-        int num3 = data[0];
-        num = data[1];
+        int low;
+        int v;
+        int high = data[0];
+        low = data[1];
         // The pair forms v = data[0]·256 + data[1], and v - 1 is split as c[0]·1600 + c[1]·40 +
         // c[2]. Example: bytes 0x01, 0x02 give 258, and 257 = 0·1600 + 6·40 + 17, so c = {0, 6,
         // 17}.
-        num2 = (num3 * 0x100) + num;
-        c[2] = (num2 - 1) % 40;
-        num2 = num2 - (c[2] + 1);
-        num2 = num2 / 40;
-        c[1] = num2 % 40;
-        num2 = num2 - c[1];
-        c[0] = num2 / 40;
+        v = (high * 0x100) + low;
+        c[2] = (v - 1) % 40;
+        v = v - (c[2] + 1);
+        v = v / 40;
+        c[1] = v % 40;
+        v = v - c[1];
+        c[0] = v / 40;
     }
     internal static unsafe void UnpackFourSixBitValues(void* hBarcode, tagDataMatrixBarcode* dmbar, byte* data, int* c)
     {
@@ -659,40 +659,40 @@ internal partial class Module1
     }
     internal static unsafe int IsNearbyEdgeMatch(void* hBarcode, tagDataMatrixBarcode* dmbar, int iRow, int iPos, int len)
     {
-        bool flag2;
-        bool flag3;
-        // Rows are probed at offsets num4-4 to num4-1 on both sides, with num4 equal to len capped
+        bool above;
+        bool below;
+        // Rows are probed at offsets span-4 to span-1 on both sides, with span equal to len capped
         // to 4..14; len 10 probes offsets 6..9. The result is 1 only when exactly one side finds a
         // hit.
-        int num4 = 14;
+        int span = 14;
         if (len < 14)
         {
-            num4 = len;
-            if (num4 < 4)
+            span = len;
+            if (span < 4)
             {
-                num4 = 4;
+                span = 4;
             }
         }
-        flag2 = false;
-        flag3 = false;
+        above = false;
+        below = false;
         // Hits on both sides end the scan with 0. When len is below 5 the window includes offset
         // 0, which probes iRow itself from both sides, so a hit there sets both flags.
-        for (int num5 = num4 - 4; num5 < num4; num5++)
+        for (int offset = span - 4; offset < span; offset++)
         {
-            if (!flag2 && IsDarkPixel(hBarcode, dmbar, iPos, iRow - num5) != 0)
+            if (!above && IsDarkPixel(hBarcode, dmbar, iPos, iRow - offset) != 0)
             {
-                flag2 = true;
+                above = true;
             }
-            if (!flag3 && IsDarkPixel(hBarcode, dmbar, iPos, iRow + num5) != 0)
+            if (!below && IsDarkPixel(hBarcode, dmbar, iPos, iRow + offset) != 0)
             {
-                flag3 = true;
+                below = true;
             }
-            if (flag3 && flag2)
+            if (below && above)
             {
                 return 0;
             }
         }
-        if (flag3 || flag2)
+        if (below || above)
         {
             return 1;
         }
@@ -762,7 +762,7 @@ internal partial class Module1
     }
     internal static unsafe int GaloisMultiply(tagDMEC* dmec, int p1, int p2)
     {
-        int num;
+        int exponent;
         // Zero has no logarithm. The table build leaves log[0] at 0, the same as log[1], so zero
         // operands must be handled before the lookup.
         if (p1 == 0)
@@ -777,17 +777,16 @@ internal partial class Module1
         int* log = (int*)((byte*)dmec + DmecLogOffset);
         // Log sums reach at most 254 + 254 = 508, and one subtraction of 255 brings them to
         // 0..253. Example: logs 200 and 100 give 300 - 255 = 45.
-        num = log[p1] + log[p2];
-        if (num > 0xfe)
+        exponent = log[p1] + log[p2];
+        if (exponent > 0xfe)
         {
-            num = num - 0xff;
+            exponent = exponent - 0xff;
         }
-        num = alog[num];
-        return num;
+        return alog[exponent];
     }
     internal static unsafe int GaloisDivide(tagDMEC* dmec, int p1, int p2)
     {
-        int num;
+        int exponent;
         // Dividing by zero gives 0 rather than failing.
         if (p2 == 0)
         {
@@ -800,46 +799,45 @@ internal partial class Module1
         int* alog = (int*)dmec;
         int* log = (int*)((byte*)dmec + DmecLogOffset);
         // Log differences lie in -254..254, and adding 255 to a negative one brings it to 1..254.
-        num = log[p1] - log[p2];
-        if (num < 0)
+        exponent = log[p1] - log[p2];
+        if (exponent < 0)
         {
-            num = num + 0xff;
+            exponent = exponent + 0xff;
         }
-        if (num > 0xfe)
+        if (exponent > 0xfe)
         {
-            num = num - 0xff;
+            exponent = exponent - 0xff;
         }
-        num = alog[num];
-        return num;
+        return alog[exponent];
     }
     internal static unsafe void BuildGaloisTables(tagDMEC* dmec, int GEN)
     {
-        int num;
+        int i;
         int* alog = (int*)dmec;
         int* log = (int*)((byte*)dmec + DmecLogOffset);
-        for (num = 0; num < 0x100L; num++)
+        for (i = 0; i < 0x100L; i++)
         {
-            log[num] = 0;
+            log[i] = 0;
         }
-        int num3 = 1;
-        for (num = 0; num < 0xff; num++)
+        int value = 1;
+        for (i = 0; i < 0xff; i++)
         {
-            alog[num] = num3;
-            log[num3] = num;
+            alog[i] = value;
+            log[value] = i;
             // GEN holds the low 8 bits of the field polynomial, and adding 0x100 makes the XOR
             // clear bit 8. With GEN 0x2D, step 8 turns 256 into 256 ^ 0x12D = 0x2D, so alog[8] =
             // 45. GEN must make doubling cycle through all 255 nonzero values, or alog repeats and
             // log entries are overwritten.
-            num3 = num3 << 1;
-            if (num3 > 0xff)
+            value = value << 1;
+            if (value > 0xff)
             {
-                num3 = num3 ^ (GEN + 0x100);
+                value = value ^ (GEN + 0x100);
             }
         }
     }
     internal static unsafe void ComputeErrorCorrection(tagDMEC* dmec, byte* sym, int size, int rssize, int isize, int v)
     {
-        int num2;
+        int reduced;
         int* alog = (int*)dmec;
         int* log = (int*)((byte*)dmec + DmecLogOffset);
         int* terms = (int*)((byte*)dmec + DmecTermOffset);
@@ -850,70 +848,70 @@ internal partial class Module1
         // since logs run 0..254.
         for (int i = 0; i < size; i++)
         {
-            int num3;
+            int logValue;
             if (sym[v + (i * isize)] == 0)
             {
-                num3 = 0xff;
+                logValue = 0xff;
             }
             else
             {
-                num3 = log[sym[v + (i * isize)]];
+                logValue = log[sym[v + (i * isize)]];
             }
-            int num7 = num3;
-            if (num7 != 0xff)
+            int term = logValue;
+            if (term != 0xff)
             {
                 // One subtraction of 255 keeps the exponent in 0..254 only while size is at most
                 // 255.
-                num7 = num7 + (size - i);
-                if (num7 > 0xfe)
+                term = term + (size - i);
+                if (term > 0xfe)
                 {
-                    num2 = num7 - 0xff;
+                    reduced = term - 0xff;
                 }
                 else
                 {
-                    num2 = num7;
+                    reduced = term;
                 }
-                num7 = num2;
+                term = reduced;
             }
-            terms[i] = num7;
+            terms[i] = term;
         }
         // Each pass XORs the current terms, then multiplies each term by α^(size-j) in the log
         // domain. So sums[k] is Σ sym_i·α^((k+1)(size-i)): the symbols evaluated as a polynomial
         // at α^(k+1), for k from 0 to 2*rssize-1.
-        for (int num5 = 0; num5 < (rssize * 2); num5++)
+        for (int sum = 0; sum < (rssize * 2); sum++)
         {
-            sums[num5] = 0;
+            sums[sum] = 0;
             for (int j = 0; j < size; j++)
             {
                 if (terms[j] != 0xff)
                 {
-                    sums[num5] = sums[num5] ^ alog[terms[j]];
-                    num2 = terms[j] + (size - j);
-                    int num6;
-                    if (num2 > 0xfe)
+                    sums[sum] = sums[sum] ^ alog[terms[j]];
+                    reduced = terms[j] + (size - j);
+                    int next;
+                    if (reduced > 0xfe)
                     {
-                        num6 = num2 - 0xff;
+                        next = reduced - 0xff;
                     }
                     else
                     {
-                        num6 = num2;
+                        next = reduced;
                     }
-                    terms[j] = num6;
+                    terms[j] = next;
                 }
             }
         }
-        int num4 = 0;
+        int first = 0;
         // Copies the sums into rssize rows with a 37-int stride. Row r holds sums[r] to
         // sums[r+rssize], so each row is shifted by one sum from the row before. Columns run
         // 0..rssize, so rssize must stay at most 36 or a row spills into the next. The last row
         // reads sums[2*rssize-1], the final sum computed.
-        for (int num5 = 0; num5 < (rssize * 37); num5 += 37)
+        for (int row = 0; row < (rssize * 37); row += 37)
         {
             for (int k = 0; k <= rssize; k++)
             {
-                prods[num5 + k] = sums[num4 + k];
+                prods[row + k] = sums[first + k];
             }
-            num4 = num4 + 1;
+            first = first + 1;
         }
     }
 }
