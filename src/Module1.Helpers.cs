@@ -138,18 +138,18 @@ partial class Module1
     /// </summary>
     internal static unsafe int STGetBarCodeQualityScore(void* hBarcode, int nBarCode)
     {
-        int num = Module1.STGetBarCodeQualityPcnt(hBarcode, nBarCode);
-        num += 20;
-        num /= 20;
-        if (num < 1)
+        int score = Module1.STGetBarCodeQualityPcnt(hBarcode, nBarCode);
+        score += 20;
+        score /= 20;
+        if (score < 1)
         {
-            num = 1;
+            score = 1;
         }
-        if (num > 5)
+        if (score > 5)
         {
-            num = 5;
+            score = 5;
         }
-        return num;
+        return score;
     }
 
     /// <summary>
@@ -350,16 +350,16 @@ partial class Module1
     /// </summary>
     internal static int UnscrambleCodeword(int val, int pos)
     {
-        int num = pos * 149 % 255 + 1;
-        int num2 = val - num;
+        int offset = pos * 149 % 255 + 1;
+        int value = val - offset;
         int result;
-        if (num2 >= 0)
+        if (value >= 0)
         {
-            result = num2;
+            result = value;
         }
         else
         {
-            result = num2 + 256;
+            result = value + 256;
         }
         return result;
     }
@@ -499,37 +499,36 @@ partial class Module1
     /// </summary>
     internal static int Binomial(int n, int r)
     {
-        int num;
-        int num2;
+        int smaller;
+        int larger;
         if (n - r > r)
         {
-            num = r;
-            num2 = n - r;
+            smaller = r;
+            larger = n - r;
         }
         else
         {
-            num = n - r;
-            num2 = r;
+            smaller = n - r;
+            larger = r;
         }
-        int num3 = 1;
-        int num4 = 1;
+        int value = 1;
+        int divisor = 1;
         int i;
-        for (i = n; i > num2; i--)
+        for (i = n; i > larger; i--)
         {
-            num3 *= i;
-            if (num4 <= num)
+            value *= i;
+            if (divisor <= smaller)
             {
-                num3 /= num4;
-                num4++;
+                value /= divisor;
+                divisor++;
             }
         }
-        while (num4 <= num)
+        while (divisor <= smaller)
         {
-            num3 /= num4;
-            num4++;
+            value /= divisor;
+            divisor++;
         }
-        int result = num3;
-        return result;
+        return value;
     }
 
     /// <summary>

@@ -146,24 +146,24 @@ partial class Module1
 
     internal static unsafe int GetReservedModuleFlag(void* hBarcode, tabqrCode* qr, int x, int y)
     {
-        int num;
+        int flag;
         if (x < 9 && y < 9)
         {
-            num = -1;
+            flag = -1;
         }
         else if (x >= *(int*)((byte*)qr + 276) - 8 && y < 9)
         {
-            num = -1;
+            flag = -1;
         }
         else if (x < 9 && y >= *(int*)((byte*)qr + 276) - 8)
         {
-            num = -1;
+            flag = -1;
         }
         else
         {
-            num = 0;
+            flag = 0;
         }
-        return num;
+        return flag;
     }
 
     internal static int ToAlphanumericChar(int v)
@@ -575,46 +575,46 @@ partial class Module1
         *(int*)((byte*)qr + 8524) = 4086;
         for (; ; )
         {
-            int num = ReadQrBits(hBarcode, qr, 4);
-            if (num <= 0)
+            int mode = ReadQrBits(hBarcode, qr, 4);
+            if (mode <= 0)
             {
                 break;
             }
-            if (num == 4)
+            if (mode == 4)
             {
                 if (DecodeByteSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
-            else if (num == 1)
+            else if (mode == 1)
             {
                 if (ReadNumericSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
-            else if (num == 2)
+            else if (mode == 2)
             {
                 if (ReadAlphanumericSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
-            else if (num == 3)
+            else if (mode == 3)
             {
                 *(int*)((byte*)qr + 8696) = ReadQrBits(hBarcode, qr, 4);
                 *(int*)((byte*)qr + 8692) = ReadQrBits(hBarcode, qr, 4) + 1;
                 *(int*)((byte*)qr + 8700) = ReadQrBits(hBarcode, qr, 8);
             }
-            else if (num == 8)
+            else if (mode == 8)
             {
                 if (ReadKanjiSegment(hBarcode, qr) < 0)
                 {
                     return -1;
                 }
             }
-            else if (num == 7)
+            else if (mode == 7)
             {
                 if (ReadEciIndicator(hBarcode, qr) < 0)
                 {
@@ -623,7 +623,7 @@ partial class Module1
             }
             else
             {
-                if (num != 5)
+                if (mode != 5)
                     break;
             }
         }
@@ -704,15 +704,15 @@ partial class Module1
 
     internal static unsafe void ResetQrFields(void* hBarcode, tabqrCode* qr)
     {
-        *(int*)((byte*)qr + 288) = 0;
+        *(int*)((byte*)qr + QrData) = 0;
         *(int*)((byte*)qr + 292) = 0;
         *(int*)((byte*)qr + 296) = 0;
         *(int*)((byte*)qr + 300) = 0;
         *(int*)((byte*)qr + 8528) = 0;
-        *(int*)((byte*)qr + 8716) = 0;
+        *(int*)((byte*)qr + QrDataLength) = 0;
         *(int*)((byte*)qr + 8724) = 0;
         *(int*)((byte*)qr + 8728) = 6;
-        *(sbyte*)((byte*)qr + 304) = 0;
+        *(sbyte*)((byte*)qr + QrInverted) = 0;
         *(sbyte*)((byte*)qr + 8732) = 0;
         *(sbyte*)((byte*)qr + 8733) = 0;
         *(int*)((byte*)qr + 8736) = 100;
@@ -720,9 +720,9 @@ partial class Module1
 
     internal static unsafe void FreeQrBuffers(void* hBarcode, tabqrCode* qr)
     {
-        if (*(int*)((byte*)qr + 288) != 0)
+        if (*(int*)((byte*)qr + QrData) != 0)
         {
-            free((void*)*(int*)((byte*)qr + 288));
+            free((void*)*(int*)((byte*)qr + QrData));
         }
         if (*(int*)((byte*)qr + 292) != 0)
         {
@@ -771,51 +771,50 @@ partial class Module1
 
     internal static unsafe int init_qrcode(void* hBarcode)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        *(int*)((byte*)ptr + 3388) = 0;
-        *(int*)((byte*)ptr + 3392) = 0;
-        *(int*)((byte*)ptr + 3396) = 0;
-        int num = 0;
-        return num;
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        *(int*)((byte*)pState + 3388) = 0;
+        *(int*)((byte*)pState + 3392) = 0;
+        *(int*)((byte*)pState + 3396) = 0;
+        return 0;
     }
 
     internal static unsafe void AppendQrCopy(void* hBarcode, tabqrCode* qr)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
-        tabqrCode* ptr2 = (tabqrCode*)malloc(8748u);
-        if (ptr2 != null)
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
+        tabqrCode* copy = (tabqrCode*)malloc(8748u);
+        if (copy != null)
         {
-            memcpy((void*)ptr2, (void*)qr, 8748u);
-            *(int*)((byte*)ptr2 + 8708) = 0;
-            *(int*)((byte*)ptr2 + 8704) = 0;
-            if (*(int*)((byte*)ptr + 3396) == 0)
+            memcpy((void*)copy, (void*)qr, 8748u);
+            *(int*)((byte*)copy + 8708) = 0;
+            *(int*)((byte*)copy + 8704) = 0;
+            if (*(int*)((byte*)pState + 3396) == 0)
             {
-                *(int*)((byte*)ptr + 3396) = (int)ptr2;
+                *(int*)((byte*)pState + 3396) = (int)copy;
                 return;
             }
-            tabqrCode* ptr3 = (tabqrCode*)*(int*)((byte*)ptr + 3396);
-            while (*(int*)((byte*)ptr3 + 8708) != 0)
+            tabqrCode* last = (tabqrCode*)*(int*)((byte*)pState + 3396);
+            while (*(int*)((byte*)last + 8708) != 0)
             {
-                ptr3 = (tabqrCode*)*(int*)((byte*)ptr3 + 8708);
+                last = (tabqrCode*)*(int*)((byte*)last + 8708);
             }
-            *(int*)((byte*)ptr3 + 8708) = (int)ptr2;
+            *(int*)((byte*)last + 8708) = (int)copy;
         }
     }
 
     internal static unsafe void FreeQrList(void* hBarcode)
     {
-        tagST_BARCODE_STATE* ptr = (tagST_BARCODE_STATE*)hBarcode;
+        tagST_BARCODE_STATE* pState = (tagST_BARCODE_STATE*)hBarcode;
         while (EmitNextQrGroup(hBarcode) != 0)
         {
         }
-        tabqrCode* ptr2 = (tabqrCode*)*(int*)((byte*)ptr + 3396);
-        while (ptr2 != null)
+        tabqrCode* node = (tabqrCode*)*(int*)((byte*)pState + 3396);
+        while (node != null)
         {
-            tabqrCode* ptr3 = ptr2;
-            ptr2 = (tabqrCode*)*(int*)((byte*)ptr2 + 8708);
-            free((void*)ptr3);
+            tabqrCode* current = node;
+            node = (tabqrCode*)*(int*)((byte*)node + 8708);
+            free((void*)current);
         }
-        *(int*)((byte*)ptr + 3396) = 0;
+        *(int*)((byte*)pState + 3396) = 0;
     }
 
     internal static unsafe int IsSimpleBarcodeState(void* hBarcode)

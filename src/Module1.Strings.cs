@@ -3,12 +3,12 @@ internal partial class Module1
     internal static unsafe int _st_reverse_string(sbyte* input)
     {
         int i;
-        var num = (int)strlen(input);
-        for ( i = 0; i < num / 2; i += 1 )
+        var length = (int)strlen(input);
+        for ( i = 0; i < length / 2; i += 1 )
         {
-            var num2 = *(sbyte*)((ulong)input + (ulong)((long)i));
-            *(sbyte*)((ulong)input + (ulong)((long)i)) = *(sbyte*)((ulong)input + (ulong)((long)(num - i - 1)));
-            *(sbyte*)((ulong)input + (ulong)((long)(num - i - 1))) = num2;
+            var ch = input[i];
+            input[i] = input[length - i - 1];
+            input[length - i - 1] = ch;
         }
 
         return 0;
@@ -142,56 +142,56 @@ internal partial class Module1
 
     internal static unsafe void _st_trim(sbyte* val)
     {
-        var num = (int)strlen(val);
+        var length = (int)strlen(val);
         int i;
-        for ( i = 0; i < num; i++ )
+        for ( i = 0; i < length; i++ )
         {
-            if ( isspace((int)(*(sbyte*)((ulong)val + (ulong)((long)i)))) == 0 )
+            if ( isspace(val[i]) == 0 )
             {
                 break;
             }
         }
 
-        var num2 = i;
-        for ( i = num - 1; i >= 0; i-- )
+        var start = i;
+        for ( i = length - 1; i >= 0; i-- )
         {
-            if ( isspace((int)(*(sbyte*)((ulong)val + (ulong)((long)i)))) == 0 )
+            if ( isspace(val[i]) == 0 )
             {
                 break;
             }
         }
 
-        var num3 = i;
-        for ( i = num2; i <= num3; i++ )
+        var end = i;
+        for ( i = start; i <= end; i++ )
         {
-            *(sbyte*)((ulong)val + (ulong)((long)(i - num2))) = *(sbyte*)((ulong)val + (ulong)((long)i));
+            val[i - start] = val[i];
         }
 
-        *(sbyte*)((ulong)val + (ulong)((long)(i - num2))) = 0;
+        val[i - start] = 0;
     }
 
     internal static unsafe int _st_push_properties(void* hBarcode)
     {
-        var ptr = (tagST_BARCODE_STATE*)hBarcode;
-        var ptr2 = ptr->ps_head;
-        while ( ptr2->next != null )
+        var pState = (tagST_BARCODE_STATE*)hBarcode;
+        var last = pState->ps_head;
+        while ( last->next != null )
         {
-            ptr2 = ptr2->next;
+            last = last->next;
         }
 
-        ptr2->next = (tagST_PROPERTIES*)malloc(480u);
+        last->next = (tagST_PROPERTIES*)malloc(PropertiesSize);
         int result;
-        if ( ptr2->next == null )
+        if ( last->next == null )
         {
             result = -1;
         }
         else
         {
-            var ptr3 = ptr2->next;
-            memcpy(ptr3, ptr2, 480u);
-            ptr3->next = null;
-            ptr3->prev = ptr2;
-            ptr->ps_head = ptr3;
+            var copy = last->next;
+            memcpy(copy, last, PropertiesSize);
+            copy->next = null;
+            copy->prev = last;
+            pState->ps_head = copy;
             result = 0;
         }
 
@@ -316,24 +316,24 @@ internal partial class Module1
 
     internal static unsafe int _st_runs_match_second(ushort* runs)
     {
-        var num = 3;
-        var num2 = (int)((ushort)(*(ushort*)((ulong)runs + 2uL) * 3));
-        num2 = (ushort)(num2 / 10);
-        if ( num2 < num )
+        var minTolerance = 3;
+        var tolerance = (int)((ushort)(runs[1] * 3));
+        tolerance = (ushort)(tolerance / 10);
+        if ( tolerance < minTolerance )
         {
-            num2 = (ushort)num;
+            tolerance = (ushort)minTolerance;
         }
 
         int i;
         for ( i = 2; i < 6; i++ )
         {
-            if ( (int)abs((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *(ushort*)((ulong)runs + 2uL)) > num2 )
+            if ( (int)abs((int)(runs[i]) - runs[1]) > tolerance )
             {
                 return 0;
             }
         }
 
-        if ( (int)(*runs) < (int)(*(ushort*)((ulong)runs + 2uL)) + (int)(*(ushort*)((ulong)runs + 4uL)) )
+        if ( (int)(*runs) < (int)(runs[1]) + (int)(runs[2]) )
         {
             return 0;
         }
