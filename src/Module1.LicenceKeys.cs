@@ -81,9 +81,9 @@ internal partial class Module1
 		{
 			if (ptr[i] > ptr[start])
 			{
-				short num = (short)ptr[start];
+				short swap = (short)ptr[start];
 				ptr[start] = ptr[i];
-				ptr[i] = (ushort)num;
+				ptr[i] = (ushort)swap;
 			}
 		}
 	}
@@ -94,15 +94,15 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void _st_encode_add_big5(byte* ptr, uint v)
 	{
-		int num = (int)strlen((sbyte*)ptr);
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 24) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 16) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 8) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)(v & 255U);
-		num++;
+		int length = (int)strlen((sbyte*)ptr);
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 24) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 16) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 8) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)(v & 255U);
+		length++;
 	}
 
 	/// <summary>
@@ -237,15 +237,15 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void _st_encode_add_gbk(byte* ptr, uint v)
 	{
-		int num = (int)strlen((sbyte*)ptr);
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 24) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 16) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)((v >> 8) & 255U);
-		num++;
-		*(sbyte*)(ptr + num) = (sbyte)(v & 255U);
-		num++;
+		int length = (int)strlen((sbyte*)ptr);
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 24) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 16) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)((v >> 8) & 255U);
+		length++;
+		*(sbyte*)(ptr + length) = (sbyte)(v & 255U);
+		length++;
 	}
 
 	internal static unsafe void FinishBarcodeLevel(void* hBarcode, int level)

@@ -397,41 +397,41 @@ internal partial class Module1
 
     internal static unsafe void _st_encode_add_utf8(byte* ptr, int v)
     {
-        var num = (int)strlen((sbyte*)ptr);
+        var length = (int)strlen((sbyte*)ptr);
         if ( v > 0 && v < 128 )
         {
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)v;
-            num++;
+            *(sbyte*)(ptr + length) = (sbyte)v;
+            length++;
         }
         else if ( v < 2048 )
         {
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 | 192);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
-            num++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 6 | 192);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v & 63 | 128);
+            length++;
         }
         else if ( v < 65536 )
         {
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 12 | 224);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 & 63 | 128);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
-            num++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 12 | 224);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 6 & 63 | 128);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v & 63 | 128);
+            length++;
         }
         else if ( v < 2097152 )
         {
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 18 | 240);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 12 & 63 | 128);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v >> 6 & 63 | 128);
-            num++;
-            *(sbyte*)((ulong)ptr + (ulong)((long)num)) = (sbyte)(v & 63 | 128);
-            num++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 18 | 240);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 12 & 63 | 128);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v >> 6 & 63 | 128);
+            length++;
+            *(sbyte*)(ptr + length) = (sbyte)(v & 63 | 128);
+            length++;
         }
 
-        *(sbyte*)((ulong)ptr + (ulong)((long)num)) = 0;
+        *(sbyte*)(ptr + length) = 0;
     }
 
     internal static unsafe void _st_encode_add_str_utf8(byte* ptr, sbyte* str)

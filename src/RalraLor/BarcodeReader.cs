@@ -25,7 +25,7 @@ namespace RalraLor
 
     ///<summary>PDF file access handle
     ///</summary>
-    private _iobuf* dfp;
+    private _iobuf* pdfFile;
     ///<summary>Tif Split Index
     ///</summary>
     private int tifSplitIndex;
@@ -613,9 +613,9 @@ namespace RalraLor
     private ushort stPaletteSize(sbyte* lpbi)
     {
       if ((*(uint*)lpbi) == 40)
-        return (ushort)((stDIBNumColors(lpbi) * (1 * 4)));
+        return (ushort)(stDIBNumColors(lpbi) * 4);
 
-      return (ushort)((stDIBNumColors(lpbi) * (1 * 3)));
+      return (ushort)(stDIBNumColors(lpbi) * 3);
     }
 
     /// <summary>
