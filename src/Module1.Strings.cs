@@ -18,36 +18,36 @@ internal partial class Module1
     {
         while ( *input1 == 48 )
         {
-            input1 = (sbyte*)((ulong)input1 + 1uL);
+            input1++;
         }
 
         while ( *input2 == 48 )
         {
-            input2 = (sbyte*)((ulong)input2 + 1uL);
+            input2++;
         }
 
-        var num = (int)strlen(input1);
-        var num2 = (int)strlen(input2);
+        var length1 = (int)strlen(input1);
+        var length2 = (int)strlen(input2);
         int result;
-        if ( num > num2 )
+        if ( length1 > length2 )
         {
             result = 1;
         }
-        else if ( num2 > num )
+        else if ( length2 > length1 )
         {
             result = -1;
         }
         else
         {
             int i;
-            for ( i = 0; i < num; i++ )
+            for ( i = 0; i < length1; i++ )
             {
-                if ( (int)(*(sbyte*)((ulong)input1 + (ulong)((long)i))) > (int)(*(sbyte*)((ulong)input2 + (ulong)((long)i))) )
+                if ( input1[i] > input2[i] )
                 {
                     return 1;
                 }
 
-                if ( (int)(*(sbyte*)((ulong)input1 + (ulong)((long)i))) < (int)(*(sbyte*)((ulong)input2 + (ulong)((long)i))) )
+                if ( input1[i] < input2[i] )
                 {
                     return -1;
                 }
@@ -62,19 +62,19 @@ internal partial class Module1
     internal static unsafe int _st_math_div(sbyte* input, sbyte* output, int d)
     {
         *output = 0;
-        var num = 0;
+        var remainder = 0;
         int i;
         for ( i = 0; i < (int)strlen(input); )
         {
-            var num2 = 0;
-            while ( num < d )
+            var digits = 0;
+            while ( remainder < d )
             {
-                num *= 10;
-                num += ((int)(*(sbyte*)((ulong)input + (ulong)((long)i))) - 48);
+                remainder *= 10;
+                remainder += (input[i] - 48);
                 i++;
-                var num3 = num2;
-                num2++;
-                if ( num3 > 0 && strlen(output) != 0uL )
+                var previous = digits;
+                digits++;
+                if ( previous > 0 && strlen(output) != 0uL )
                 {
                     _st_math_strcat(output, 0);
                 }
@@ -85,22 +85,22 @@ internal partial class Module1
                 }
             }
 
-            var value = num / d;
-            num -= value * d;
+            var value = remainder / d;
+            remainder -= value * d;
             _st_math_strcat(output, value);
         }
 
-        return num;
+        return remainder;
     }
 
     internal static unsafe void load_row(tagBITMAP* pBitmap, int row, byte* buffer)
     {
         var width = pBitmap->bmWidth;
         var bitsPerPixel = pBitmap->bmBitsPixel;
-        var num = pBitmap->bmWidthBytes;
-        var num2 = 0;
+        var widthBytes = pBitmap->bmWidthBytes;
+        var pos = 0;
         var ptr = (byte*)pBitmap->bmBits;
-        ptr += row * num;
+        ptr += row * widthBytes;
         if ( bitsPerPixel == 8 )
         {
             memcpy(buffer, ptr, (uint)width);
@@ -109,22 +109,22 @@ internal partial class Module1
 
         var b = 128;
         int i;
-        for ( i = 0; i < num; i++ )
+        for ( i = 0; i < widthBytes; i++ )
         {
             while ( b != 0 )
             {
-                int num3;
-                if ( ((int)(*(byte*)((ulong)ptr + (ulong)((long)i))) & b) != 0 )
+                int bit;
+                if ( (ptr[i] & b) != 0 )
                 {
-                    num3 = 1;
+                    bit = 1;
                 }
                 else
                 {
-                    num3 = 0;
+                    bit = 0;
                 }
 
-                *(sbyte*)((ulong)buffer + (ulong)((long)num2)) = (sbyte)num3;
-                num2++;
+                buffer[pos] = (byte)bit;
+                pos++;
                 b >>= 1;
             }
 
@@ -200,18 +200,18 @@ internal partial class Module1
 
     internal static unsafe int _st_get_directory(sbyte* input, sbyte* output, int len)
     {
-        var num = -1;
+        var lastSeparator = -1;
         int i;
         for ( i = 0; i < (int)strlen(input); i++ )
         {
-            if ( *(sbyte*)((ulong)input + (ulong)((long)i)) == 47 || *(sbyte*)((ulong)input + (ulong)((long)i)) == 92 )
+            if ( input[i] == 47 || input[i] == 92 )
             {
-                num = i;
+                lastSeparator = i;
             }
         }
 
         int result;
-        if ( num < 0 )
+        if ( lastSeparator < 0 )
         {
             if ( _getcwd(output, len) != null )
             {
@@ -222,14 +222,14 @@ internal partial class Module1
                 result = -1;
             }
         }
-        else if ( (long)len <= (long)num )
+        else if ( (long)len <= (long)lastSeparator )
         {
             result = -1;
         }
         else
         {
-            strncpy(output, input, (uint)num);
-            *(sbyte*)((ulong)output + (ulong)((long)num)) = 0;
+            strncpy(output, input, (uint)lastSeparator);
+            output[lastSeparator] = 0;
             result = 0;
         }
 
@@ -238,41 +238,41 @@ internal partial class Module1
 
     internal static unsafe int _st_get_filename(sbyte* input, sbyte* output, int len)
     {
-        int num;
-        for ( num = (int)strlen(input) - 1; num >= 0; num-- )
+        int lastSeparator;
+        for ( lastSeparator = (int)strlen(input) - 1; lastSeparator >= 0; lastSeparator-- )
         {
-            if ( *(sbyte*)((ulong)input + (ulong)((long)num)) == 47 || *(sbyte*)((ulong)input + (ulong)((long)num)) == 92 )
+            if ( input[lastSeparator] == 47 || input[lastSeparator] == 92 )
             {
                 break;
             }
         }
 
-        var num2 = (int)strlen(input) - num - 1;
-        if ( (long)len <= (long)num2 )
+        var length = (int)strlen(input) - lastSeparator - 1;
+        if ( (long)len <= (long)length )
         {
             return -1;
         }
 
-        strncpy(output, (sbyte*)((ulong)input + (ulong)((long)(num + 1))), (uint)num2);
-        *(sbyte*)((ulong)output + (ulong)((long)num2)) = 0;
+        strncpy(output, input + lastSeparator + 1, (uint)length);
+        output[length] = 0;
         return 0;
     }
 
     internal static unsafe void _st_strip_quotes(sbyte* ptr)
     {
-        var num = (int)strlen(ptr);
+        var length = (int)strlen(ptr);
         if ( *ptr == 34 )
         {
             int i;
-            for ( i = 0; i < num - 1; i++ )
+            for ( i = 0; i < length - 1; i++ )
             {
-                *(sbyte*)((ulong)ptr + (ulong)((long)i)) = *(sbyte*)((ulong)ptr + (ulong)((long)(i + 1)));
+                ptr[i] = ptr[i + 1];
             }
 
-            *(sbyte*)((ulong)ptr + (ulong)((long)(num - 1))) = 0;
-            if ( num > 1 && (int)(*(sbyte*)((ulong)ptr + (ulong)((long)(num - 2)))) == 34 )
+            ptr[length - 1] = 0;
+            if ( length > 1 && ptr[length - 2] == 34 )
             {
-                *(sbyte*)((ulong)ptr + (ulong)((long)(num - 2))) = 0;
+                ptr[length - 2] = 0;
             }
         }
     }
@@ -294,18 +294,18 @@ internal partial class Module1
 
     internal static unsafe int _st_runs_match_first(ushort* runs)
     {
-        var num = 3;
-        var num2 = (int)((ushort)(*runs * 3));
-        num2 = (ushort)(num2 / 10);
-        if ( num2 < num )
+        var minTolerance = 3;
+        var tolerance = (int)((ushort)(*runs * 3));
+        tolerance = (ushort)(tolerance / 10);
+        if ( tolerance < minTolerance )
         {
-            num2 = (ushort)num;
+            tolerance = (ushort)minTolerance;
         }
 
         int i;
         for ( i = 1; i < 4; i++ )
         {
-            if ( (int)abs((int)(*(ushort*)((ulong)runs + (ulong)((long)(i * 2)))) - *runs) > num2 )
+            if ( (int)abs((int)(runs[i]) - *runs) > tolerance )
             {
                 return 0;
             }
@@ -436,87 +436,87 @@ internal partial class Module1
 
     internal static unsafe void _st_encode_add_str_utf8(byte* ptr, sbyte* str)
     {
-        uint num;
-        for ( num = 0u; num < strlen(str); num++ )
+        uint i;
+        for ( i = 0u; i < strlen(str); i++ )
         {
-            _st_encode_add_utf8(ptr, (int)(*(byte*)((ulong)str + (ulong)((long)((ulong)num)))));
+            _st_encode_add_utf8(ptr, *(byte*)(str + i));
         }
     }
 
     internal static unsafe int _st_decode_utf8_char(byte* ptr, int* p, int sz)
     {
-        var num = *p;
+        var pos = *p;
         int result;
-        if ( num >= sz )
+        if ( pos >= sz )
         {
             result = -1;
         }
         else
         {
-            var num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-            num++;
-            int num3;
-            if ( (num2 & 240) == 240 )
+            var octet = ptr[pos];
+            pos++;
+            int codePoint;
+            if ( (octet & 240) == 240 )
             {
-                if ( num + 2 >= sz )
+                if ( pos + 2 >= sz )
                 {
                     result = -1;
                     return result;
                 }
 
-                num3 = (num2 & 7);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
+                codePoint = (octet & 7);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
             }
-            else if ( (num2 & 224) == 224 )
+            else if ( (octet & 224) == 224 )
             {
-                if ( num + 1 >= sz )
+                if ( pos + 1 >= sz )
                 {
                     result = -1;
                     return result;
                 }
 
-                num3 = (num2 & 15);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
+                codePoint = (octet & 15);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
             }
-            else if ( (num2 & 192) == 192 )
+            else if ( (octet & 192) == 192 )
             {
-                if ( num >= sz )
+                if ( pos >= sz )
                 {
                     result = -1;
                     return result;
                 }
 
-                num3 = (num2 & 31);
-                num2 = (int)(*(byte*)((ulong)ptr + (ulong)((long)num)));
-                num++;
-                num3 <<= 6;
-                num3 |= (num2 & 63);
+                codePoint = (octet & 31);
+                octet = ptr[pos];
+                pos++;
+                codePoint <<= 6;
+                codePoint |= (octet & 63);
             }
             else
             {
-                num3 = num2;
+                codePoint = octet;
             }
 
-            *p = num;
-            result = num3;
+            *p = pos;
+            result = codePoint;
         }
 
         return result;
@@ -524,10 +524,10 @@ internal partial class Module1
 
     internal static unsafe void _st_encode_add_qp_str(sbyte* ptr, sbyte* str)
     {
-        uint num;
-        for ( num = 0u; num < strlen(str); num++ )
+        uint i;
+        for ( i = 0u; i < strlen(str); i++ )
         {
-            _st_encode_add_qp_byte(ptr, (byte)((int)(*(sbyte*)((ulong)str + (ulong)((long)((ulong)num))))));
+            _st_encode_add_qp_byte(ptr, (byte)str[i]);
         }
     }
 
