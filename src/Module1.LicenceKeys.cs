@@ -119,7 +119,7 @@ internal partial class Module1
 		{
 			for (j = i + 1; j < *(int*)barInfo; j++)
 			{
-				int num = 0;
+				int clash = 0;
 				// Two entries clash when their module order and width order disagree. When their
 				// modules are equal, they clash if the abs of their width difference is more than
 				// twice the tolerance.
@@ -127,7 +127,7 @@ internal partial class Module1
 				{
 					if (*(ushort*)((byte*)barInfo + 10668 + i * 2) > *(ushort*)((byte*)barInfo + 10668 + j * 2))
 					{
-						num = 1;
+						clash = 1;
 					}
 				}
 				else
@@ -136,19 +136,19 @@ internal partial class Module1
 					{
 						if (*(ushort*)((byte*)barInfo + 10668 + j * 2) > *(ushort*)((byte*)barInfo + 10668 + i * 2))
 						{
-							num = 1;
+							clash = 1;
 						}
 					}
 					else
 					{
-						float num2 = (float)abs(*(ushort*)((byte*)barInfo + 10668 + i * 2) - *(ushort*)((byte*)barInfo + 10668 + j * 2));
-						if ((double)num2 > (double)(*(float*)((byte*)barInfo + 10664)) * 2.0)
+						float difference = (float)abs(*(ushort*)((byte*)barInfo + 10668 + i * 2) - *(ushort*)((byte*)barInfo + 10668 + j * 2));
+						if ((double)difference > (double)(*(float*)((byte*)barInfo + 10664)) * 2.0)
 						{
-							num = 1;
+							clash = 1;
 						}
 					}
 				}
-				if (num != 0)
+				if (clash != 0)
 				{
 					// (i - j) is negative, so % 2 yields -1 or 0. An odd distance only sets the
 					// flag and keeps scanning. An even distance stops the whole check.
