@@ -64,25 +64,25 @@ partial class Module1
     /// </summary>
     internal static unsafe int DecodeUpcEanRow(void* hBarcode, ushort* runs, int iRow, uint index, float iModuleSize, uint length, int* upc_table, int* even_ch, int* odd_ch)
     {
-        int num;
+        int rc;
         if (iRow % 2 != 0)
         {
-            num = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
-            if (num < 0)
+            rc = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            if (rc < 0)
             {
-                num = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                rc = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         else
         {
-            num = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
-            if (num < 0)
+            rc = Module1.ClassifyEanDigitByEdges(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+            if (rc < 0)
             {
-                num = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
+                rc = Module1.ClassifyEanDigitByModules(hBarcode, runs, iRow, index, iModuleSize, length, upc_table, even_ch, odd_ch);
             }
         }
         int result;
-        if (num < 0)
+        if (rc < 0)
         {
             *even_ch = -1;
             *odd_ch = -1;
@@ -91,18 +91,18 @@ partial class Module1
         else
         {
             // Results 0–9 are reported as an even-parity digit. Results of 10 and above give an
-            // odd-parity digit as num % 10, for example 13 gives odd digit 3.
-            if (num < 10)
+            // odd-parity digit as rc % 10, for example 13 gives odd digit 3.
+            if (rc < 10)
             {
-                *even_ch = num;
+                *even_ch = rc;
                 *odd_ch = -1;
             }
             else
             {
                 *even_ch = -1;
-                *odd_ch = num % 10;
+                *odd_ch = rc % 10;
             }
-            result = num;
+            result = rc;
         }
         return result;
     }
@@ -251,23 +251,23 @@ partial class Module1
         }
         else
         {
-            int result2;
+            int inRange;
             if (h > l)
             {
-                result2 = ((x >= l && x <= h) ? 1 : 0);
+                inRange = ((x >= l && x <= h) ? 1 : 0);
             }
             else
             {
                 if (x > h && x < l)
                 {
-                    result2 = 0;
+                    inRange = 0;
                 }
                 else
                 {
-                    result2 = 1;
+                    inRange = 1;
                 }
             }
-            result = result2;
+            result = inRange;
         }
         return result;
     }
@@ -280,31 +280,31 @@ partial class Module1
     internal static int _st_IsPointCloseToLine(int x1, int y1, int x2, int y2, int p, int q, double minDistance)
     {
         int result;
-        int num = (x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2);
-        if (num == 0)
+        int lengthSquared = (x1 - x2) * (x1 - x2) + (y1 - y2) * (y1 - y2);
+        if (lengthSquared == 0)
         {
             result = 0;
         }
         else
         {
-            double num2 = Math.Sqrt((double)num);
-            int num3 = (x1 - p) * (x1 - p) + (y1 - q) * (y1 - q);
-            int num4 = (x2 - p) * (x2 - p) + (y2 - q) * (y2 - q);
+            double length = Math.Sqrt((double)lengthSquared);
+            int distance1Squared = (x1 - p) * (x1 - p) + (y1 - q) * (y1 - q);
+            int distance2Squared = (x2 - p) * (x2 - p) + (y2 - q) * (y2 - q);
             // This is the distance along the segment from end 1 to the foot of the perpendicular,
             // by the law of cosines.
-            double num5 = (double)(num3 - num4 + num) / (2.0 * num2);
+            double along = (double)(distance1Squared - distance2Squared + lengthSquared) / (2.0 * length);
             // The squared perpendicular distance is truncated to int before the square root.
-            int num6 = (int)((double)num3 - num5 * num5);
-            double num7 = Math.Sqrt((double)num6);
-            if (num7 > minDistance)
+            int offsetSquared = (int)((double)distance1Squared - along * along);
+            double offset = Math.Sqrt((double)offsetSquared);
+            if (offset > minDistance)
             {
                 result = 0;
             }
-            else if ((double)num3 > (double)num + (double)num6)
+            else if ((double)distance1Squared > (double)lengthSquared + (double)offsetSquared)
             {
                 result = 0;
             }
-            else if ((double)num4 > (double)num + (double)num6)
+            else if ((double)distance2Squared > (double)lengthSquared + (double)offsetSquared)
             {
                 result = 0;
             }
@@ -371,34 +371,34 @@ partial class Module1
     internal static unsafe int CheckDataMatrixRow(void* hBarcode, tagDataMatrixBarcode* dmbar, int iRow, int iPos, int len)
     {
         int result;
-        int num = 14;
+        int span = 14;
         if (len < 14)
         {
-            num = len;
-            if (num < 4)
+            span = len;
+            if (span < 4)
             {
-                num = 4;
+                span = 4;
             }
         }
-        int num2 = 0;
-        int num3 = 0;
-        for (int i = num - 4; i < num; i++)
+        int above = 0;
+        int below = 0;
+        for (int i = span - 4; i < span; i++)
         {
-            if (num2 == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow - i) != 0)
+            if (above == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow - i) != 0)
             {
-                num2 = 1;
+                above = 1;
             }
-            if (num3 == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow + i) != 0)
+            if (below == 0 && Module1.IsDarkPixel(hBarcode, dmbar, iPos, iRow + i) != 0)
             {
-                num3 = 1;
+                below = 1;
             }
-            if (num3 != 0 && num2 != 0)
+            if (below != 0 && above != 0)
             {
                 result = 0;
                 return result;
             }
         }
-        result = ((num3 != 0 || num2 != 0) ? 1 : 0);
+        result = ((below != 0 || above != 0) ? 1 : 0);
         return result;
     }
 
@@ -553,18 +553,18 @@ partial class Module1
     /// </summary>
     internal static unsafe void DecodeRssCharacters(void* hBarcode, tagRSSExpandedBarcode* pBarcode, int offset, sbyte* pc1, sbyte* pc2)
     {
-        int num = Module1.ReadBits(hBarcode, pBarcode, offset, 7);
-        int num2 = (num - 8) / 11;
-        int num3 = (num - 8) % 11;
+        int value = Module1.ReadBits(hBarcode, pBarcode, offset, 7);
+        int first = (value - 8) / 11;
+        int second = (value - 8) % 11;
         *pc2 = 0;
         *pc1 = 0;
-        if (num2 < 10)
+        if (first < 10)
         {
-            *pc1 = (sbyte)(num2 + 48);
+            *pc1 = (sbyte)(first + 48);
         }
-        if (num3 < 10)
+        if (second < 10)
         {
-            *pc2 = (sbyte)(num3 + 48);
+            *pc2 = (sbyte)(second + 48);
         }
     }
 
@@ -640,13 +640,13 @@ partial class Module1
     internal static unsafe char* ConvertUtf8ToWide(sbyte* utf8)
     {
         char* ptr = null;
-        int num = Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, null, 0);
-        if (num > 1)
+        int length = Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, null, 0);
+        if (length > 1)
         {
-            ptr = (char*)Module1.malloc((ulong)num * 2uL);
+            ptr = (char*)Module1.malloc((ulong)length * 2uL);
             if (ptr != null)
             {
-                Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, (System.Char*)ptr, num);
+                Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, (System.Char*)ptr, length);
             }
         }
         char* result = ptr;
@@ -774,13 +774,13 @@ partial class Module1
     internal static unsafe char* ConvertUtf8ToWideCopy(sbyte* utf8)
     {
         char* ptr = null;
-        int num = Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, null, 0);
-        if (num > 1)
+        int length = Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, null, 0);
+        if (length > 1)
         {
-            ptr = (char*)Module1.malloc((ulong)num * 2uL);
+            ptr = (char*)Module1.malloc((ulong)length * 2uL);
             if (ptr != null)
             {
-                Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, (System.Char*)ptr, num);
+                Module1.MultiByteToWideChar(65001u, 0u, utf8, -1, (System.Char*)ptr, length);
             }
         }
         char* result = ptr;

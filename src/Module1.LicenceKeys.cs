@@ -260,13 +260,13 @@ internal partial class Module1
 	internal static unsafe char* Utf8ToWide2(sbyte* utf8)
 	{
 		char* ptr = null;
-		int num = MultiByteToWideChar(65001U, 0U, utf8, -1, null, 0);
-		if (num > 1)
+		int length = MultiByteToWideChar(65001U, 0U, utf8, -1, null, 0);
+		if (length > 1)
 		{
-			ptr = (char*)malloc((uint)(num * 2));
+			ptr = (char*)malloc((uint)(length * 2));
 			if (ptr != null)
 			{
-				MultiByteToWideChar(65001U, 0U, utf8, -1, ptr, num);
+				MultiByteToWideChar(65001U, 0U, utf8, -1, ptr, length);
 			}
 		}
 		char* result = ptr;
@@ -274,9 +274,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// On success the return value counts the bytes written, including the terminator, because num
-	/// includes it. A path-lookup failure records 2015 at offset 564 with the Win32 error at 568. A
-	/// conversion failure records 2016.
+	/// On success the return value counts the bytes written, including the terminator, because
+	/// shortLength includes it. A path-lookup failure records 2015 at offset 564 with the Win32
+	/// error at 568. A conversion failure records 2016.
 	/// </summary>
 	internal static unsafe uint GetShortFilePath(void* hBarcode, sbyte* lpFileName, uint nBufferLength, sbyte* lpBuffer, sbyte** lpFilePart)
 	{
@@ -294,13 +294,13 @@ internal partial class Module1
 			int wide = MultiByteToWideChar(0U, 0U, lpBuffer, -1, null, 0);
 			char* bstr = (char*)calloc((uint)wide, 2U);
 			MultiByteToWideChar(0U, 0U, lpBuffer, -1, bstr, wide);
-			uint num = GetShortPathNameW(bstr, null, 0U);
-			char* ptr = (char*)calloc(num, 2U);
-			GetShortPathNameW(bstr, ptr, num);
+			uint shortLength = GetShortPathNameW(bstr, null, 0U);
+			char* shortPath = (char*)calloc(shortLength, 2U);
+			GetShortPathNameW(bstr, shortPath, shortLength);
 			// Code page 0 writes in the system ANSI code page. Flag 1024 stops best-fit
 			// substitution of characters.
-			fullPathNameA = (uint)WideCharToMultiByte(0U, 1024U, ptr, (int)num, lpBuffer, (int)nBufferLength, null, null);
-			free((void*)ptr);
+			fullPathNameA = (uint)WideCharToMultiByte(0U, 1024U, shortPath, (int)shortLength, lpBuffer, (int)nBufferLength, null, null);
+			free((void*)shortPath);
 			free((void*)bstr);
 			if (fullPathNameA == 0U)
 			{
@@ -334,8 +334,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 0 of b also frees the memory. ReleaseLibrary passes 0, so only DestructPdfLibrary runs there and the
-	/// memory stays with the caller.
+	/// Bit 0 of b also frees the memory. ReleaseLibrary passes 0, so only DestructPdfLibrary runs
+	/// there and the memory stays with the caller.
 	/// </summary>
 	internal static unsafe void* DestroyLibraryObject(DebenuPDFLibraryDLL1613* a, uint b)
 	{
@@ -350,20 +350,20 @@ internal partial class Module1
 
 	/// <summary>
 	/// Keeps everything up to and including the last byte equal to 92. If there is no such byte, or
-	/// the path is empty, num ends at -1 and zero bytes are copied.
+	/// the path is empty, lastSeparator ends at -1 and zero bytes are copied.
 	/// </summary>
 	internal static unsafe void getFolderFromFilePath(sbyte* filePath, sbyte* folderPath, uint size)
 	{
-		int num = checked((int)strlen(filePath) - 1);
-		while (num >= 0)
+		int lastSeparator = checked((int)strlen(filePath) - 1);
+		while (lastSeparator >= 0)
 		{
-			if (*(sbyte*)(filePath + num) == 92)
+			if (*(sbyte*)(filePath + lastSeparator) == 92)
 			{
 				break;
 			}
-			num--;
+			lastSeparator--;
 		}
-		strncpy_s(folderPath, size, filePath, checked((uint)(num + 1)));
+		strncpy_s(folderPath, size, filePath, checked((uint)(lastSeparator + 1)));
 	}
 
 	internal static unsafe long GetTime64(long* _Time)

@@ -196,16 +196,16 @@ using System.Runtime.CompilerServices;
 				// give 1.
 				if (h > l)
 				{
-					int num;
+					int inRange;
 					if (x >= l && x <= h)
 					{
-						num = 1;
+						inRange = 1;
 					}
 					else
 					{
-						num = 0;
+						inRange = 0;
 					}
-					result = num;
+					result = inRange;
 				}
 				else
 				{
@@ -213,16 +213,16 @@ using System.Runtime.CompilerServices;
 					// and l fall outside it. With l = 10 and h = 2, x = 1 and x = 10 give 1 while
 					// x = 5 gives 0. When h equals l nothing can be strictly between them, so
 					// every non-negative x gives 1.
-					int num;
+					int inRange;
 					if (x > h && x < l)
 					{
-						num = 0;
+						inRange = 0;
 					}
 					else
 					{
-						num = 1;
+						inRange = 1;
 					}
-					result = num;
+					result = inRange;
 				}
 			}
 			return result;

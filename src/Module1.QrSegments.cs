@@ -632,43 +632,43 @@ partial class Module1
 
     internal static unsafe int FindNextEdge(void* hBarcode, tabqrCode* qr, int x, int y, int dx, int dy, int* d)
     {
-        int num2 = default(int);
-        int num3 = (int)(4.0 * *(float*)((byte*)qr + 268) + 0.5);
-        int num4 = (int)(4.0 * *(float*)((byte*)qr + 272) + 0.5);
-        int num5;
-        if (num3 > num4)
+        int result = default(int);
+        int reachX = (int)(4.0 * *(float*)((byte*)qr + 268) + 0.5);
+        int reachY = (int)(4.0 * *(float*)((byte*)qr + 272) + 0.5);
+        int reach;
+        if (reachX > reachY)
         {
-            num5 = num3;
+            reach = reachX;
         }
         else
         {
-            num5 = num4;
+            reach = reachY;
         }
         int i;
-        for (i = 0; i < num5 && ReadQrModule(hBarcode, qr, x + i * dx, y + i * dy) != 0; i++)
+        for (i = 0; i < reach && ReadQrModule(hBarcode, qr, x + i * dx, y + i * dy) != 0; i++)
         {
         }
         *d = i;
-        if (i == num5)
+        if (i == reach)
         {
-            num2 = -1;
+            result = -1;
         }
         else
         {
             int j;
-            for (j = i; j < num5 && ReadQrModule(hBarcode, qr, x + j * dx, y + j * dy) == 0; j++)
+            for (j = i; j < reach && ReadQrModule(hBarcode, qr, x + j * dx, y + j * dy) == 0; j++)
             {
             }
-            if (j == num5)
+            if (j == reach)
             {
-                num2 = -1;
+                result = -1;
             }
             else
             {
-                num2 = j;
+                result = j;
             }
         }
-        return num2;
+        return result;
     }
 
     internal static unsafe int CheckFinderPattern(void* hBarcode, tabqrCode* qr, int x, int y)
