@@ -523,7 +523,7 @@ internal partial class Module1
     }
     internal static unsafe int IsMatchingCorner(void* hBarcode, datamatrixCorner* m, tagDataMatrixBarcode* dmbar)
     {
-        int num2 = 0;
+        int allowedGap = 0;
         tagST_BARCODE_STATE* stateBarcode0 = (tagST_BARCODE_STATE*)hBarcode;
         byte* corner = (byte*)m;
         byte* bar = (byte*)dmbar;
@@ -531,14 +531,14 @@ internal partial class Module1
         int* barCoords = (int*)dmbar;
         if (corner[36] != 0)
         {
-            num2 = 0x10;
+            allowedGap = 0x10;
         }
         // The first six ints of the corner and of the barcode are compared pairwise. The allowed
         // gap is 0 unless the flag byte at 36 of the corner is set, then 16, and a flagged corner
         // is accepted on coordinates alone.
         for (int i = 0; i < 6; i++)
         {
-            if (abs(cornerCoords[i] - barCoords[i]) > num2)
+            if (abs(cornerCoords[i] - barCoords[i]) > allowedGap)
             {
                 return 0;
             }
